@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CButtonAutoDefense : MonoBehaviour {
+
+    /// <summary>
+    /// Click handler with no body; clicks on this button have no effect.
+    /// </summary>
+    void OnClick()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaves as a plain Enemy.
+/// </summary>
+public class GunMultiTurrets : Enemy {
+
+}

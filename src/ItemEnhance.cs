@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty type.
+/// </summary>
+public class ItemEnhance  {}

@@ -1,0 +1,199 @@
+using UnityEngine;
+
+/// <summary>
+/// Older upgrade panel that shows the item beside its next-level preview; costs and tutorial
+/// handling work the same as in ItemUgradeNew.
+/// </summary>
+public class ItemUpgrade : MonoBehaviour
+{
+	public const int UPGRADE_OK = 0;
+
+	public const int UPGRADE_NOT_ENOUGH_STAR = 1;
+
+	public const int UPGRADE_NOT_ENOUGH_CAT = 2;
+
+	public GameObject firstitem;
+
+	public GameObject upgradeitem;
+
+	public GameObject txt_firstitempro;
+
+	public GameObject txt_upgradeitempro;
+
+	public GameObject txt_firstitemname;
+
+	public GameObject txt_upgradeitemname;
+
+	public GameObject txt_firstitemrare;
+
+	public GameObject txt_upgradeitemrare;
+
+	public GameObject upgradeeffect;
+
+	public GameObject[] requiredMaterials;
+
+	public GameObject pricebutton;
+
+	public GameObject helpbutton;
+
+	private EnhanceMaterial[] UpgradeCost;
+
+	public ItemUpgrade()
+	{
+	}
+
+	public void UpdateUpgradeInfo(InventoryItem item, EnhanceMaterial[] enhancecost, EnhanceInfo enhanceinfo)
+	{
+		this.UpgradeCost = enhancecost;
+		this.helpbutton.SetActive(false);
+		this.requiredMaterials[1].transform.parent.gameObject.SetActive(false);
+		this.UpdateButtonUpgrade(item, enhancecost);
+		this.UpdateFirstItemInfo(item);
+		this.UpdateUpgradeItemInfo(item, enhanceinfo);
+	}
+
+	private void UpdateFirstItemInfo(InventoryItem item)
+	{
+		InventoryItemShortcut component = this.firstitem.GetComponent<InventoryItemShortcut>();
+		component.SetItem(item, false);
+		component.RefreshDisplay();
+		UILabel component2 = this.txt_firstitempro.GetComponent<UILabel>();
+		component2.text = item.GetPropertiesString();
+		ItemPropertiesColor component3 = this.txt_firstitempro.GetComponent<ItemPropertiesColor>();
+		component3.UpdatePropertiesColor(item.m_rare);
+		UILabel component4 = this.txt_firstitemname.GetComponent<UILabel>();
+		// This panel marks [MAX] only at exactly level 20.
+		if (item.m_level == 20)
+		{
+			component4.text = item.m_name + " Lv." + item.m_level + " [MAX]";
+		}
+		else
+		{
+			component4.text = item.m_name + " Lv." + item.m_level;
+		}
+		this.txt_firstitemname.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
+		this.txt_firstitemrare.GetComponent<UILabel>().text = InventoryItem.GetRareString(item.m_rare);
+		this.txt_firstitemrare.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
+	}
+
+	private void UpdateUpgradeItemInfo(InventoryItem item, EnhanceInfo enhanceinfo)
+	{
+		if (this.upgradeitem == null)
+		{
+			return;
+		}
+		InventoryItemShortcut component = this.upgradeitem.GetComponent<InventoryItemShortcut>();
+		// Without enhance info the preview shows the current level instead of level + 1.
+		component.RefreshDisplay(item.m_sprite_name, item.m_rare, (enhanceinfo != null) ? (item.m_level + 1) : item.m_level);
+		UILabel component2 = this.txt_upgradeitempro.GetComponent<UILabel>();
+		if (enhanceinfo == null)
+		{
+			component2.text = item.GetPropertiesString();
+		}
+		else
+		{
+			component2.text = item.GetPropertiesUpgradeString(enhanceinfo);
+		}
+		ItemPropertiesColor component3 = this.txt_upgradeitempro.GetComponent<ItemPropertiesColor>();
+		component3.UpdatePropertiesColor(item.m_rare);
+		UILabel component4 = this.txt_upgradeitemname.GetComponent<UILabel>();
+		component4.text = item.m_name + " Lv." + ((enhanceinfo != null) ? (item.m_level + 1) : item.m_level);
+		this.txt_upgradeitemname.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
+		this.txt_upgradeitemrare.GetComponent<UILabel>().text = InventoryItem.GetRareString(item.m_rare);
+		this.txt_upgradeitemrare.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
+	}
+
+	private void UpdateButtonUpgrade(InventoryItem item, EnhanceMaterial[] enhancecost)
+	{
+		bool flag = true;
+		UIButton component = this.pricebutton.GetComponent<UIButton>();
+		if (enhancecost == null)
+		{
+			component.isEnabled = false;
+			return;
+		}
+		bool flag2 = true;
+		for (int i = 0; i < enhancecost.Length; i++)
+		{
+			if (enhancecost[i].m_type == 0)
+			{
+				int m_value = enhancecost[i].m_value;
+				Utils.Log("Current star: " + GameInstance.mainPlayerInfo.star);
+				UILabel component2 = this.requiredMaterials[0].GetComponent<UILabel>();
+				component2.text = m_value.ToString();
+				if (GameInstance.mainPlayerInfo.star < m_value)
+				{
+					component2.color = Color.red;
+					flag2 = false;
+				}
+				else
+				{
+					component2.color = Color.white;
+					flag2 &= flag;
+				}
+			}
+			if (enhancecost[i].m_type == 2)
+			{
+				this.requiredMaterials[1].transform.parent.gameObject.SetActive(true);
+				UILabel component3 = this.requiredMaterials[1].GetComponent<UILabel>();
+				component3.text = GameInstance.mainPlayerInfo.catAlive + " / " + enhancecost[i].m_value;
+				if (GameInstance.mainPlayerInfo.catAlive < enhancecost[i].m_value)
+				{
+					component3.color = Color.red;
+					flag2 = false;
+				}
+				else
+				{
+					component3.color = Color.white;
+					flag2 &= flag;
+				}
+				this.helpbutton.SetActive(true);
+			}
+		}
+		// isEnabled is never set true after the null check here, so this reads whatever state the
+		// button was left in.
+		if (GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(1) && (item.m_level >= 4 || !component.isEnabled))
+		{
+			if (item.m_level < 4 && flag2)
+			{
+				GameInstance.mainPlayerInfo.tutorial.DoTutorial(2021, new object[0]);
+			}
+			else
+			{
+				GameInstance.mainPlayerInfo.tutorial.DoTutorial(2023, new object[0]);
+			}
+		}
+	}
+
+	public int CanUpgrade()
+	{
+		for (int i = 0; i < this.UpgradeCost.Length; i++)
+		{
+			switch (this.UpgradeCost[i].m_type)
+			{
+			case 0:
+				if (GameInstance.mainPlayerInfo.star < this.UpgradeCost[i].m_value)
+				{
+					return 1;
+				}
+				break;
+			case 2:
+				if (GameInstance.mainPlayerInfo.catAlive < this.UpgradeCost[i].m_value)
+				{
+					return 2;
+				}
+				break;
+			}
+		}
+		return 0;
+	}
+
+	public void PlayUpgradeSuccessEffect()
+	{
+		if (this.upgradeeffect != null)
+		{
+			ParticleSystem component = this.upgradeeffect.GetComponent<ParticleSystem>();
+			component.Play();
+		}
+	}
+}
