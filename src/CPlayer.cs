@@ -939,7 +939,7 @@ public class CPlayer : MonoBehaviour
 			other.gameObject.SetActive(false);
 			StarCount += starnumber;
 			currentstarsneedtoshow += starnumber;
-			GameInstance.achiTracking.battleVar_starCollected += (uint)starnumber;
+			GameInstance.achiTracking.battleVar_starCollected += starnumber;
 			if ( GameInstance.mainPlayerInfo.achievements.isEnoughQuantity( 23 , GameInstance.achiTracking.battleVar_starCollected ) == true ) {
 				GameInstance.httpInst.SendUpdateAchievement( 23 , GameInstance.achiTracking.battleVar_starCollected );
 			}
@@ -971,7 +971,7 @@ public class CPlayer : MonoBehaviour
 			Utils.Log("I got a power up");
 			SoundManager.instance.Play( 12 , 1f );
 			PowerUpItem	powerupitem	=	other.gameObject.GetComponent< PowerUpItem >();
-			if ( powerupitem.GetType() == ( (int)PowerUpBox.PowerUpType.RANDOM ) ) {
+			if ( powerupitem.GetType() == ( PowerUpBox.PowerUpType.RANDOM ) ) {
 				PowerUpManager.GiveRandomPowerUp();
 			}
 			else {

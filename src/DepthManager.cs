@@ -6,7 +6,7 @@ public class DepthManager  {
     /// Each level down gets depth plus one, e.g. 5 on the root gives 6 to children and 7 to
     /// grandchildren, so children draw above their parents.
     /// </summary>
-    public static void setDepth(GameObject Obj, int value, bool justThisObj)
+    public static void setDepth(GameObject Obj, int value, bool justThisObj = false)
     {
         
 

@@ -283,9 +283,9 @@ public class FBProtocolTest
 	/// Logs one success or fail line per type. A failing loop stops at the first mismatch, so only
 	/// that entry is reported.
 	/// </summary>
-	public static void checkDecode(byte[] data)
+	public static void checkDecode(byte[] bin)
 	{
-        Utils.Log ("---DATA LEN: " + data.Length + "---");
+        Utils.Log ("---DATA LEN: " + bin.Length + "---");
 
         bool bool_true = true;
 		
@@ -293,7 +293,7 @@ public class FBProtocolTest
 
 		//decode
         FBDecode decode = new FBDecode();
-		if (decode.decode (data)) {
+		if (decode.decode (bin)) {
             // Checks both flags at once, so a swapped true and false still fails.
             boolReturn = decode.getBoolean(KEY_BOOLEAN_TRUE) && (!decode.getBoolean(KEY_BOOLEAN_FALSE));
             Utils.Log("KEY_BOOLEAN: " + (boolReturn ? "success" : "fail"));

@@ -458,6 +458,8 @@ public class FirstLoading : MonoBehaviour
 		{
 			GameInstance.httpInst = new HTTPCommands();
 			GameInstance.socketInst = new SocketConnector(new System.Net.IPEndPoint(System.Net.IPAddress.Parse("203.0.113.10"), 443));
+			GameInstance.socketInst.ConnectSuccess += OnSocketConnectSuccess;
+			GameInstance.socketInst.ConnectError += OnSocketConnectError;
 		}
 
 		GameInstance.socketInst.Connect();

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Upgrade panel that shows current and next level with per-property bonus values, the star and cat
 /// costs, and a max-level view at level 12.
 /// </summary>
-public class ItemUgradeNew : MonoBehaviour
+public partial class ItemUgradeNew : MonoBehaviour
 {
 	/// <summary>
 	/// Return codes of CanUpgrade.

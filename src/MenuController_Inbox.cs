@@ -322,7 +322,7 @@ public class MailBox
     }
 }
 
-public class MailBoxItem
+public partial class MailBoxItem
 {
     public int m_id;
     public int m_type;

@@ -3,7 +3,7 @@
 /// the object names in the scene or prefab character for character, case included. Renaming an
 /// object means changing the string here too.
 /// </summary>
-public class MenuDef
+public partial class MenuDef
 {
 	#region STANDARD MENU
 	/// <summary>
@@ -650,7 +650,28 @@ public class MenuDef
 		CHEAT_F,
 		CHEAT_SPACE,
 		CHEAT_W,
-		CHEAT_L
+		CHEAT_L,
+
+		// Other names for the ids above, as the screens that set them use them.
+		MAP1 = WORLDMAP_MAPID_1,
+		MAP100 = SUBMAP_1,
+		ACHIEVE = MISSION_SHORTCUT_1,
+		GOTO = SURVEY_ANSWER,
+		RANDITEM0 = DAILYGIFT_ITEM_1,
+		CHOOSEITEM0 = DAILYGIFT_DUST_1,
+		ITEM0 = RANKING_ITEM_BODY,
+		MISSION_GO_1 = MISSION_GO1,
+		MISSION_HINT_1 = MISSION_HINT1,
+		MISSION_DONE_1 = MISSION_DONE1,
+		MISSION_SKIP_1 = MISSION_SKIP1,
+		PACK_START = PUR_PACK_1 - 1,
+		BUYSTAR_COIN_START = STAR_PACK_1 - 1,
+		YOLOCUSTOM_1 = PUR_YOLO_BODY,
+		HELP_INFO = HELP,
+		HELP_MENU = ITEMBOOST_INFO,
+		BUTTON_LOSE_GAME_SHOP = STROLL_SHOP,
+		BUTTON_LOSE_GAME_GARAGE = STROLL_INVENTORY,
+		BUTTON_LOSE_GAME_MISSION = STROLL_CHALLENGE
 	}
 	
 	#endregion
@@ -675,7 +696,13 @@ public class MenuDef
 		
 		OPENINVENTORY,
 		PUR_BANANA,
-		PUR_YOLO
+		PUR_YOLO,
+
+		// Ids given to buttons by MenuMng.SetUpButtonID; they match the handlers' BUTTONID cases.
+		BACK = (int)BUTTONID.BACK,
+		MAIL_LIST_CLOSE = (int)BUTTONID.BACK,
+		MAIL_LIST_OPENALL = (int)BUTTONID.MAILBOX_OPENALL,
+		MESSAGE_DELETE = (int)BUTTONID.MAILBOX_GETITEM
 	}
 	
 	public enum NAMEINPUT
@@ -796,7 +823,9 @@ public class MenuDef
 		/// NON_STATE is the last member and so holds the highest value. A state appended after it
 		/// changes that.
 		/// </summary>
-		NON_STATE
+		NON_STATE,
+
+		MAP_INDEX = MAINMENU_WORLDMAP
 	}
 	
 	/// <summary>

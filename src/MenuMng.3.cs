@@ -1,5 +1,5 @@
 using UnityEngine;
-using MessageBox;
+using static MessageBox;
 
 public partial class MenuMng : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class MessageBoxManager : MonoBehaviour
+public partial class MessageBoxManager : MonoBehaviour
 {
 	public GameObject AlphaBlend;
 	public GameObject MessageBoxOkObj;

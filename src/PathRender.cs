@@ -1,5 +1,4 @@
 using UnityEngine;
-using Easing;
 
 [ExecuteInEditMode]
 public class PathRender : MonoBehaviour {

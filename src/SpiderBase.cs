@@ -3,6 +3,8 @@ using UnityEngine;
 public class SpiderBase : Enemy 
 {	
 	public Animator SpiderAnim;
+	public Vector3 startPos;
+	public Vector3 endPos;
 	
     // overridden to drive the spider animation
     public override void Move()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Survey screen with three pages (intro, questions, closing) shown one at a time by ChangeState.
 /// Answer buttons are rebuilt for each question.
 /// </summary>
-public class SurveyIndex : MonoBehaviour {
+public partial class SurveyIndex : MonoBehaviour {
 	public const int SURVEY_STATE_ENTER = 0;
 	public const int SURVEY_STATE_ANSWER = 1;
 	public const int SURVEY_STATE_END = 2;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Localized text tables; each row holds three language variants picked by languageID.
 /// </summary>
-public class TextResource
+public partial class TextResource
 {
 	private string[][] texts;
 

@@ -53,6 +53,8 @@ public class RotationBehavior
 	{
 		Follow,
 		Phase,
+		Trust = Follow,
+		Player = Follow,
 	}
 	
 	public Type _Type;

@@ -1,0 +1,50 @@
+/// <summary>
+/// Command ids under the names HTTPConnector uses; the values are FUCmds' (the same 100..144 that
+/// HTTPCommands sends). UPDATE_INFO has no sender and takes 116, the one id that is neither sent
+/// nor named here otherwise.
+/// </summary>
+public class Command
+{
+	public const int LOGIN_REQ = FUCmds.FU_CMD_LOGIN;
+	public const int USER_CREATEROLE_REQ = FUCmds.FU_CMD_CREATE_ROLE;
+	public const int ENTER_BATTLE_REQ = FUCmds.FU_CMD_ENTER_BATTLE;
+	public const int END_BATTLE_REQ = FUCmds.FU_CMD_END_BATTLE;
+	public const int EQUIP_ITEM_REQ = FUCmds.FU_CMD_EQUIP_ITEM;
+	public const int TAKE_OFF_WEAPON_EQ = FUCmds.FU_CMD_TAKEOFF_ITEM;
+	public const int UPGRADE_ITEM_REQ = FUCmds.FU_CMD_ITEM_ENHANCE;
+	public const int SELLING_ITEM_REQ = FUCmds.FU_CMD_SELLING_ITEM;
+	public const int ASK_UPGRADE_INFO = FUCmds.FU_CMD_ASK_ENHANCE_INFO;
+	public const int PAY_BATTLE_REBORN_REQ = FUCmds.FU_CMD_BATTLE_REBORN;
+	public const int FRIEND_FB_REQ = FUCmds.FU_CMD_RANKING_FRIEND_FACEBOOK;
+	public const int GET_INBOX = FUCmds.FU_CMD_GET_INBOX_ITEM;
+	public const int ASK_SELLING_INFO = FUCmds.FU_CMD_ASK_SELLING_ITEM_INFO;
+	public const int OPEN_INBOX = FUCmds.FU_CMD_OPEN_INBOX;
+	public const int TOP_5_FB_RANKING = FUCmds.FU_CMD_ASK_FBFRIENDS_LOCAL_RANKING;
+	public const int GACHA_ITEM_REQ = FUCmds.FU_CMD_SHOP_GACHA_ITEM;
+	public const int UPDATE_INFO = FUCmds.FU_CMD_SHOP_OPEN;
+	public const int BUY_STAMINA_SKILL_REQ = FUCmds.FU_CMD_SHOP_BUY_STAMINA;
+	public const int BUY_BOOST_ITEM_REQ = FUCmds.FU_CMD_BUY_BOOST_ITEM;
+	public const int USE_BOOST_ITEM = FUCmds.FU_CMD_USE_BOOST_ITEM;
+	public const int UPDATE_ACHIEVEMENTS = FUCmds.FU_CMD_INCREASE_ACHIEVEMENT;
+	public const int GET_COMPLETE_TUTORIAL = FUCmds.FU_CMD_COMPLETE_TUTORIAL;
+	public const int GET_ACHIEVEMENTS_INFOS = FUCmds.FU_CMD_ASK_ACHIEVEMENTS_CONST;
+	public const int PAYMENT_BUY_PRODUCT_REQUES = FUCmds.FU_CMD_VERIFY_PAYMENT_TRANSACTION;
+	public const int PAYMENT_BUY_PRODUCT_COMPLETE = FUCmds.FU_CMD_COMPLETE_PAYMENT_TRANSACTION;
+	public const int CHEAT_CREDIT = FUCmds.FU_CMD_CHEAT;
+	public const int POST_FACEBOOK_FEED = FUCmds.FU_CMD_FACEBOOK_SHARED;
+	public const int REGISTER_FACEBOOK = FUCmds.FU_CMD_REGISTER_FACEBOOK_ACCOUNT;
+	public const int BUY_STAR_REQ = FUCmds.FU_CMD_BUY_STAR;
+	public const int BUY_SKIP_COOL_DOWN_REQ = FUCmds.FU_CMD_BUY_DAILY_GIFT;
+	public const int COMPLETE_WATCH_VIDEO_ADS = FUCmds.FU_CMD_COMPLETE_WATCH_ADS_VIDEO;
+	public const int CHOOSE_AIRCRAFT_SKIN_FREE = FUCmds.FU_CMD_SET_AIRCRAFT_FREE;
+	public const int UPDATE_MISSION = FUCmds.FU_CMD_UPDATE_MISSION;
+	public const int START_MISSION = FUCmds.FU_CMD_START_MISSION;
+	public const int COMPLETE_MISSION = FUCmds.FU_CMD_COMPLETE_MISSION;
+	public const int SEND_STAMINAR_TO_FRIENDS = FUCmds.FU_CMD_SEND_GIFT_STAMINA;
+	public const int REQUEST_FRIEND_INFOS = FUCmds.FU_CMD_REQUEST_FRIEND_INFOS;
+	public const int SUBMIT_SURVEY = FUCmds.FU_CMD_SUBMIT_SURVEY;
+	public const int AUTO_COMPLETE_MISSION = FUCmds.FU_CMD_COMPLETE_MISSION_BY_DIAMOND;
+	public const int UNLOCK_MAP_BY_STAR = FUCmds.FU_CMD_UNLOCK_MAP_BY_STAR;
+	public const int CMD_ASK_CURRENT_SHOP_PACKAGE = FUCmds.FU_CMD_ASK_CURRENT_SHOP_PACKAGE;
+	public const int CMD_GET_REWARDS_INVITE_FRIENDS = FUCmds.FU_CMD_GET_GIFT_FROM_INVITE_FRIENDS;
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// The "Go" button of a mission card: opens the place where the mission is played, or says why it
+/// cannot be played yet and keeps the mission popup open.
+/// </summary>
+public class MissionController
+{
+	public enum PopupType
+	{
+		Keep,
+		Close
+	}
+
+	public static PopupType DoMission(MissionObj mission, MonoBehaviour popup)
+	{
+		MenuMng menu = MenuMng.Instance;
+		switch (mission.getId())
+		{
+		case Mission.MISSION_UPGRADEITEM:
+		case Mission.MISSION_SELLITEM:
+			menu.OpenInventory();
+			break;
+		case Mission.MISSION_GACHA:
+			menu.OpenShop((int)MenuDef.SHOP_TAB.BOX);
+			break;
+		default:
+			int mapId = mission.getMapID();
+			int difficulty = mission.getDifficulty();
+			int textId = -1;
+			if (mapId == -1)
+			{
+				textId = IngameTextMain.ID_ERROR_CAN_NOT_DETECT_MAP;
+			}
+			else if (GameInstance.worldMapInfo.getMaxDiffOnMap(mapId) < 0)
+			{
+				textId = IngameTextMain.ID_ERROR_MAP_NOT_UNLOCK_YET;
+			}
+			else if (difficulty > GameInstance.worldMapInfo.getMaxDiffOnMap(mapId))
+			{
+				textId = IngameTextMain.ID_ERROR_DIFFICULTY_NOT_UNLOCK_YET;
+			}
+			if (textId >= 0)
+			{
+				menu.ShowTextPopup(TextResource.Instance.GetText(textId), 10000f, 10000f);
+				return PopupType.Keep;
+			}
+			GameLoop.instance.setMapDifficulty(difficulty);
+			if (mapId < 100)
+			{
+				menu.onClickMainMap(mapId, difficulty);
+			}
+			else
+			{
+				menu.onClickSupMap(mapId, difficulty);
+			}
+			break;
+		}
+		MenuTweenControler tween = popup.GetComponent<MenuTweenControler>();
+		if (tween != null)
+		{
+			tween.GoOut();
+		}
+		return PopupType.Close;
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for NGUI's EventDelegate (library not available): a callback given either as a delegate or as a
+// script and the name of its method (called by reflection, at any access level, as the engine calls messages).
+using UnityEngine;
+
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	MonoBehaviour mTarget;
+	string mMethodName;
+	Callback mCallback;
+
+	public EventDelegate(Callback call)
+	{
+		mCallback = call;
+	}
+
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+	}
+
+	public bool Execute()
+	{
+		if (mCallback != null)
+		{
+			mCallback();
+			return true;
+		}
+		return mTarget != null && Messages.Call(mTarget, mMethodName);
+	}
+}
