@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Achievement {
+public partial class Achievement {
     public int m_id;
     public int m_level;
     public int m_currentquantity;

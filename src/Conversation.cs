@@ -4,7 +4,7 @@ using UnityEngine;
 /// Tutorial conversation driven by a tutorial step. Lines come from TextResource: the entry at the
 /// conversation id holds a line count and the following entries hold the lines.
 /// </summary>
-class Conversation : MonoBehaviour
+partial class Conversation : MonoBehaviour
 {
     public GameObject BackGround;
     public GameObject DialogLeft;

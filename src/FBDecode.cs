@@ -90,7 +90,6 @@ public class FBDecode
 
 	private object readValue(int type)
 	{
-		int n;
 		switch (type)
 		{
 		case FBType.FBTYPE_BOOLEAN_TRUE:

@@ -324,7 +324,7 @@ public class FBProtocolTest
 			//FLOAT
 			boolReturn = true;
 			for (int i = 0; i < NUM_FLOAT; i++) {
-                if (dataFloat[i] != decode.getFloat(KEY_FLOAT + i)) {
+                if (!dataFloat[i].Equals(decode.getFloat(KEY_FLOAT + i))) {
 					boolReturn = false;
                     Utils.Log("KEY_FLOAT: ERROR : " + dataFloat[i] + "   " + decode.getFloat(KEY_FLOAT + i));
 					break;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// and independent one-off triggers whose steps are kept per trigger id in _advanceTutorialStep.
 /// All steps are only held locally; what persists is the id data passed to Read.
 /// </summary>
-public class Tutorial
+public partial class Tutorial
 {
     /// <summary>
     /// Each tutorial id is a small number (0..3) and its steps are numbered inside it. PLAYMAP1
@@ -119,6 +119,7 @@ public class Tutorial
     {
         TUTORIAL = 0,
         TRIGGER = 1,
+        NORMAL = TUTORIAL, DEFENSE = TUTORIAL,
     };
 
     public int                  _basicTutorialId;

@@ -25,6 +25,12 @@ public class UIWidget : UIRect
 		set { color.a = value; }
 	}
 
+	// Without clipping, an active widget is seen unless it is fully transparent.
+	public bool isVisible
+	{
+		get { return enabled && gameObject.activeInHierarchy && color.a > 0f; }
+	}
+
 	public Vector2 localSize
 	{
 		get { return new Vector2(width, height); }
