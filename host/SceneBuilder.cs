@@ -27,6 +27,8 @@ public static class SceneBuilder
 		string file = Path.Combine(folder, scene + ".txt");
 		if (!File.Exists(file))
 			return false;
+		if (prefabHolder == null)
+			ForgetPrefabs();
 		Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>(prefabParts);
 		List<GameObject> roots = new List<GameObject>();
 		List<GameObject> inactive = new List<GameObject>();
@@ -106,6 +108,21 @@ public static class SceneBuilder
 		value = text != null ? Value(type, text, objects) : array.GetValue(index) ?? Activator.CreateInstance(type);
 		array.SetValue(value, index);
 		return value;
+	}
+
+	// After EngineLoop.Reset the prefabs' content is gone: strip the prefabs so that they are built again.
+	static void ForgetPrefabs()
+	{
+		foreach (KeyValuePair<string, GameObject> part in prefabParts)
+			if (part.Key.EndsWith("]"))
+			{
+				foreach (Component c in part.Value.GetComponents<Component>())
+					if (!(c is Transform))
+						UnityEngine.Object.DestroyImmediate(c);
+				foreach (Transform child in part.Value.transform.Cast<Transform>().ToArray())
+					child.parent = null;
+			}
+		prefabParts.Clear();
 	}
 
 	static GameObject Get(Dictionary<string, GameObject> objects, List<GameObject> roots, string path)

@@ -72,7 +72,7 @@ namespace BestHTTP
 		{
 			RequestPoller.Watch(this);
 			HttpClient client = ClientFor(ConnectTimeout);
-			Task.Run(async () =>
+			StubNet.Track(Task.Run(async () =>
 			{
 				try
 				{
@@ -90,7 +90,7 @@ namespace BestHTTP
 					Debug.Log("HTTPRequest to " + uri + " failed: " + e.Message);
 				}
 				finished = true;
-			});
+			}));
 			return this;
 		}
 

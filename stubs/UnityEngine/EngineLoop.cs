@@ -48,14 +48,10 @@ namespace UnityEngine
 			}
 			Time.deltaTime = frameDelta;
 
+			// A script that becomes runnable during this pass gets its Start at the next frame, before any Update.
 			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (Runnable(mb))
-				{
-					if (!mb.started)
-						CallStart(mb);
-					if (Runnable(mb))
-						Messages.Call(mb, "Update");
-				}
+				if (Runnable(mb) && mb.started)
+					Messages.Call(mb, "Update");
 			Scheduler.RunInvokes();
 			Scheduler.Run(FramePhase.Update);
 			RunMessage("LateUpdate");
