@@ -1,5 +1,6 @@
-// The start: plays the engine's part and no more. It creates the boot scene's root object, builds the root of
-// each scene the code loads, and runs the frame loop until the code quits or the time is up.
+// The start: plays the engine's part and no more. It starts the server stand-in unless GAME_SERVER_HOST names one,
+// creates the boot scene's root object, builds the objects of each scene the code loads, and runs the frame loop
+// until the code quits or the time is up.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -9,6 +10,9 @@ public static class Program
 	static int Main(string[] args)
 	{
 		float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 120f;
+		// Without a server named by GAME_SERVER_HOST, the server stand-in runs in this process.
+		if (Environment.GetEnvironmentVariable("GAME_SERVER_HOST") == null)
+			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1:" + GameServer.Start());
 		Application.levels = new string[] { "FirstLoading", "MenuManager" };
 		Application.sceneLoader = LoadScene;
 		LoadScene("FirstLoading");

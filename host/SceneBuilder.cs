@@ -1,5 +1,6 @@
 // Builds a scene's objects from host/scenes/<scene>.txt: the blank objects and components that the scene's code
 // finds by path or reads from inspector fields. No art and no content: only names, components and links.
+//   <Scene                        the lines of Scene.txt
 //   path[ : Type Type ... #Tag]   an object (parents made on the way); a leading '-' makes it start inactive
 //   [Res/path]/child/path ...     the content of the prefab that Resources.Load(Res/path) answers: built once,
 //                                 kept under an inactive holder so it never runs; Instantiate copies it
@@ -33,7 +34,7 @@ public static class SceneBuilder
 		List<GameObject> roots = new List<GameObject>();
 		List<GameObject> inactive = new List<GameObject>();
 		List<string> links = new List<string>();
-		foreach (string raw in File.ReadAllLines(file))
+		foreach (string raw in Lines(file))
 		{
 			string line = raw.Trim();
 			if (line.Length == 0 || line.StartsWith("#"))
@@ -123,6 +124,12 @@ public static class SceneBuilder
 					child.parent = null;
 			}
 		prefabParts.Clear();
+	}
+
+	// A line "<Scene" stands for the lines of Scene.txt.
+	static IEnumerable<string> Lines(string file)
+	{
+		return File.ReadAllLines(file).SelectMany(l => l.StartsWith("<") ? Lines(Path.Combine(folder, l.Substring(1).Trim() + ".txt")) : new string[] { l });
 	}
 
 	static GameObject Get(Dictionary<string, GameObject> objects, List<GameObject> roots, string path)

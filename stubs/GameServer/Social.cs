@@ -34,7 +34,7 @@ public static partial class GameServer
 	static Player FbPlayer(string fbId)
 	{
 		foreach (Player known in players.Values)
-			if (fbId != null && known.fbId == fbId)
+			if (known.fbId != null && known.fbId == fbId)
 				return known;
 		return null;
 	}
@@ -81,8 +81,11 @@ public static partial class GameServer
 	{
 		List<Player> rows = new List<Player> { p };
 		foreach (string id in p.Friends())
-			if (FbPlayer(id) != null && !rows.Contains(FbPlayer(id)))
-				rows.Add(FbPlayer(id));
+		{
+			Player friend = FbPlayer(id);
+			if (friend != null && !rows.Contains(friend))
+				rows.Add(friend);
+		}
 		rows.Sort((a, b) => score(b).CompareTo(score(a)));
 		if (rows.Count > max)
 			rows.RemoveRange(max, rows.Count - max);
@@ -150,7 +153,6 @@ public static partial class GameServer
 		p.giftDay[fbId] = now / 86400;
 		friend.AddMail(DefineIDs.INBOX_REASON_GIFT_FROM_FRIEND, null, new Reward(DefineIDs.REWARD_TYPE_STAMINA, GIFT_STAMINA), now).message = req.getString(FUKeys.KEY_REQ_SENDGIFT_STAMINA_MY_NICKNAME);
 		p.AddMail(DefineIDs.INBOX_REASON_GIFT_BACK_WHEN_SEND_TO_FRIEND, null, giftBack, now);
-		res.addInt(StringKey.KEY_SENDER_ID, p.giftDay.Count);
 		res.addBinary(StringKey.KEY_INBOX, p.EncodeInbox());
 		return OK;
 	}
