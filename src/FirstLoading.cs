@@ -254,6 +254,7 @@ public class FirstLoading : MonoBehaviour
 			new MenuResource();
 			// Needs the settings loaded in the previous step, or langIndex is the default 0.
 			TextResource.Instance.SetLanguage(GameLoop.instance.gameSettings.langIndex);
+			new ConversationData();
 			MenuResource.Instance.LoadAll();
 			GameCore.Instance.LoadMiniDataResource();
 			

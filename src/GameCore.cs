@@ -160,7 +160,7 @@ public class GameCore
 		return pool;
 	}
 
-	// An inactive copy under the pool root; a star is set up here, once (StarScript.Init).
+	// An inactive copy under the pool root; a star or a super bomb is set up here, once (Init).
 	private GameObject NewPoolObject(GameObject prefab)
 	{
 		GameObject obj = Object.Instantiate(prefab) as GameObject;
@@ -170,6 +170,11 @@ public class GameCore
 		if (star != null)
 		{
 			star.Init();
+		}
+		PlayerSuperBom bomb = obj.GetComponent<PlayerSuperBom>();
+		if (bomb != null)
+		{
+			bomb.Init();
 		}
 		return obj;
 	}
