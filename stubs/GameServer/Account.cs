@@ -66,7 +66,7 @@ public static partial class GameServer
 
 	// A new player: full stamina, some stars and diamonds, the first aircraft until one is chosen (132), map 1 open,
 	// the first tutorial to do.
-	static Player NewPlayer(string id, int accType, long now)
+	public static Player NewPlayer(string id, int accType, long now)
 	{
 		Player p = new Player { userId = id, accountType = accType, staminaTime = now };
 		if (accType == DefineIDs.LOGIN_TYPE_FACEBOOK)

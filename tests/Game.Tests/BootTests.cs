@@ -14,4 +14,11 @@ public class BootTests
 		Assert.NotNull(GameInstance.bundleBinary);
 		Assert.NotNull(TextResource.Instance);
 	}
+
+	[Fact]
+	public void ReturningGuestLogsInDuringBootAndOpensTheWorldMap()
+	{
+		Harness.Menu();
+		Assert.True(GameLoop.instance.IsLogonSuccess());
+	}
 }

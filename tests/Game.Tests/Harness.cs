@@ -39,6 +39,20 @@ public static class Harness
 		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance != null, 60f), "the boot did not reach the main menu");
 	}
 
+	// A returning guest who has chosen an aircraft and done the tutorials: the boot logs in and the menu opens on
+	// the world map. Returns the player's state on the server stand-in.
+	public static Player Menu()
+	{
+		Player p = GameServer.NewPlayer(SystemInfo.deviceUniqueIdentifier, DefineIDs.LOGIN_TYPE_GUEST, GameServer.Now());
+		p.tutorialId = -1;
+		p.chooseAvatar = true;
+		GameLoop.instance.gameSettings.isFirstLoginGame = false;
+		GameLoop.instance.SaveSettings();
+		Boot();
+		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance.getState() == MenuDef.MENUSTATE.MAINMENU_WORLDMAP, 10f), "the menu did not open on the world map");
+		return p;
+	}
+
 	static string FindRoot([CallerFilePath] string here = "")
 	{
 		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
