@@ -32,6 +32,7 @@ public class DailyGiftScratchIndex : MonoBehaviour
 		// draw.
 		GiftRewardsElem userGot = giftReward[GameInstance.dailyGift.dailyGiftsUserGot[(GameInstance.dailyGift.countOpen)]];
 		DailyGift.UpdateItem(ref Item, userGot);
+		GameInstance.dailyGift.giftPosSelect[GameInstance.dailyGift.countOpen++] = GameInstance.dailyGift.currentPos;
 		ReceivedGift = false;
 	}
 	

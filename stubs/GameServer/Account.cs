@@ -286,12 +286,13 @@ public static partial class GameServer
 		return OK;
 	}
 
-	// One more gift of the day's scratch board; the price rises every two gifts, at most seven a day.
+	// One more gift of the day's scratch board; the price rises every two gifts (the slot the client shows for the
+	// gifts got so far), at most seven a day.
 	static int Cmd129(FBDecode req, Player p, FBEncode res)
 	{
 		if (p.dailyGiftGot.Count >= 7)
 			return ServerErrorCode.HANDLE_IS_NULL;
-		if (!Pay(p, gamePrices, DefineIDs.GAME_PRICE_DAILYGIFT_1ST + Math.Min(2, (p.dailyGiftGot.Count - 1) / 2)))
+		if (!Pay(p, gamePrices, DefineIDs.GAME_PRICE_DAILYGIFT_1ST - 1 + p.dailyGiftGot.Count / 2))
 			return NOT_ENOUGH;
 		DrawDailyGift(p, Now());
 		res.addBinary(StringKey.KEY_INBOX, p.EncodeInbox());

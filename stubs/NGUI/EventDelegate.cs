@@ -1,5 +1,6 @@
 // Stand-in for NGUI's EventDelegate (library not available): a callback given either as a delegate or as a
-// script and the name of its method (called by reflection, at any access level, as the engine calls messages).
+// script and the name of its method (called by reflection, at any access level, as the engine calls messages);
+// an inspector field (a scene file) makes a blank one and sets the script and method name.
 using UnityEngine;
 
 public class EventDelegate
@@ -9,6 +10,10 @@ public class EventDelegate
 	MonoBehaviour mTarget;
 	string mMethodName;
 	Callback mCallback;
+
+	public EventDelegate()
+	{
+	}
 
 	public EventDelegate(Callback call)
 	{

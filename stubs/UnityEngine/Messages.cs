@@ -11,12 +11,13 @@ namespace UnityEngine
 	internal static class Messages
 	{
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		static readonly Dictionary<(Type, string, bool), MethodInfo> cache = new Dictionary<(Type, string, bool), MethodInfo>();
+		static readonly Dictionary<(Type, string, bool, Type), MethodInfo> cache = new Dictionary<(Type, string, bool, Type), MethodInfo>();
 
-		// withArg: a one-parameter method is preferred, a parameterless one accepted; otherwise parameterless only
-		internal static MethodInfo Find(Type type, string name, bool withArg)
+		// withArg: a one-parameter method is preferred (among overloads, one whose parameter takes argType), a
+		// parameterless one accepted; otherwise parameterless only
+		internal static MethodInfo Find(Type type, string name, bool withArg, Type argType = null)
 		{
-			(Type, string, bool) key = (type, name, withArg);
+			(Type, string, bool, Type) key = (type, name, withArg, argType);
 			MethodInfo found;
 			if (cache.TryGetValue(key, out found))
 				return found;
@@ -30,13 +31,18 @@ namespace UnityEngine
 					int n = m.GetParameters().Length;
 					if (n == 0 && none == null)
 						none = m;
-					else if (n == 1 && one == null)
+					else if (n == 1 && (one == null || argType != null && !Takes(one, argType) && Takes(m, argType)))
 						one = m;
 				}
 				found = withArg ? (one ?? none) : none;
 			}
 			cache[key] = found;
 			return found;
+		}
+
+		static bool Takes(MethodInfo m, Type argType)
+		{
+			return m.GetParameters()[0].ParameterType.IsAssignableFrom(argType);
 		}
 
 		static object Invoke(MonoBehaviour target, MethodInfo m, object value)
@@ -65,7 +71,7 @@ namespace UnityEngine
 		// Calls a message on one script; starts it as a coroutine if it returns IEnumerator.
 		internal static bool Call(MonoBehaviour target, string name, object value = null, bool withArg = false)
 		{
-			MethodInfo m = Find(target.GetType(), name, withArg);
+			MethodInfo m = Find(target.GetType(), name, withArg, value == null ? null : value.GetType());
 			if (m == null)
 				return false;
 			IEnumerator routine = Invoke(target, m, value) as IEnumerator;

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources (engine not available): the game's resource folders are not in the
 // repository. A prefab load (GameObject or Transform) answers a blank prefab named after
 // the path's last part, the same object for the same path, since its callers instantiate it without a check;
-// other asset types answer null, as the engine does for a missing resource, and LoadAll finds nothing.
+// so does an untyped load (its one caller, PaymentManager, stops billing when the billing plug-in's inventory is
+// missing); other asset types answer null, as the engine does for a missing resource, and LoadAll finds nothing.
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +14,7 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
-			return null;
+			return Load<GameObject>(path);
 		}
 
 		public static T Load<T>(string path) where T : Object

@@ -1,24 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
+
+// Harness.Fresh, then the static initializers run again: on .NET 10 TypeInitializer.Invoke does not run an
+// initializer a second time (statics stayed null/0, e.g. GameInstance.menuState, fbData), a direct IL call does.
+static class Fresh
+{
+	public static void Game()
+	{
+		Harness.Fresh();
+		foreach (Type t in typeof(GameInstance).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && t.TypeInitializer != null))
+		{
+			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, t.Module, true);
+			ILGenerator il = init.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			init.Invoke(null, null);
+		}
+	}
+}
 
 // J1 boot and J2 login, from the program's start.
 public class BootTests
 {
-	public BootTests() { Harness.Fresh(); }
+	public BootTests() { Fresh.Game(); }
 
 	[Fact]
-	public void BootDownloadsTheDataAndReachesTheMainMenu()
+	public void ReturningGuestBootDownloadsTheDataLogsInAndOpensTheWorldMap()
 	{
-		Harness.Boot();
+		Player p = Harness.Menu();
 		Assert.Equal("MenuManager", Application.loadedLevelName);
-		Assert.NotNull(GameInstance.bundleBinary);
-		Assert.NotNull(TextResource.Instance);
+		Assert.NotNull(GameInstance.staticControls);
+		Assert.NotNull(MenuResource.Instance.inventoryitemData);
+		Assert.True(GameLoop.instance.IsLogonSuccess());
+		Assert.Equal(p.session, GameInstance.mainPlayerInfo.session);
 	}
 
 	[Fact]
-	public void ReturningGuestLogsInDuringBootAndOpensTheWorldMap()
+	public void BootWithoutServerShowsNoConnectionAndRetryGoesOnOnceTheServerIsBack()
 	{
-		Harness.Menu();
-		Assert.True(GameLoop.instance.IsLogonSuccess());
+		int port = new Uri("http://" + Environment.GetEnvironmentVariable("GAME_SERVER_HOST")).Port;
+		GameServer.Stop();
+		Program.LoadScene("FirstLoading");
+		GameObject panel = GameObject.Find("FirstLoading").transform.Find("NoConnection").gameObject;
+		Assert.True(EngineLoop.RunUntil(() => panel.activeSelf, 10f));
+		EngineLoop.RunFor(1f);
+		Assert.Null(MenuMng.Instance);
+		GameServer.Start(port, GameServer.dataDir);
+		panel.transform.Find("Retry").SendMessage("OnClick");
+		Assert.False(panel.activeSelf);
+		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance != null, 30f));
+	}
+
+	[Fact]
+	public void FirstTimePlayerChoosesGuestAndGetsTheServersNewPlayer()
+	{
+		Harness.Boot();
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_SERVERCONNECTING, MenuMng.Instance.getState());
+		MenuMng.Instance.PopUp.transform.FindChild("ServerConnecting/Info/ConnectAG").SendMessage("OnClick");
+		Assert.True(EngineLoop.RunUntil(() => GameLoop.instance.IsLogonSuccess(), 10f));
+		Player p = GameServer.players[SystemInfo.deviceUniqueIdentifier];
+		Assert.Equal(p.userId, GameInstance.mainPlayerInfo.userId);
+		Assert.Equal(p.star, GameInstance.mainPlayerInfo.star);
+		Assert.Equal(GameServer.gamePrices.Length / 4, GameInstance.gamePrices.Count);
+		Assert.False(GameLoop.instance.gameSettings.isFirstLoginGame);
+	}
+
+	[Fact]
+	public void FacebookUserIsNotSignedInAndStaysWaitingWithoutALogin()
+	{
+		GameLoop.instance.gameSettings.isFirstLoginGame = false;
+		GameLoop.instance.gameSettings.isFacebookLogin = true;
+		GameLoop.instance.SaveSettings();
+		List<string> errors = new List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Error) errors.Add(text); });
+		Harness.Boot();
+		Assert.Equal(MenuDef.MENUSTATE.WAITTOSERVER_CONNECTING, MenuMng.Instance.getState());
+		EngineLoop.RunFor(2f);
+		Assert.Contains(errors, e => e.StartsWith("Error Response"));
+		Assert.Equal(MenuDef.MENUSTATE.WAITTOSERVER_CONNECTING, MenuMng.Instance.getState());
+		Assert.Empty(GameServer.players);
 	}
 }

@@ -2,14 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh game: the engine loop reset, every static of the game's classes back to its initial
-// value, a new data folder, and the server stand-in started anew on this machine (GAME_SERVER_HOST points at it).
+// Each test starts from a fresh game: the engine loop reset, every static of the game's classes (and the billing
+// stand-in's) back to its initial value, a new data folder, and the server stand-in started anew on this machine (GAME_SERVER_HOST points at it).
 public static class Harness
 {
 	static readonly string root = FindRoot();
@@ -17,13 +18,19 @@ public static class Harness
 	public static void Fresh()
 	{
 		EngineLoop.Reset();
-		foreach (Type type in typeof(GameInstance).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).Append(typeof(AnalyticsScript).BaseType))
+		foreach (Type type in typeof(GameInstance).Assembly.GetTypes().Append(typeof(AnalyticsScript).BaseType).Append(typeof(Unibiller)).Where(t => !t.ContainsGenericParameters))
 		{
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly)
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (type.TypeInitializer != null)
-				type.TypeInitializer.Invoke(null, null);
+			if (type.TypeInitializer == null)
+				continue;
+			// The static constructor runs again (TypeInitializer.Invoke would not run one that has run).
+			DynamicMethod cctor = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = cctor.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			cctor.Invoke(null, null);
 		}
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Directory.CreateTempSubdirectory("game").FullName);
 		GameServer.Stop();
