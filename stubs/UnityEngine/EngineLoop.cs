@@ -106,6 +106,10 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					c.isDestroyed = true;
 			}
+			// A prefab (kept across the reset) lets go of the scene objects built under it.
+			foreach (GameObject go in objects)
+				if ((object)go.transform.parentTransform != null && !go.transform.parentTransform.gameObject.isDestroyed)
+					go.transform.parentTransform.children.Remove(go.transform);
 			objects.Clear();
 			behaviours.Clear();
 			pendingDestroy.Clear();

@@ -61,6 +61,19 @@ public class MenuScreenTests
 		Assert.Equal(board.giftPosSelect, GameInstance.dailyGift.giftPosSelect);
 	}
 
+	// J19: on the third login day the week gift opens by itself, marks days 1-3 claimed and lists each day's rewards.
+	[Fact]
+	public void WeekGiftOpensOnANewDayWithTheClaimedDaysAndEachDaysRewards()
+	{
+		Player p = Screens.Login(q => q.loginDays = 2);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, Screens.State);
+		EngineLoop.RunFor(1f);
+		Transform days = GameObject.Find("UI Root").transform.Find("PopUp/WeekGift/Info/Days");
+		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enumerable.Range(1, 7).Select(d => days.Find("Day" + d + "/Claim").gameObject.activeSelf));
+		Assert.Equal(Enumerable.Range(1, 6).Select(d => GameCore.Instance.starter7Days.getGiftElem(d).listItem.Length), Enumerable.Range(1, 6).Select(d => days.Find("Day" + d + "/Grid").childCount));
+		Assert.Equal(GameCore.Instance.starter7Days.getGiftElem(3).listItem.Length, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_STARTER_LOGIN_7_DAYS));
+	}
+
 	[Fact]
 	public void Scratch()
 	{
