@@ -16,7 +16,18 @@ public static class Program
 		Application.levels = new string[] { "FirstLoading", "MenuManager" };
 		Application.sceneLoader = LoadScene;
 		LoadScene("FirstLoading");
-		EngineLoop.RunUntil(() => EngineLoop.QuitRequested, seconds);
+		// Each further argument names a button the player taps, in order, once it is on screen (as NGUI sends OnClick).
+		int tap = 1;
+		while (!EngineLoop.QuitRequested && Time.time < seconds)
+		{
+			EngineLoop.Step();
+			GameObject button = tap < args.Length ? GameObject.Find(args[tap]) : null;
+			if (button != null && button.activeInHierarchy)
+			{
+				Debug.Log("[host] tap " + args[tap++]);
+				button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			}
+		}
 		Debug.Log("[host] stopped at " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s in scene " + Application.loadedLevelName);
 		return 0;
 	}
