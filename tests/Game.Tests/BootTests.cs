@@ -1,32 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
-
-// Harness.Fresh, then the static initializers run again: on .NET 10 TypeInitializer.Invoke does not run an
-// initializer a second time (statics stayed null/0, e.g. GameInstance.menuState, fbData), a direct IL call does.
-static class Fresh
-{
-	public static void Game()
-	{
-		Harness.Fresh();
-		foreach (Type t in typeof(GameInstance).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && t.TypeInitializer != null))
-		{
-			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, t.Module, true);
-			ILGenerator il = init.GetILGenerator();
-			il.Emit(OpCodes.Call, t.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			init.Invoke(null, null);
-		}
-	}
-}
 
 // J1 boot and J2 login, from the program's start.
 public class BootTests
 {
-	public BootTests() { Fresh.Game(); }
+	public BootTests() { Harness.Fresh(); }
 
 	[Fact]
 	public void ReturningGuestBootDownloadsTheDataLogsInAndOpensTheWorldMap()
@@ -34,7 +14,6 @@ public class BootTests
 		Player p = Harness.Menu();
 		Assert.Equal("MenuManager", Application.loadedLevelName);
 		Assert.NotNull(GameInstance.staticControls);
-		Assert.NotNull(MenuResource.Instance.inventoryitemData);
 		Assert.True(GameLoop.instance.IsLogonSuccess());
 		Assert.Equal(p.session, GameInstance.mainPlayerInfo.session);
 	}

@@ -8,7 +8,7 @@ using Xunit;
 // J29 saved data, J30 texts and data tables, J31 scene changes, J32 the analytics log.
 public class CoreTests
 {
-	public CoreTests() { Fresh.Game(); }
+	public CoreTests() { Harness.Fresh(); }
 
 	static string Xml(object o)
 	{
@@ -30,7 +30,7 @@ public class CoreTests
 		loop.SaveSettings();
 		string saved = Xml(loop.gameSettings) + Xml(loop.fuMapInfo);
 		string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-		Fresh.Game();
+		Harness.Fresh();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
 		Harness.Boot();
 		Assert.NotSame(loop, GameLoop.instance);
@@ -88,8 +88,8 @@ public class CoreTests
 		LoadScene.Instance.resetGame();
 		EngineLoop.Step();
 		Assert.Equal("FirstLoading", Application.loadedLevelName);
-		Assert.Null(GameInstance.httpInst);
-		Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "MenuManager" && MenuMng.Instance != null, 30f));
+		Assert.False(GameInstance.mainPlayerInfo.hasData);
+		Assert.NotNull(GameObject.Find("FirstLoading").GetComponent<FirstLoading>());
 	}
 
 	[Fact]

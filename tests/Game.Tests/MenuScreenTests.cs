@@ -74,6 +74,66 @@ public class MenuScreenTests
 		Assert.Equal(GameCore.Instance.starter7Days.getGiftElem(3).listItem.Length, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_STARTER_LOGIN_7_DAYS));
 	}
 
+	// J20: the first visit asks the rewards table, then lists every achievement; a count reaching a level's total
+	// unlocks it on the server, mails its reward and shows the unlock popup.
+	[Fact]
+	public void AchievementsListAfterAskingTheRewardsAndAnUnlockShowsItsPopup()
+	{
+		Player p = Screens.Login(q => q.achiCount[Achievement.FIRE_TURRETS] = 4);
+		Screens.Click((int)MenuMng.BUTTONID.STROLL_ACHIEVEMENT);
+		Assert.Equal(MenuDef.MENUSTATE.ACHIEVEMENT, Screens.State);
+		Assert.NotNull(GameInstance.AchievementRewardDatas);
+		Assert.Equal(p.achiLevel.Length, GameObject.Find("UI Root").transform.Find("PopUp/Achievement/AchievementList/Achievements/ScrollView/UIGrid").childCount);
+		GameInstance.httpInst.SendUpdateAchievement(Achievement.FIRE_TURRETS, 1);
+		EngineLoop.RunFor(1f);
+		Assert.Equal(2, p.achiLevel[Achievement.FIRE_TURRETS]);
+		Assert.Contains(p.inbox, m => m.reason == DefineIDs.INBOX_REASON_ACHIEVEMENT);
+		Assert.Equal(2, GameInstance.mainPlayerInfo.achievements.getLevelOfAchi(Achievement.FIRE_TURRETS));
+		Transform popup = GameObject.Find("UI Root").transform.Find("MessageBoxManager/Achievement");
+		Assert.True(popup.gameObject.activeSelf);
+		Assert.Equal(TextResource.Instance.GetAchievementText(Achievement.Create(Achievement.FIRE_TURRETS, 1, 5).m_textid_name), popup.Find("Title").GetComponent<UILabel>().text);
+	}
+
+	// J21: a done mission pays its rewards at once; skipping one not done costs diamonds and mails its rewards.
+	[Fact]
+	public void MissionsCompleteADoneOneAndSkipAnotherForDiamonds()
+	{
+		Player p = Screens.Login(q => { q.missions.RemoveRange(2, q.missions.Count - 2); q.missions[0].crtQuantity = 1; q.missions[0].isActive = true; });
+		Screens.Click((int)MenuMng.BUTTONID.STROLL_MISSION);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_MISSION, Screens.State);
+		Screens.Click((int)MenuDef.BUTTONID.MISSION_DONE1);
+		Assert.Equal(new[] { 600, 600, 22, 22, 1 }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.missions[0].difficulty });
+		Screens.Click((int)MenuDef.BUTTONID.MISSION_SKIP2);
+		Screens.Click(MenuMng._MESSAGEBOX_YES);
+		Assert.Equal(new[] { 17, 17 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin() });
+		Assert.Equal(3, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_MISSION));
+		Assert.Equal(1, p.missions[1].difficulty);
+	}
+
+	// J22: clicking a mail's row collects its attachment and removes the row; get all collects the rest.
+	[Fact]
+	public void MailboxCollectsOneMailThenAllTheRest()
+	{
+		int gun = GameServer.Items().listItem.First(c => c.m_type == DefineIDs.ITEM_TYPE_GUN).m_id;
+		Player p = Screens.Login(q =>
+		{
+			q.lastLoginDay = GameServer.Now() / 86400;
+			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_DIAMOND, 10), 0);
+			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_STAR, 100), 0);
+			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_ITEM, gun), 0);
+		});
+		Screens.Click((int)MenuMng.BUTTONID.STROLL_MAIL);
+		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, Screens.State);
+		Transform grid = GameObject.Find("UI Root").transform.Find("MailBox/MailList/Mails/ScrollView/UIGrid");
+		Assert.Equal(3, grid.childCount);
+		grid.GetComponentsInChildren<MailBoxItemDisplay>().First(m => m.m_mail.m_id == p.inbox[0].id).SendMessage("OnClick");
+		EngineLoop.RunFor(1f);
+		Assert.Equal(new[] { 30, 30, 2, 2 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.inbox.Count, grid.childCount });
+		Screens.Click(MenuMng._MAILBOX_GET_ALL_ITEM);
+		Assert.Equal(new[] { 600, 600, 0, gun, gun }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.inbox.Count, p.stock.Single().itemId, GameInstance.mainPlayerInfo.stock.Items.Single().m_item_id });
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, Screens.State);
+	}
+
 	[Fact]
 	public void Scratch()
 	{
