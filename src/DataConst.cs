@@ -96,13 +96,10 @@ public class DataConst
 		ID_MENU_TEXTASSET_MAPSTAR,
 	};
 
-	// Pools of GameCore.poolItemDrops; the stars match StarScript.STARS_1/5/10.
+	// Pools of GameCore.poolItemDrops; the stars of StarScript.STARS_1/5/10 are ITEMDROP_STAR_1 + 0..2.
 	public const int ITEMDROP_STAR_1 = 0;
-	public const int ITEMDROP_STAR_5 = 1;
-	public const int ITEMDROP_STAR_10 = 2;
 	public const int ITEMDROP_GIFTBOX = 3;
 	public const int ITEMDROP_POWERUP = 4;
-	public const int ITEMDROP_TOTAL = 5;
 
 	/// <summary>
 	/// The player's aircraft is the prefab of the chosen skin (avatar 0..2); taken when a level loads.

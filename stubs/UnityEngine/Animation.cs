@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Animator and the legacy Animation component (engine not available): nothing is
-// animated; Animator keeps the parameters the code sets so it reads back what it set.
+// Stand-in for UnityEngine.Animator (engine not available): nothing is animated; it keeps the parameters the code
+// sets so it reads back what it set.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -39,10 +39,5 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { Set(name, value ? 1f : 0f); }
 		public bool GetBool(string name) { return Get(name) != 0f; }
 		public void SetFloat(string name, float value) { Set(name, value); }
-		public float GetFloat(string name) { return Get(name); }
-	}
-
-	public class Animation : Behaviour
-	{
 	}
 }

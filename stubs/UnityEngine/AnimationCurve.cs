@@ -1,28 +1,22 @@
 // Stand-in for UnityEngine.AnimationCurve and Keyframe (engine not available): a curve evaluated by linear
-// interpolation between its keys, clamped at both ends.
+// interpolation between its keys (tangents are ignored), clamped at both ends.
 namespace UnityEngine
 {
 	public struct Keyframe
 	{
 		public float time;
 		public float value;
-		public float inTangent;
-		public float outTangent;
 
 		public Keyframe(float time, float value)
 		{
 			this.time = time;
 			this.value = value;
-			inTangent = 0f;
-			outTangent = 0f;
 		}
 
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{
 			this.time = time;
 			this.value = value;
-			this.inTangent = inTangent;
-			this.outTangent = outTangent;
 		}
 	}
 

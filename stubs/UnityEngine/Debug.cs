@@ -27,11 +27,6 @@ namespace UnityEngine
 			Write(LogType.Log, message == null ? "Null" : message.ToString(), "");
 		}
 
-		public static void LogWarning(object message)
-		{
-			Write(LogType.Warning, message == null ? "Null" : message.ToString(), "");
-		}
-
 		public static void LogError(object message)
 		{
 			Write(LogType.Error, message == null ? "Null" : message.ToString(), "");

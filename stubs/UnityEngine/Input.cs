@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (engine not available): simulated input. Tests (or
-// the host) set it with SetMousePosition, SetMouseButton, SetKey and SetTouches; a press or release is seen as
-// "Down"/"Up" during the next frame EngineLoop runs.
+// the host) set it with SetMousePosition, SetMouseButton and SetKey; there are no touches. A press or release is
+// seen as "Down"/"Up" during the next frame EngineLoop runs.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -35,13 +35,12 @@ namespace UnityEngine
 		}
 
 		static Dictionary<string, Button> buttons = new Dictionary<string, Button>();
-		static Touch[] currentTouches = new Touch[0];
 
 		public static Vector3 mousePosition { get; private set; }
 
 		public static Touch[] touches
 		{
-			get { return (Touch[])currentTouches.Clone(); }
+			get { return new Touch[0]; }
 		}
 
 		public static void SetMousePosition(Vector3 position)
@@ -57,16 +56,6 @@ namespace UnityEngine
 		public static void SetKey(KeyCode key, bool held)
 		{
 			Set(key.ToString().ToLowerInvariant(), held);
-		}
-
-		public static void SetKey(string name, bool held)
-		{
-			Set(name, held);
-		}
-
-		public static void SetTouches(params Touch[] list)
-		{
-			currentTouches = list;
 		}
 
 		static void Set(string name, bool held)
@@ -108,11 +97,6 @@ namespace UnityEngine
 			return Held(name);
 		}
 
-		public static bool GetKey(KeyCode key)
-		{
-			return Held(key.ToString().ToLowerInvariant());
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return Changed(key.ToString().ToLowerInvariant(), true);
@@ -121,7 +105,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			buttons.Clear();
-			currentTouches = new Touch[0];
 			mousePosition = Vector3.zero;
 		}
 	}

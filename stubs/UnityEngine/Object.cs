@@ -19,11 +19,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public int GetInstanceID()
-		{
-			return instanceId;
-		}
-
 		internal Object CloneShallow()
 		{
 			Object copy = (Object)MemberwiseClone();
@@ -70,11 +65,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o)
 		{
 			return !IsNull(o);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return ObjectCloner.Clone(original, null);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

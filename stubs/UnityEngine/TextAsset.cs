@@ -7,10 +7,6 @@ namespace UnityEngine
 	{
 		readonly byte[] data;
 
-		public TextAsset() : this("", new byte[0])
-		{
-		}
-
 		internal TextAsset(string name, byte[] data)
 		{
 			this.name = name;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector4 (engine not available): a 4-component vector, convertible to and from Vector3.
+// Stand-in for UnityEngine.Vector4 (engine not available): a 4-component vector (Color converts from it).
 namespace UnityEngine
 {
 	public struct Vector4
@@ -15,9 +15,6 @@ namespace UnityEngine
 			this.z = z;
 			this.w = w;
 		}
-
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
 
 		public override string ToString()
 		{
