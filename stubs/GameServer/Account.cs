@@ -95,7 +95,7 @@ public static partial class GameServer
 		p.baseFireRate = aircraft[skin * 3 + 2];
 	}
 
-	// On the first login of a day: a free daily gift, and the next day of the 7-day starter gift.
+	// On the first login of a day: two free daily gifts (the board opens with two; buying starts at the third), and the next day of the 7-day starter gift.
 	static void NewDay(Player p, long now)
 	{
 		long day = now / 86400;
@@ -104,6 +104,7 @@ public static partial class GameServer
 			return;
 		p.lastLoginDay = day;
 		p.dailyGiftGot.Clear();
+		DrawDailyGift(p, now);
 		DrawDailyGift(p, now);
 		if (++p.loginDays > 7)
 			return;

@@ -8,16 +8,13 @@ public static partial class GameServer
 {
 	public const int MAIN_MAPS = 12;
 
-	// The missions a new player gets: the first win of each main map, and some counters.
+	// The missions a new player gets, as many as the menu has cards (3): the first wins of maps 1 and 2, and a
+	// counter.
 	static void NewMissions(Player p)
 	{
-		for (int map = 1; map <= MAIN_MAPS; map++)
+		for (int map = 1; map <= 2; map++)
 			AddMission(p, Mission.ConvertMapIDtoMissionID(map), 1, map, 50 * map, 2, 100 * map);
-		AddMission(p, DefineIDs.MISSION_ID_DESTROY_GREEN_AIRCRAFTS, 50, -1, 100, 2, 200);
 		AddMission(p, DefineIDs.MISSION_ID_COLLECT_STARS, 500, -1, 100, 2, 0);
-		AddMission(p, DefineIDs.MISSION_ID_UPGRADE_ITEMS, 3, -1, 100, 3, 0);
-		AddMission(p, DefineIDs.MISSION_ID_SELL_ITEMS, 3, -1, 50, 1, 100);
-		AddMission(p, DefineIDs.MISSION_ID_BUY_BANANABOX, 1, -1, 50, 2, 0);
 	}
 
 	static void AddMission(Player p, int id, int total, int mapId, int exp, int diamond, int star)

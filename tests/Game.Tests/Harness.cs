@@ -47,12 +47,14 @@ public static class Harness
 	}
 
 	// A returning guest who has chosen an aircraft and done the tutorials: the boot logs in and the menu opens on
-	// the world map. Returns the player's state on the server stand-in.
-	public static Player Menu()
+	// the world map. setup changes the player's state on the server stand-in before the login; returns that state.
+	public static Player Menu(Action<Player> setup = null)
 	{
 		Player p = GameServer.NewPlayer(SystemInfo.deviceUniqueIdentifier, DefineIDs.LOGIN_TYPE_GUEST, GameServer.Now());
 		p.tutorialId = -1;
 		p.chooseAvatar = true;
+		if (setup != null)
+			setup(p);
 		GameLoop.instance.gameSettings.isFirstLoginGame = false;
 		GameLoop.instance.SaveSettings();
 		Boot();

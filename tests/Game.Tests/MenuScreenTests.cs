@@ -6,31 +6,12 @@ using Xunit;
 // Helpers of the menu screen tests.
 public static class Screens
 {
-	// Harness.Menu with the player's server state set up before the login (past the 7-day gift unless set).
+	// MenuHarness.Login, and a second for the world map to settle.
 	public static Player Login(Action<Player> setup)
 	{
-		Player p = GameServer.NewPlayer(SystemInfo.deviceUniqueIdentifier, DefineIDs.LOGIN_TYPE_GUEST, GameServer.Now());
-		p.tutorialId = -1;
-		p.chooseAvatar = true;
-		p.loginDays = 7;
-		setup(p);
-		GameLoop.instance.gameSettings.isFirstLoginGame = false;
-		GameLoop.instance.SaveSettings();
-		Harness.Boot();
-		Assert.True(EngineLoop.RunUntil(() => State == MenuDef.MENUSTATE.MAINMENU_WORLDMAP, 10f));
+		Player p = MenuHarness.Login(setup);
 		EngineLoop.RunFor(1f);
 		return p;
-	}
-
-	public static MenuDef.MENUSTATE State
-	{
-		get { return MenuMng.Instance.getState(); }
-	}
-
-	public static void Click(int id)
-	{
-		MenuMng.Instance.OnClick(id, -1);
-		EngineLoop.RunFor(1f);
 	}
 }
 
@@ -44,16 +25,16 @@ public class MenuScreenTests
 	public void DailyGiftBoardBuysScratchesAndSavesTheBoard()
 	{
 		Player p = Screens.Login(q => { q.lastLoginDay = GameServer.Now() / 86400; q.dailyGiftGot.AddRange(new[] { 0, 1 }); });
-		Screens.Click((int)MenuMng.BUTTONID.STROLL_EVENT);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFT, Screens.State);
-		Screens.Click((int)MenuDef.BUTTONID.NEXT);
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_EVENT);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFT, MenuHarness.State);
+		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
 		Assert.Equal(new[] { 18, 18, 3 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), GameInstance.dailyGift.dailyGiftsUserGot.Length });
 		Assert.Equal(DefineIDs.INBOX_REASON_DAILYGIFT, p.inbox.Single().reason);
-		Screens.Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_3);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFTSCRATCH, Screens.State);
-		Screens.Click((int)MenuDef.BUTTONID.NEXT);
+		MenuHarness.Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_3);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFTSCRATCH, MenuHarness.State);
+		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
 		Assert.Equal(new[] { 3, 2 }, new[] { GameInstance.dailyGift.countOpen, GameInstance.dailyGift.giftPosSelect[2] });
-		Screens.Click((int)MenuDef.BUTTONID.NEXT);
+		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
 		Assert.Equal(new[] { 16, 16, 2 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.inbox.Count });
 		DailyGift board = GameInstance.dailyGift;
 		GameLoop.instance.LoadDailyGiftInfo();
@@ -66,7 +47,7 @@ public class MenuScreenTests
 	public void WeekGiftOpensOnANewDayWithTheClaimedDaysAndEachDaysRewards()
 	{
 		Player p = Screens.Login(q => q.loginDays = 2);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, Screens.State);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, MenuHarness.State);
 		EngineLoop.RunFor(1f);
 		Transform days = GameObject.Find("UI Root").transform.Find("PopUp/WeekGift/Info/Days");
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enumerable.Range(1, 7).Select(d => days.Find("Day" + d + "/Claim").gameObject.activeSelf));
@@ -80,8 +61,8 @@ public class MenuScreenTests
 	public void AchievementsListAfterAskingTheRewardsAndAnUnlockShowsItsPopup()
 	{
 		Player p = Screens.Login(q => q.achiCount[Achievement.FIRE_TURRETS] = 4);
-		Screens.Click((int)MenuMng.BUTTONID.STROLL_ACHIEVEMENT);
-		Assert.Equal(MenuDef.MENUSTATE.ACHIEVEMENT, Screens.State);
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_ACHIEVEMENT);
+		Assert.Equal(MenuDef.MENUSTATE.ACHIEVEMENT, MenuHarness.State);
 		Assert.NotNull(GameInstance.AchievementRewardDatas);
 		Assert.Equal(p.achiLevel.Length, GameObject.Find("UI Root").transform.Find("PopUp/Achievement/AchievementList/Achievements/ScrollView/UIGrid").childCount);
 		GameInstance.httpInst.SendUpdateAchievement(Achievement.FIRE_TURRETS, 1);
@@ -98,13 +79,13 @@ public class MenuScreenTests
 	[Fact]
 	public void MissionsCompleteADoneOneAndSkipAnotherForDiamonds()
 	{
-		Player p = Screens.Login(q => { q.missions.RemoveRange(2, q.missions.Count - 2); q.missions[0].crtQuantity = 1; q.missions[0].isActive = true; });
-		Screens.Click((int)MenuMng.BUTTONID.STROLL_MISSION);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_MISSION, Screens.State);
-		Screens.Click((int)MenuDef.BUTTONID.MISSION_DONE1);
+		Player p = Screens.Login(q => { q.missions[0].crtQuantity = 1; q.missions[0].isActive = true; });
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_MISSION);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_MISSION, MenuHarness.State);
+		MenuHarness.Click((int)MenuDef.BUTTONID.MISSION_DONE1);
 		Assert.Equal(new[] { 600, 600, 22, 22, 1 }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.missions[0].difficulty });
-		Screens.Click((int)MenuDef.BUTTONID.MISSION_SKIP2);
-		Screens.Click(MenuMng._MESSAGEBOX_YES);
+		MenuHarness.Click((int)MenuDef.BUTTONID.MISSION_SKIP2);
+		MenuHarness.Click(MenuMng._MESSAGEBOX_YES);
 		Assert.Equal(new[] { 17, 17 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin() });
 		Assert.Equal(3, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_MISSION));
 		Assert.Equal(1, p.missions[1].difficulty);
@@ -122,30 +103,103 @@ public class MenuScreenTests
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_STAR, 100), 0);
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_ITEM, gun), 0);
 		});
-		Screens.Click((int)MenuMng.BUTTONID.STROLL_MAIL);
-		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, Screens.State);
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_MAIL);
+		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, MenuHarness.State);
 		Transform grid = GameObject.Find("UI Root").transform.Find("MailBox/MailList/Mails/ScrollView/UIGrid");
 		Assert.Equal(3, grid.childCount);
 		grid.GetComponentsInChildren<MailBoxItemDisplay>().First(m => m.m_mail.m_id == p.inbox[0].id).SendMessage("OnClick");
 		EngineLoop.RunFor(1f);
 		Assert.Equal(new[] { 30, 30, 2, 2 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.inbox.Count, grid.childCount });
-		Screens.Click(MenuMng._MAILBOX_GET_ALL_ITEM);
+		MenuHarness.Click(MenuMng._MAILBOX_GET_ALL_ITEM);
 		Assert.Equal(new[] { 600, 600, 0, gun, gun }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.inbox.Count, p.stock.Single().itemId, GameInstance.mainPlayerInfo.stock.Items.Single().m_item_id });
-		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, Screens.State);
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, MenuHarness.State);
 	}
 
+	// J23: never logged in to Facebook, the ranking asks to connect, the failed login leaves the menu working and
+	// sends nothing; a map's top five still comes from the server, with the player as "Me".
 	[Fact]
-	public void Scratch()
+	public void FacebookRankingWithoutLoginAsksToConnectAndAMapTopFiveShowsThePlayer()
 	{
-		Player p = Screens.Login(q => { q.lastLoginDay = GameServer.Now() / 86400; q.dailyGiftGot.AddRange(new[] { 0, 1 }); });
-		Console.WriteLine("DG countOpen=" + GameInstance.dailyGift.countOpen + " got=" + GameInstance.dailyGift.dailyGiftsUserGot.Length + " inbox=" + p.inbox.Count + " state=" + Screens.State);
-		Screens.Click((int)MenuMng.BUTTONID.STROLL_EVENT);
-		Console.WriteLine("STATE " + Screens.State);
-		Screens.Click(1);
-		Console.WriteLine("STATE " + Screens.State + " dia=" + p.Diamonds + " inbox=" + p.inbox.Count + " got=" + GameInstance.dailyGift.dailyGiftsUserGot.Length + " countOpen=" + GameInstance.dailyGift.countOpen);
-		Screens.Click(174);
-		Console.WriteLine("STATE " + Screens.State);
-		Screens.Click(1);
-		Console.WriteLine("STATE " + Screens.State + " countOpen=" + GameInstance.dailyGift.countOpen);
+		Player p = Screens.Login(q => q.maps[0].completedPoint = 1234);
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_RANK);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, MenuHarness.State);
+		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, MenuHarness.State);
+		Assert.Null(p.fbId);
+		MenuHarness.Click(MenuMng._BACK);
+		MenuHarness.Click((int)MenuMng.BUTTONID.WORLDMAP_MAPID_1);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSTARTGAMEVIEW_FRIEND_RANKING);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_LOCALRANK, MenuHarness.State);
+		RankFBInfo me = GameInstance.mainPlayerInfo.localRankFBInfo.Single();
+		Assert.Equal(StringKey.MY_SCORE + 1234, me.userName + me.userScore);
+	}
+
+	// J24: the gun tab lists the guns; a gun's preview starts at level 1 and the level buttons step it by four.
+	[Fact]
+	public void LibraryTabListsItsItemsAndLevelButtonsStepTheGunPreview()
+	{
+		Screens.Login(q => { });
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_ENCYCLOPEDIA);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_LIBRARY, MenuHarness.State);
+		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.TAB, DefineIDs.ITEM_TYPE_GUN);
+		Transform library = GameObject.Find("UI Root").transform.Find("Library");
+		InventoryItemLibrary[] slots = library.Find("Info/Items/Grid").GetComponentsInChildren<InventoryItemLibrary>();
+		Assert.Equal(45, slots.Length);
+		Assert.All(slots, s => Assert.Equal(DefineIDs.ITEM_TYPE_GUN, s.GetItem().m_type));
+		slots[0].SendMessage("OnClick");
+		UILabel level = library.Find("Item/Level").GetComponent<UILabel>();
+		Assert.Equal("Level 1", level.text);
+		string steps = "";
+		foreach (int id in new[] { 45, 45, 45, 46 })
+		{
+			MenuHarness.Click(id);
+			steps += level.text + ",";
+		}
+		Assert.Equal("Level 4,Level 8,Level 12,Level 8,", steps);
+	}
+
+	// J25: the language arrows switch the text language (wrapping past the first), music and sound switch off, and
+	// back saves them: a new GameLoop loads them again.
+	[Fact]
+	public void SettingsSwitchLanguageAndSoundsAndBackSavesThem()
+	{
+		Screens.Login(q => { });
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_SETTING);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_SETTING, MenuHarness.State);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_R);
+		Assert.Equal(1, TextResource.Instance.GetLanguageId());
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_L);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_L);
+		Assert.Equal(2, TextResource.Instance.GetLanguageId());
+		Assert.Equal(TextResource.Instance.GetMenuText(TextResource.idTextMenu.lbl_lang + 2), GameObject.Find("UI Root").transform.Find("PopUp/Setting/Language/txt_language").GetComponent<UILabel>().text);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_MUSIC);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_SOUND);
+		MenuHarness.Click(MenuMng._BACK);
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, MenuHarness.State);
+		GameLoop fresh = new GameObject().AddComponent<GameLoop>();
+		fresh.LoadSetting();
+		Assert.Equal(new object[] { 2, false, false }, new object[] { fresh.gameSettings.langIndex, fresh.gameSettings.isBGSounds, fresh.gameSettings.isSFXSounds });
+	}
+
+	// J26: answering every question and closing the end page submits the survey: the server marks it answered and
+	// mails the reward, and the client takes the new survey id.
+	[Fact]
+	public void SurveyAnsweredToTheEndIsSubmittedAndRewarded()
+	{
+		Player p = Screens.Login(q => q.lastLoginDay = GameServer.Now() / 86400);
+		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_SURVEY);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_SURVEY, MenuHarness.State);
+		MenuHarness.Click(MenuMng._SURVEY_CONTINUE);
+		SurveyIndex survey = GameObject.Find("UI Root").transform.Find("PopUp/Survey").GetComponent<SurveyIndex>();
+		for (int n = survey.Survey_NumOfQuestion; n > 0; n--)
+		{
+			MenuHarness.Click(MenuMng._SURVEY_ANSWER * SurveyIndex.BUTTON_MASK + 1);
+			MenuHarness.Click(MenuMng._SURVEY_NEXT);
+		}
+		Assert.Equal(SurveyIndex.SURVEY_STATE.SURVEY_FINISH, survey.Survey_State);
+		Assert.All(survey.GetAnswerArray(), a => Assert.Equal(1, a));
+		MenuHarness.Click(MenuMng._SURVEY_GOOD);
+		Assert.Equal(new[] { MenuMng.Instance.currentSurveyId, MenuMng.Instance.currentSurveyId, DefineIDs.INBOX_REASON_SUBMIT_SURVEY }, new[] { p.surveyId, GameInstance.mainPlayerInfo.surveyId, p.inbox.Single().reason });
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, MenuHarness.State);
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 using static MenuHarness;
@@ -9,24 +7,10 @@ using static MenuHarness;
 // Helpers of the menu and shop tests.
 public static class MenuHarness
 {
-	public static void Fresh()
-	{
-		Harness.Fresh();
-	}
-
-	// Harness.Menu with the player's server state set up before the login; past the 7-day gift, so no popup opens.
+	// Harness.Menu past the 7-day gift, so no popup opens.
 	public static Player Login(Action<Player> setup)
 	{
-		Player p = GameServer.NewPlayer(SystemInfo.deviceUniqueIdentifier, DefineIDs.LOGIN_TYPE_GUEST, GameServer.Now());
-		p.tutorialId = -1;
-		p.chooseAvatar = true;
-		p.loginDays = 7;
-		setup(p);
-		GameLoop.instance.gameSettings.isFirstLoginGame = false;
-		GameLoop.instance.SaveSettings();
-		Harness.Boot();
-		Assert.True(EngineLoop.RunUntil(() => State == MenuDef.MENUSTATE.MAINMENU_WORLDMAP, 10f));
-		return p;
+		return Harness.Menu(q => { q.loginDays = 7; setup(q); });
 	}
 
 	public static MenuDef.MENUSTATE State
@@ -54,7 +38,7 @@ public static class MenuHarness
 // J3 main menu hub, J4 world map and level selection, J5 energy, J15 inventory.
 public class MenuTests
 {
-	public MenuTests() { MenuHarness.Fresh(); }
+	public MenuTests() { Harness.Fresh(); }
 
 	static void Escape()
 	{

@@ -5,7 +5,7 @@ using static MenuHarness;
 // J16 shop (gacha boxes, item packs, star packs) and J17 in-app purchase of diamond packs.
 public class ShopTests
 {
-	public ShopTests() { MenuHarness.Fresh(); }
+	public ShopTests() { Harness.Fresh(); }
 
 	[Fact]
 	public void StarPackAndBananaBoxPayOnTheServerAndTheWonItemIsShown()
