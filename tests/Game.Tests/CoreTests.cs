@@ -79,10 +79,12 @@ public class CoreTests
 	{
 		Harness.Menu();
 		MenuMng menu = MenuMng.Instance;
+		LoadingScreen screen = menu.GetLoadingScreen().GetComponent<LoadingScreen>();
 		LoadScene.Instance.Load("MenuManager");
 		EngineLoop.Step();
 		Assert.Equal(MenuDef.MENUSTATE.LOADING, menu.getState());
 		Assert.True(menu.GetLoadingScreen().activeSelf);
+		Assert.Equal("0%", screen.Percent.text);
 		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance != menu && MenuMng.Instance != null, 5f));
 		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance.getState() == MenuDef.MENUSTATE.MAINMENU_WORLDMAP, 5f));
 		LoadScene.Instance.resetGame();
