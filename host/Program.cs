@@ -13,8 +13,7 @@ public static class Program
 		// Without a server named by GAME_SERVER_HOST, the server stand-in runs in this process.
 		if (Environment.GetEnvironmentVariable("GAME_SERVER_HOST") == null)
 			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1:" + GameServer.Start());
-		Application.levels = new string[] { "FirstLoading", "MenuManager" };
-		Application.sceneLoader = LoadScene;
+		SetUpScenes();
 		LoadScene("FirstLoading");
 		// Each further argument names a button the player taps, in order, once it is on screen (as NGUI sends OnClick).
 		int tap = 1;
@@ -30,6 +29,13 @@ public static class Program
 		}
 		Debug.Log("[host] stopped at " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s in scene " + Application.loadedLevelName);
 		return 0;
+	}
+
+	// The engine's scene list (for LoadLevel by index) and its scene loader.
+	public static void SetUpScenes()
+	{
+		Application.levels = new string[] { "FirstLoading", "MenuManager" };
+		Application.sceneLoader = LoadScene;
 	}
 
 	// A scene's objects come from host/scenes/<scene>.txt; every level scene shares Level.txt.

@@ -4,14 +4,14 @@
 namespace CConst
 {
 	/// <summary>
-	/// Explosion ids, the GameResourceExplosion index of the same number.
+	/// Explosion ids (GameResourceExplosion indices) named by their number.
 	/// </summary>
 	public class KIND
 	{
-		public const int EXPLOSION_1 = 1;
-		public const int EXPLOSION_2 = 2;
-		public const int EXPLOSION_7 = 7;
-		public const int EXPLOSION_9 = 9;
+		public const int EXPLOSION_1 = GameResourceExplosion.EXPLOSION_GROUND02;
+		public const int EXPLOSION_2 = GameResourceExplosion.EXPLOSION_GROUND03;
+		public const int EXPLOSION_7 = GameResourceExplosion.EXPLOSION_SKY03;
+		public const int EXPLOSION_9 = GameResourceExplosion.EXPLOSION_BIGBANG01;
 	}
 
 	/// <summary>

@@ -5,10 +5,10 @@
 [System.Serializable]
 public class DifficultyModes
 {
-	public const int EASY = 0;
-	public const int NORMAL = 1;
-	public const int HARD = 2;
-	public const int NIGHTMARE = 3;
+	public const int EASY = DefineIDs.MAP_LEVEL_EASY;
+	public const int NORMAL = DefineIDs.MAP_LEVEL_NORMAL;
+	public const int HARD = DefineIDs.MAP_LEVEL_HARD;
+	public const int NIGHTMARE = DefineIDs.MAP_LEVEL_NIGHTMARE;
 
 	public DifficultyFolders Easy;
 	public DifficultyFolders Normal;

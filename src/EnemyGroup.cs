@@ -21,7 +21,7 @@ public class EnemyGroup
 	/// </summary>
 	public int GetDiffPathId()
 	{
-		if (diffPathIds == null || diffPathIds.Length == 0)
+		if (diffPathIds.Length == 0)
 		{
 			return -1;
 		}

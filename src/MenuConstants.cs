@@ -12,14 +12,14 @@ public class ItemTypeDef
 	}
 }
 
-// Item rarity 0..4 (NORMAL..LEGENDARY), BG_Rare01..05.
+// Item rarity 0..4 (NORMAL..LEGENDARY), BG_Rare01..05; the rarity is the item's colour.
 public enum EquipmentRareEnum
 {
-	COMPONENT,
-	POD,
-	GIRL_FRIEND,
-	WIFE,
-	UNIT
+	COMPONENT = DefineIDs.ITEM_COLOR_WHITE,
+	POD = DefineIDs.ITEM_COLOR_BLUE,
+	GIRL_FRIEND = DefineIDs.ITEM_COLOR_GREEN,
+	WIFE = DefineIDs.ITEM_COLOR_YELLOW,
+	UNIT = DefineIDs.ITEM_COLOR_ORANGE
 }
 
 public enum BonusPropertyType

@@ -27,16 +27,17 @@ public class MissionController
 		default:
 			int mapId = mission.getMapID();
 			int difficulty = mission.getDifficulty();
+			int maxDiff = GameInstance.worldMapInfo.getMaxDiffOnMap(mapId);
 			int textId = -1;
 			if (mapId == -1)
 			{
 				textId = IngameTextMain.ID_ERROR_CAN_NOT_DETECT_MAP;
 			}
-			else if (GameInstance.worldMapInfo.getMaxDiffOnMap(mapId) < 0)
+			else if (maxDiff < 0)
 			{
 				textId = IngameTextMain.ID_ERROR_MAP_NOT_UNLOCK_YET;
 			}
-			else if (difficulty > GameInstance.worldMapInfo.getMaxDiffOnMap(mapId))
+			else if (difficulty > maxDiff)
 			{
 				textId = IngameTextMain.ID_ERROR_DIFFICULTY_NOT_UNLOCK_YET;
 			}

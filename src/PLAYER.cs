@@ -5,8 +5,8 @@ public class PLAYER
 {
 	public class SHIELD
 	{
-		// PlayerShield.SHIELD_TYPE_TIME_LIFE: the shield that blocks bullets for a time.
-		public const int BULLET = 0;
+		// The shield that blocks bullets for a time.
+		public const int BULLET = PlayerShield.SHIELD_TYPE_TIME_LIFE;
 	}
 
 	public class WEAPON

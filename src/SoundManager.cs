@@ -10,8 +10,6 @@ using System.Collections;
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
-	public const int MAX_SOUNDS = 28;
-
 	private static SoundManager _instance;
 
 	public AudioClip[] mySounds;
@@ -37,7 +35,7 @@ public class SoundManager : MonoBehaviour
 	void Awake()
 	{
 		_instance = this;
-		mySounds = new AudioClip[MAX_SOUNDS];
+		mySounds = new AudioClip[GameResourceSound.TOTAL_ID_COUNTER];
 		musicSource = gameObject.AddComponent<AudioSource>();
 		sfxSource = gameObject.AddComponent<AudioSource>();
 	}
@@ -126,12 +124,12 @@ public class SoundManager : MonoBehaviour
 
 public enum Sound_Enum
 {
-	_BOSS_WARNING = 1
+	_BOSS_WARNING = GameResourceSound.INGAME_BOSS_WARNING
 }
 
 public enum SoundID
 {
-	EffBulletFire = 14
+	EffBulletFire = GameResourceSound.EFFECT_PLAYER_BULLET
 }
 
 /// <summary>

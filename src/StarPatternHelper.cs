@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Drops a number of stars as 10-, 5- and 1-star pickups (biggest first) laid out around the drop
-/// point: the first in the centre, the next on rings of 6, 12, 18 ... in the ground plane.
+/// Drops a number of stars as the pickups of Utils.GetStarTypes laid out around the drop point:
+/// the first in the centre, the next on rings of 6, 12, 18 ... in the ground plane.
 /// </summary>
 public class StarPatternHelper
 {
@@ -10,18 +11,10 @@ public class StarPatternHelper
 
 	public static void CreateStarByPattern(Vector3 pos, int numStar)
 	{
-		int slot = 0;
-		for (int i = 0; i < numStar / 10; i++)
+		List<int> types = Utils.GetStarTypes(numStar);
+		for (int slot = 0; slot < types.Count; slot++)
 		{
-			Utils.CreateStarByType(GetSlotPosition(pos, slot++), StarScript.STARS_10, true, StarScript.AppearMoveType.None);
-		}
-		for (int i = 0; i < numStar % 10 / 5; i++)
-		{
-			Utils.CreateStarByType(GetSlotPosition(pos, slot++), StarScript.STARS_5, true, StarScript.AppearMoveType.None);
-		}
-		for (int i = 0; i < numStar % 5; i++)
-		{
-			Utils.CreateStarByType(GetSlotPosition(pos, slot++), StarScript.STARS_1, true, StarScript.AppearMoveType.None);
+			Utils.CreateStarByType(GetSlotPosition(pos, slot), types[slot], true, StarScript.AppearMoveType.None);
 		}
 	}
 

@@ -1,22 +1,12 @@
-using UnityEngine;
-
 /// <summary>
-/// Hides its object once the time given to SetDuration has passed (power-up effects).
+/// InactiveByTime whose life is given by code: SetDuration hides the object that many seconds later
+/// (power-up effects).
 /// </summary>
-public class TimeLife : MonoBehaviour
+public class TimeLife : InactiveByTime
 {
-	private float endTime;
-
 	public void SetDuration(float duration)
 	{
-		endTime = Time.time + duration;
-	}
-
-	void Update()
-	{
-		if (Time.time > endTime)
-		{
-			gameObject.SetActive(false);
-		}
+		timeLifeDelta = duration;
+		Reborn();
 	}
 }

@@ -6,7 +6,7 @@
 /// </summary>
 public partial class Tutorial
 {
-    public const int T_LOGIN_LOADING = 0;
-    public const int T_FINISHED_MAP01 = 0;
-    public const int T_ACTIVE_ITEM = 2;
+    public const int T_LOGIN_LOADING = (int)TUTORIAL_BASIC_ID.PLAYMAP1;
+    public const int T_FINISHED_MAP01 = (int)TUTORIAL_BASIC_ID.PLAYMAP1;
+    public const int T_ACTIVE_ITEM = (int)TUTORIAL_BASIC_ID.PLAYMAP2;
 }

@@ -235,22 +235,36 @@ public class Utils
 	}
 
 	/// <summary>
-	/// Drops count stars at pos as 10-, 5- and 1-star pickups.
+	/// Drops count stars at pos (see GetStarTypes).
 	/// </summary>
 	public static void CreateStar(Vector3 pos, int count, bool isLapse, StarScript.AppearMoveType appearType)
 	{
+		foreach (int type in GetStarTypes(count))
+		{
+			CreateStarByType(pos, type, isLapse, appearType);
+		}
+	}
+
+	/// <summary>
+	/// The pickups that make up count stars, biggest first: 10-, then 5-, then 1-star ones
+	/// (StarScript.STARS_*).
+	/// </summary>
+	public static List<int> GetStarTypes(int count)
+	{
+		List<int> types = new List<int>();
 		for (int i = 0; i < count / 10; i++)
 		{
-			CreateStarByType(pos, StarScript.STARS_10, isLapse, appearType);
+			types.Add(StarScript.STARS_10);
 		}
 		for (int i = 0; i < count % 10 / 5; i++)
 		{
-			CreateStarByType(pos, StarScript.STARS_5, isLapse, appearType);
+			types.Add(StarScript.STARS_5);
 		}
 		for (int i = 0; i < count % 5; i++)
 		{
-			CreateStarByType(pos, StarScript.STARS_1, isLapse, appearType);
+			types.Add(StarScript.STARS_1);
 		}
+		return types;
 	}
 
 	/// <summary>

@@ -1,8 +1,8 @@
-// Stand-in for the BestHTTP library (library not available): HTTPRequest sends a real request with HttpClient on
-// a background task, to the address after StubNet.Redirect (GAME_SERVER_HOST). It gives up when connecting takes
-// longer than ConnectTimeout or the whole request longer than ConnectTimeout + Timeout. The callback is delivered
-// on the engine's main loop: a hidden object's Update polls the finished requests. A request that got no HTTP
-// answer calls back with a null response.
+// Stand-in for the BestHTTP library (library not available): HTTPRequest sends a real POST (the code's only method)
+// with HttpClient on a background task, to the address after StubNet.Redirect (GAME_SERVER_HOST). It gives up when
+// connecting takes longer than ConnectTimeout or the whole request longer than ConnectTimeout + Timeout. The
+// callback is delivered on the engine's main loop: a hidden object's Update polls the finished requests. A request
+// that got no HTTP answer calls back with a null response.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -14,7 +14,6 @@ namespace BestHTTP
 {
 	public enum HTTPMethods
 	{
-		Get,
 		Post,
 	}
 
@@ -35,7 +34,6 @@ namespace BestHTTP
 		static readonly Dictionary<TimeSpan, HttpClient> clients = new Dictionary<TimeSpan, HttpClient>();
 
 		readonly Uri uri;
-		readonly HTTPMethods method;
 		readonly OnRequestFinishedDelegate callback;
 		volatile bool finished;
 		HTTPResponse response;
@@ -49,7 +47,6 @@ namespace BestHTTP
 		public HTTPRequest(Uri uri, HTTPMethods method, OnRequestFinishedDelegate callback)
 		{
 			this.uri = uri;
-			this.method = method;
 			this.callback = callback;
 		}
 
@@ -77,7 +74,7 @@ namespace BestHTTP
 				try
 				{
 					using (CancellationTokenSource cts = new CancellationTokenSource(ConnectTimeout + Timeout))
-					using (HttpRequestMessage msg = new HttpRequestMessage(method == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, StubNet.Redirect(uri.ToString())))
+					using (HttpRequestMessage msg = new HttpRequestMessage(HttpMethod.Post, StubNet.Redirect(uri.ToString())))
 					{
 						if (RawData != null)
 							msg.Content = new ByteArrayContent(RawData);

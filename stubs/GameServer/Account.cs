@@ -164,10 +164,9 @@ public static partial class GameServer
 	{
 		string fbId = req.getString(FUKeys.KEY_REQ_REGISTER_FBACC_FACEBOOK_ID);
 		int force = req.getInt(FUKeys.KEY_REQ_REGISTER_FBACC_CHOOSE_FORCE_ID);
-		Player other = null;
-		foreach (Player known in players.Values)
-			if (known != p && known.fbId == fbId)
-				other = known;
+		Player other = FbPlayer(fbId);
+		if (other == p)
+			other = null;
 		if (other != null && force != 0 && force != 1)
 		{
 			res.addInt(StringKey.KEY_SOCIAL_ACCOUNT_CONFLICT, other.level);

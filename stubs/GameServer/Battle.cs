@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 public static partial class GameServer
 {
-	public const int MAIN_MAPS = 12;
+	public const int MAIN_MAPS = WorldMapDef.MAP_ID.NORMAL_MAP_12;
 
 	// The missions a new player gets, as many as the menu has cards (3): the first wins of maps 1 and 2, and a
 	// counter.
@@ -207,6 +207,13 @@ public static partial class GameServer
 		return OK;
 	}
 
+	// A mission's rewards: its exp, diamonds and stars, those it gives.
+	static List<Reward> MissionRewards(MissionState m)
+	{
+		List<Reward> rewards = new List<Reward> { new Reward(DefineIDs.REWARD_TYPE_EXP, m.rewardExp), new Reward(DefineIDs.REWARD_TYPE_DIAMOND, m.rewardDiamond), new Reward(DefineIDs.REWARD_TYPE_STAR, m.rewardStar) };
+		return rewards.FindAll(r => r.value > 0);
+	}
+
 	static MissionState RequestedMission(FBDecode req, Player p)
 	{
 		return p.Mission(req.getInt(FUKeys.KEY_REQ_MISSION_ID), req.getInt(FUKeys.KEY_REQ_MISSION_DIFFICULTY));
@@ -235,9 +242,8 @@ public static partial class GameServer
 		if (m == null || !m.isActive || !m.IsDone)
 			return ServerErrorCode.HANDLE_IS_NULL;
 		MissionAnswer(m, res);
-		p.exp += m.rewardExp;
-		p.diamondBonus += m.rewardDiamond;
-		p.star += m.rewardStar;
+		foreach (Reward r in MissionRewards(m))
+			p.Give(r);
 		NextMission(p, m);
 		GainLevels(p, res);
 		res.addBinary(StringKey.KEY_EQUIP_DATA, p.EncodeInfo());
@@ -256,14 +262,8 @@ public static partial class GameServer
 		if (!Pay(p, gamePrices, DefineIDs.GAME_PRICE_MISSION_AUTO_PASS))
 			return NOT_ENOUGH;
 		MissionAnswer(m, res);
-		int[] why = { m.level, m.difficulty };
-		long now = Now();
-		if (m.rewardExp > 0)
-			p.AddMail(DefineIDs.INBOX_REASON_MISSION, why, new Reward(DefineIDs.REWARD_TYPE_EXP, m.rewardExp), now);
-		if (m.rewardDiamond > 0)
-			p.AddMail(DefineIDs.INBOX_REASON_MISSION, why, new Reward(DefineIDs.REWARD_TYPE_DIAMOND, m.rewardDiamond), now);
-		if (m.rewardStar > 0)
-			p.AddMail(DefineIDs.INBOX_REASON_MISSION, why, new Reward(DefineIDs.REWARD_TYPE_STAR, m.rewardStar), now);
+		foreach (Reward r in MissionRewards(m))
+			p.AddMail(DefineIDs.INBOX_REASON_MISSION, new int[] { m.level, m.difficulty }, r, Now());
 		NextMission(p, m);
 		res.addBinary(StringKey.KEY_INBOX, p.EncodeInbox());
 		res.addBinary(StringKey.KEY_CREDIT_INFO, p.EncodeCredit());

@@ -120,7 +120,7 @@ public static partial class GameServer
 			return ServerErrorCode.HANDLE_IS_NULL;
 		int[] cost = UpgradeCost(item);
 		for (int i = 0; i < cost.Length; i += 2)
-			if (cost[i] == DefineIDs.MATERIAL_STAR ? p.star < cost[i + 1] : p.catAlive < cost[i + 1])
+			if (p.Amount(cost[i]) < cost[i + 1])
 				return ServerErrorCode.INSUFFICENT_MATERIALS;
 		for (int i = 0; i < cost.Length; i += 2)
 			p.Spend(cost[i], cost[i + 1]);

@@ -74,35 +74,42 @@ public partial class Player
 		staminaTime += gained * STAMINA_SECONDS;
 	}
 
-	// Takes an amount of a material (DefineIDs.MATERIAL_*); false, and nothing taken, when there is not enough.
-	public bool Spend(int matId, int amount)
+	// What the player has of a material (DefineIDs.MATERIAL_*).
+	public int Amount(int matId)
 	{
 		switch (matId)
 		{
+		case DefineIDs.MATERIAL_STAR: return star;
+		case DefineIDs.MATERIAL_DIAMOND: return Diamonds;
+		case DefineIDs.MATERIAL_CAT_ALIVE: return catAlive;
+		case DefineIDs.MATERIAL_CAT_CAN: return catCan;
+		}
+		return 0;
+	}
+
+	// Takes an amount of a material; false, and nothing taken, when there is not enough.
+	public bool Spend(int matId, int amount)
+	{
+		if (Amount(matId) < amount)
+			return false;
+		switch (matId)
+		{
 		case DefineIDs.MATERIAL_STAR:
-			if (star < amount)
-				return false;
 			star -= amount;
-			return true;
+			break;
 		case DefineIDs.MATERIAL_DIAMOND:
-			if (Diamonds < amount)
-				return false;
 			int fromBonus = System.Math.Min(diamondBonus, amount);
 			diamondBonus -= fromBonus;
 			diamondPay -= amount - fromBonus;
-			return true;
+			break;
 		case DefineIDs.MATERIAL_CAT_ALIVE:
-			if (catAlive < amount)
-				return false;
 			catAlive -= amount;
-			return true;
+			break;
 		case DefineIDs.MATERIAL_CAT_CAN:
-			if (catCan < amount)
-				return false;
 			catCan -= amount;
-			return true;
+			break;
 		}
-		return false;
+		return true;
 	}
 
 	// Gives a reward (DefineIDs.REWARD_TYPE_*) at once; an item reward goes to the stock and is returned.

@@ -69,6 +69,8 @@ public static partial class GameServer
 	};
 
 	static HttpListener listener;
+	static InventoryItemData items;
+	static string itemsDir;
 
 	public static int Main(string[] args)
 	{
@@ -177,11 +179,12 @@ public static partial class GameServer
 	{
 		if (request.Length < 8)
 			return null;
-		int cmdId = ReadInt(request, 0);
-		byte[] payload = new byte[request.Length - 8];
-		Array.Copy(request, 8, payload, 0, payload.Length);
+		BinaryReader reader = new BinaryReader(new MemoryStream(request));
+		int cmdId = Utils.ReadInt(reader);
+		int hash = Utils.ReadInt(reader);
+		byte[] payload = reader.ReadBytes(request.Length - 8);
 		FBDecode req = new FBDecode();
-		if (ReadInt(request, 4) != Fhash.hash(payload) || !req.decode(payload))
+		if (hash != Fhash.hash(payload) || !req.decode(payload))
 			return null;
 
 		FBEncode res = new FBEncode();
@@ -214,11 +217,6 @@ public static partial class GameServer
 		return p;
 	}
 
-	static int ReadInt(byte[] b, int at)
-	{
-		return (b[at] << 24) | (b[at + 1] << 16) | (b[at + 2] << 8) | b[at + 3];
-	}
-
 	// Server time: seconds since 1 Feb 2010 UTC, the origin of the client's mail dates.
 	public static long Now()
 	{
@@ -236,10 +234,16 @@ public static partial class GameServer
 		return prices[slot * 4 + 2];
 	}
 
+	// The item table of the data folder, read once per folder; null when it is not there.
 	public static InventoryItemData Items()
 	{
-		byte[] data = Table(DataConst.ID_TEXTASSET_INVENTORY_ITEM.NAME);
-		return data == null ? null : new InventoryItemData(data);
+		if (itemsDir != dataDir)
+		{
+			byte[] data = Table(DataConst.ID_TEXTASSET_INVENTORY_ITEM.NAME);
+			items = data == null ? null : new InventoryItemData(data);
+			itemsDir = dataDir;
+		}
+		return items;
 	}
 
 	// A data table from the data folder (file name without extension), or null when it is not there.

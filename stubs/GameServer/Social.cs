@@ -22,8 +22,8 @@ public static partial class GameServer
 	static readonly Reward giftBack = new Reward(DefineIDs.REWARD_TYPE_STAR, 50);
 	static readonly Reward surveyReward = new Reward(DefineIDs.REWARD_TYPE_DIAMOND, 5);
 
-	// Friends asked by each invite reward (REWARD_ID_INVITE_FB_FRIENDS_5.._30), and its rewards.
-	static readonly int[] inviteFriends = { 5, 10, 20, 30 };
+	// The rewards of each invite step (REWARD_ID_INVITE_FB_FRIENDS_5.._30); the data folder's invite table gives
+	// the friends each asks.
 	static readonly List<Reward>[] inviteRewards = {
 		new List<Reward> { new Reward(DefineIDs.REWARD_TYPE_DIAMOND, 10) },
 		new List<Reward> { new Reward(DefineIDs.REWARD_TYPE_DIAMOND, 20) },
@@ -199,11 +199,13 @@ public static partial class GameServer
 	static int Cmd144(FBDecode req, Player p, FBEncode res)
 	{
 		int n = req.getInt(FUKeys.KEY_REQ_GGFROM_INV_FRIENDS_ID);
-		if (n < 0 || n >= inviteRewards.Length || p.Friends().Count < inviteFriends[n] || (p.inviteFlag & (1 << (n + 1))) != 0)
+		byte[] table = Table(DataConst.ID_TEXTASSET_GAMESETTING_INVITE_FRIENDS.NAME);
+		InvFriendsCell[] steps = table == null ? new InvFriendsCell[0] : new InvFriendsConst(table).cells;
+		if (n < 0 || n >= inviteRewards.Length || n >= steps.Length || p.Friends().Count < steps[n].numFriends || (p.inviteFlag & (1 << (n + 1))) != 0)
 			return ServerErrorCode.HANDLE_IS_NULL;
 		p.inviteFlag |= 1 << (n + 1);
 		foreach (Reward r in inviteRewards[n])
-			p.AddMail(DefineIDs.INBOX_REASON_INVITE_FB_FRIENDS, new int[] { inviteFriends[n] }, r, Now());
+			p.AddMail(DefineIDs.INBOX_REASON_INVITE_FB_FRIENDS, new int[] { steps[n].numFriends }, r, Now());
 		res.addBinary(StringKey.KEY_INBOX, p.EncodeInbox());
 		res.addInt(StringKey.KEY_INVITE_STATUS, p.inviteFlag);
 		return OK;

@@ -49,9 +49,7 @@ namespace UnityEngine
 			Time.deltaTime = frameDelta;
 
 			// A script that becomes runnable during this pass gets its Start at the next frame, before any Update.
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (Runnable(mb) && mb.started)
-					Messages.Call(mb, "Update");
+			RunMessage("Update");
 			Scheduler.RunInvokes();
 			Scheduler.Run(FramePhase.Update);
 			RunMessage("LateUpdate");

@@ -21,26 +21,22 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name)
+		public GameObject(string name) : this(name, true)
+		{
+		}
+
+		// inScene false: a prefab-like object outside the scene, with no messages and not found by Find (see Resources).
+		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;
 			transformComponent = new Transform();
 			AttachComponent(transformComponent);
-			EngineLoop.Register(this);
+			if (inScene)
+				EngineLoop.Register(this);
 		}
 
 		internal GameObject(bool forClone)
 		{
-		}
-
-		// A prefab-like object outside the scene: no messages, not found by Find (see Resources).
-		internal static GameObject CreateAsset(string name)
-		{
-			GameObject go = new GameObject(true);
-			go.name = name;
-			go.transformComponent = new Transform();
-			go.AttachComponent(go.transformComponent);
-			return go;
 		}
 
 		internal void AttachClone(List<Component> cloned)

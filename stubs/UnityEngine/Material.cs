@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Material, Shader, Texture and Texture2D (engine not available): plain asset objects
-// that keep the values set on them; nothing is drawn.
+// that keep the values set on them; nothing is drawn, so a texture's pixels are not kept.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -74,19 +74,14 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
-
 		public Texture2D(int width, int height)
 		{
 			w = width;
 			h = height;
-			pixels = new Color[width * height];
 		}
 
 		public void SetPixel(int x, int y, Color color)
 		{
-			if (x >= 0 && y >= 0 && x < w && y < h)
-				pixels[y * w + x] = color;
 		}
 
 		public void Apply()

@@ -48,9 +48,10 @@ namespace UnityEngine
 		static object Invoke(MonoBehaviour target, MethodInfo m, object value)
 		{
 			object[] args = null;
-			if (m.GetParameters().Length == 1)
+			ParameterInfo[] parameters = m.GetParameters();
+			if (parameters.Length == 1)
 			{
-				Type p = m.GetParameters()[0].ParameterType;
+				Type p = parameters[0].ParameterType;
 				args = new object[] { value == null && p.IsValueType ? Activator.CreateInstance(p) : value };
 			}
 			try

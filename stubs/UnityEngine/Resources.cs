@@ -23,7 +23,7 @@ namespace UnityEngine
 				return null;
 			GameObject prefab;
 			if (!prefabs.TryGetValue(path, out prefab))
-				prefabs[path] = prefab = GameObject.CreateAsset(path.Substring(path.LastIndexOf('/') + 1));
+				prefabs[path] = prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false);
 			return typeof(T) == typeof(Transform) ? (T)(Object)prefab.transform : (T)(Object)prefab;
 		}
 

@@ -100,9 +100,7 @@ public class CoreTests
 		List<string> log = new List<string>();
 		Application.RegisterLogCallback((text, stack, type) => { if (text.StartsWith("[Analytics]")) log.Add(text); });
 		Harness.Menu();
-		Input.SetKey(KeyCode.Escape, true);
-		EngineLoop.Step();
-		Input.SetKey(KeyCode.Escape, false);
+		MenuHarness.Escape();
 		MenuMng.Instance.OnClick(MenuMng._MESSAGEBOX_YES, -1);
 		Assert.Equal(new string[] {
 			"[Analytics] StartSession",

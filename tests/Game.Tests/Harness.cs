@@ -35,8 +35,7 @@ public static class Harness
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Directory.CreateTempSubdirectory("game").FullName);
 		GameServer.Stop();
 		Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1:" + GameServer.Start(0, Path.Combine(root, "data")));
-		Application.levels = new string[] { "FirstLoading", "MenuManager" };
-		Application.sceneLoader = Program.LoadScene;
+		Program.SetUpScenes();
 	}
 
 	// The program's own start: the boot scene, run until the main menu has started.

@@ -91,18 +91,13 @@ public class LevelTests
 		Assert.Equal(5, Object.FindObjectsOfType<StarScript>().Sum(s => s.numberofstars));
 	}
 
-	// J8: map 2's boss, Boss_01 (data rows Boss_001), reached by winning map 1; the test puts it ahead of the camera.
-	// Its hits are DecreaseHP calls: a bullet's DecreaseHP message would reach Boss.DecreaseHP(int) in the stand-in.
+	// J8: map 2's boss, Boss_01 (data rows Boss_001), on a map 2 the server has opened; the test puts it ahead of the
+	// camera. Its hits are DecreaseHP calls: a bullet's DecreaseHP message would reach Boss.DecreaseHP(int) in the
+	// stand-in.
 	[Fact]
 	public void BossSetsUpItsHpBarAHitLowersItAndItsDeathWinsTheLevel()
 	{
-		Level.Enter();
-		Level.Start();
-		IGMMng.Instance.ShowEndGame(true);
-		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_VICTORYGAME));
-		IGMMng.Instance.OnClick(89);
-		IGMMng.Instance.OnClick(93);
-		Assert.True(Level.BackOnMenu());
+		Harness.Menu(q => q.OpenMap(2, DefineIDs.MAP_LEVEL_EASY, 0));
 		Level.Fight(2);
 		Boss boss = Object.FindObjectOfType<Boss>();
 		boss.transform.position = new Vector3(0f, 20f, 80f);

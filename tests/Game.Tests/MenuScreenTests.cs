@@ -1,19 +1,7 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-
-// Helpers of the menu screen tests.
-public static class Screens
-{
-	// MenuHarness.Login, and a second for the world map to settle.
-	public static Player Login(Action<Player> setup)
-	{
-		Player p = MenuHarness.Login(setup);
-		EngineLoop.RunFor(1f);
-		return p;
-	}
-}
+using static MenuHarness;
 
 public class MenuScreenTests
 {
@@ -24,18 +12,18 @@ public class MenuScreenTests
 	[Fact]
 	public void DailyGiftBoardBuysScratchesAndSavesTheBoard()
 	{
-		Player p = Screens.Login(q => { q.lastLoginDay = GameServer.Now() / 86400; q.dailyGiftGot.AddRange(new[] { 0, 1 }); });
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_EVENT);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFT, MenuHarness.State);
-		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
-		Assert.Equal(new[] { 18, 18, 3 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), GameInstance.dailyGift.dailyGiftsUserGot.Length });
+		Player p = Login(q => { q.lastLoginDay = GameServer.Now() / 86400; q.dailyGiftGot.AddRange(new[] { 0, 1 }); });
+		Click((int)MenuMng.BUTTONID.STROLL_EVENT);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFT, State);
+		Click((int)MenuDef.BUTTONID.NEXT);
+		Assert.Equal(new[] { 18, 18, 3 }, new[] { p.Diamonds, Diamonds, GameInstance.dailyGift.dailyGiftsUserGot.Length });
 		Assert.Equal(DefineIDs.INBOX_REASON_DAILYGIFT, p.inbox.Single().reason);
-		MenuHarness.Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_3);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFTSCRATCH, MenuHarness.State);
-		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
+		Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_3);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFTSCRATCH, State);
+		Click((int)MenuDef.BUTTONID.NEXT);
 		Assert.Equal(new[] { 3, 2 }, new[] { GameInstance.dailyGift.countOpen, GameInstance.dailyGift.giftPosSelect[2] });
-		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
-		Assert.Equal(new[] { 16, 16, 2 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.inbox.Count });
+		Click((int)MenuDef.BUTTONID.NEXT);
+		Assert.Equal(new[] { 16, 16, 2 }, new[] { p.Diamonds, Diamonds, p.inbox.Count });
 		DailyGift board = GameInstance.dailyGift;
 		GameLoop.instance.LoadDailyGiftInfo();
 		Assert.Equal(board.giftPosRandom, GameInstance.dailyGift.giftPosRandom);
@@ -46,10 +34,10 @@ public class MenuScreenTests
 	[Fact]
 	public void WeekGiftOpensOnANewDayWithTheClaimedDaysAndEachDaysRewards()
 	{
-		Player p = Screens.Login(q => q.loginDays = 2);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, MenuHarness.State);
+		Player p = Login(q => q.loginDays = 2);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, State);
 		EngineLoop.RunFor(1f);
-		Transform days = GameObject.Find("UI Root").transform.Find("PopUp/WeekGift/Info/Days");
+		Transform days = UI("PopUp/WeekGift/Info/Days");
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enumerable.Range(1, 7).Select(d => days.Find("Day" + d + "/Claim").gameObject.activeSelf));
 		Assert.Equal(Enumerable.Range(1, 6).Select(d => GameCore.Instance.starter7Days.getGiftElem(d).listItem.Length), Enumerable.Range(1, 6).Select(d => days.Find("Day" + d + "/Grid").childCount));
 		Assert.Equal(GameCore.Instance.starter7Days.getGiftElem(3).listItem.Length, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_STARTER_LOGIN_7_DAYS));
@@ -60,17 +48,17 @@ public class MenuScreenTests
 	[Fact]
 	public void AchievementsListAfterAskingTheRewardsAndAnUnlockShowsItsPopup()
 	{
-		Player p = Screens.Login(q => q.achiCount[Achievement.FIRE_TURRETS] = 4);
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_ACHIEVEMENT);
-		Assert.Equal(MenuDef.MENUSTATE.ACHIEVEMENT, MenuHarness.State);
+		Player p = Login(q => q.achiCount[Achievement.FIRE_TURRETS] = 4);
+		Click((int)MenuMng.BUTTONID.STROLL_ACHIEVEMENT);
+		Assert.Equal(MenuDef.MENUSTATE.ACHIEVEMENT, State);
 		Assert.NotNull(GameInstance.AchievementRewardDatas);
-		Assert.Equal(p.achiLevel.Length, GameObject.Find("UI Root").transform.Find("PopUp/Achievement/AchievementList/Achievements/ScrollView/UIGrid").childCount);
+		Assert.Equal(p.achiLevel.Length, UI("PopUp/Achievement/AchievementList/Achievements/ScrollView/UIGrid").childCount);
 		GameInstance.httpInst.SendUpdateAchievement(Achievement.FIRE_TURRETS, 1);
 		EngineLoop.RunFor(1f);
 		Assert.Equal(2, p.achiLevel[Achievement.FIRE_TURRETS]);
 		Assert.Contains(p.inbox, m => m.reason == DefineIDs.INBOX_REASON_ACHIEVEMENT);
 		Assert.Equal(2, GameInstance.mainPlayerInfo.achievements.getLevelOfAchi(Achievement.FIRE_TURRETS));
-		Transform popup = GameObject.Find("UI Root").transform.Find("MessageBoxManager/Achievement");
+		Transform popup = UI("MessageBoxManager/Achievement");
 		Assert.True(popup.gameObject.activeSelf);
 		Assert.Equal(TextResource.Instance.GetAchievementText(Achievement.Create(Achievement.FIRE_TURRETS, 1, 5).m_textid_name), popup.Find("Title").GetComponent<UILabel>().text);
 	}
@@ -79,14 +67,14 @@ public class MenuScreenTests
 	[Fact]
 	public void MissionsCompleteADoneOneAndSkipAnotherForDiamonds()
 	{
-		Player p = Screens.Login(q => { q.missions[0].crtQuantity = 1; q.missions[0].isActive = true; });
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_MISSION);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_MISSION, MenuHarness.State);
-		MenuHarness.Click((int)MenuDef.BUTTONID.MISSION_DONE1);
-		Assert.Equal(new[] { 600, 600, 22, 22, 1 }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.missions[0].difficulty });
-		MenuHarness.Click((int)MenuDef.BUTTONID.MISSION_SKIP2);
-		MenuHarness.Click(MenuMng._MESSAGEBOX_YES);
-		Assert.Equal(new[] { 17, 17 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin() });
+		Player p = Login(q => { q.missions[0].crtQuantity = 1; q.missions[0].isActive = true; });
+		Click((int)MenuMng.BUTTONID.STROLL_MISSION);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_MISSION, State);
+		Click((int)MenuDef.BUTTONID.MISSION_DONE1);
+		Assert.Equal(new[] { 600, 600, 22, 22, 1 }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.Diamonds, Diamonds, p.missions[0].difficulty });
+		Click((int)MenuDef.BUTTONID.MISSION_SKIP2);
+		Click(MenuMng._MESSAGEBOX_YES);
+		Assert.Equal(new[] { 17, 17 }, new[] { p.Diamonds, Diamonds });
 		Assert.Equal(3, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_MISSION));
 		Assert.Equal(1, p.missions[1].difficulty);
 	}
@@ -96,23 +84,23 @@ public class MenuScreenTests
 	public void MailboxCollectsOneMailThenAllTheRest()
 	{
 		int gun = GameServer.Items().listItem.First(c => c.m_type == DefineIDs.ITEM_TYPE_GUN).m_id;
-		Player p = Screens.Login(q =>
+		Player p = Login(q =>
 		{
 			q.lastLoginDay = GameServer.Now() / 86400;
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_DIAMOND, 10), 0);
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_STAR, 100), 0);
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_ITEM, gun), 0);
 		});
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_MAIL);
-		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, MenuHarness.State);
-		Transform grid = GameObject.Find("UI Root").transform.Find("MailBox/MailList/Mails/ScrollView/UIGrid");
+		Click((int)MenuMng.BUTTONID.STROLL_MAIL);
+		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, State);
+		Transform grid = UI("MailBox/MailList/Mails/ScrollView/UIGrid");
 		Assert.Equal(3, grid.childCount);
 		grid.GetComponentsInChildren<MailBoxItemDisplay>().First(m => m.m_mail.m_id == p.inbox[0].id).SendMessage("OnClick");
 		EngineLoop.RunFor(1f);
-		Assert.Equal(new[] { 30, 30, 2, 2 }, new[] { p.Diamonds, GameInstance.mainPlayerInfo.creditInfos.getCoin(), p.inbox.Count, grid.childCount });
-		MenuHarness.Click(MenuMng._MAILBOX_GET_ALL_ITEM);
+		Assert.Equal(new[] { 30, 30, 2, 2 }, new[] { p.Diamonds, Diamonds, p.inbox.Count, grid.childCount });
+		Click(MenuMng._MAILBOX_GET_ALL_ITEM);
 		Assert.Equal(new[] { 600, 600, 0, gun, gun }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.inbox.Count, p.stock.Single().itemId, GameInstance.mainPlayerInfo.stock.Items.Single().m_item_id });
-		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, MenuHarness.State);
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 	}
 
 	// J23: never logged in to Facebook, the ranking asks to connect, the failed login leaves the menu working and
@@ -120,16 +108,16 @@ public class MenuScreenTests
 	[Fact]
 	public void FacebookRankingWithoutLoginAsksToConnectAndAMapTopFiveShowsThePlayer()
 	{
-		Player p = Screens.Login(q => q.maps[0].completedPoint = 1234);
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_RANK);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, MenuHarness.State);
-		MenuHarness.Click((int)MenuDef.BUTTONID.NEXT);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, MenuHarness.State);
+		Player p = Login(q => q.maps[0].completedPoint = 1234);
+		Click((int)MenuMng.BUTTONID.STROLL_RANK);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, State);
+		Click((int)MenuDef.BUTTONID.NEXT);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, State);
 		Assert.Null(p.fbId);
-		MenuHarness.Click(MenuMng._BACK);
-		MenuHarness.Click((int)MenuMng.BUTTONID.WORLDMAP_MAPID_1);
-		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSTARTGAMEVIEW_FRIEND_RANKING);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_LOCALRANK, MenuHarness.State);
+		Click(MenuMng._BACK);
+		Click((int)MenuMng.BUTTONID.WORLDMAP_MAPID_1);
+		Click((int)MenuMng.BUTTONID.PROGRESSSTARTGAMEVIEW_FRIEND_RANKING);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_LOCALRANK, State);
 		RankFBInfo me = GameInstance.mainPlayerInfo.localRankFBInfo.Single();
 		Assert.Equal(StringKey.MY_SCORE + 1234, me.userName + me.userScore);
 	}
@@ -138,11 +126,11 @@ public class MenuScreenTests
 	[Fact]
 	public void LibraryTabListsItsItemsAndLevelButtonsStepTheGunPreview()
 	{
-		Screens.Login(q => { });
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_ENCYCLOPEDIA);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_LIBRARY, MenuHarness.State);
+		Login(q => { });
+		Click((int)MenuMng.BUTTONID.STROLL_ENCYCLOPEDIA);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_LIBRARY, State);
 		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.TAB, DefineIDs.ITEM_TYPE_GUN);
-		Transform library = GameObject.Find("UI Root").transform.Find("Library");
+		Transform library = UI("Library");
 		InventoryItemLibrary[] slots = library.Find("Info/Items/Grid").GetComponentsInChildren<InventoryItemLibrary>();
 		Assert.Equal(45, slots.Length);
 		Assert.All(slots, s => Assert.Equal(DefineIDs.ITEM_TYPE_GUN, s.GetItem().m_type));
@@ -152,7 +140,7 @@ public class MenuScreenTests
 		string steps = "";
 		foreach (int id in new[] { 45, 45, 45, 46 })
 		{
-			MenuHarness.Click(id);
+			Click(id);
 			steps += level.text + ",";
 		}
 		Assert.Equal("Level 4,Level 8,Level 12,Level 8,", steps);
@@ -163,19 +151,19 @@ public class MenuScreenTests
 	[Fact]
 	public void SettingsSwitchLanguageAndSoundsAndBackSavesThem()
 	{
-		Screens.Login(q => { });
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_SETTING);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_SETTING, MenuHarness.State);
-		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_R);
+		Login(q => { });
+		Click((int)MenuMng.BUTTONID.STROLL_SETTING);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_SETTING, State);
+		Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_R);
 		Assert.Equal(1, TextResource.Instance.GetLanguageId());
-		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_L);
-		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_L);
+		Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_L);
+		Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_LANG_L);
 		Assert.Equal(2, TextResource.Instance.GetLanguageId());
-		Assert.Equal(TextResource.Instance.GetMenuText(TextResource.idTextMenu.lbl_lang + 2), GameObject.Find("UI Root").transform.Find("PopUp/Setting/Language/txt_language").GetComponent<UILabel>().text);
-		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_MUSIC);
-		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_SOUND);
-		MenuHarness.Click(MenuMng._BACK);
-		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, MenuHarness.State);
+		Assert.Equal(TextResource.Instance.GetMenuText(TextResource.idTextMenu.lbl_lang + 2), Text("PopUp/Setting/Language/txt_language"));
+		Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_MUSIC);
+		Click((int)MenuMng.BUTTONID.PROGRESSSETTINGVIEW_SOUND);
+		Click(MenuMng._BACK);
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 		GameLoop fresh = new GameObject().AddComponent<GameLoop>();
 		fresh.LoadSetting();
 		Assert.Equal(new object[] { 2, false, false }, new object[] { fresh.gameSettings.langIndex, fresh.gameSettings.isBGSounds, fresh.gameSettings.isSFXSounds });
@@ -186,20 +174,20 @@ public class MenuScreenTests
 	[Fact]
 	public void SurveyAnsweredToTheEndIsSubmittedAndRewarded()
 	{
-		Player p = Screens.Login(q => q.lastLoginDay = GameServer.Now() / 86400);
-		MenuHarness.Click((int)MenuMng.BUTTONID.STROLL_SURVEY);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_SURVEY, MenuHarness.State);
-		MenuHarness.Click(MenuMng._SURVEY_CONTINUE);
-		SurveyIndex survey = GameObject.Find("UI Root").transform.Find("PopUp/Survey").GetComponent<SurveyIndex>();
+		Player p = Login(q => q.lastLoginDay = GameServer.Now() / 86400);
+		Click((int)MenuMng.BUTTONID.STROLL_SURVEY);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_SURVEY, State);
+		Click(MenuMng._SURVEY_CONTINUE);
+		SurveyIndex survey = UI("PopUp/Survey").GetComponent<SurveyIndex>();
 		for (int n = survey.Survey_NumOfQuestion; n > 0; n--)
 		{
-			MenuHarness.Click(MenuMng._SURVEY_ANSWER * SurveyIndex.BUTTON_MASK + 1);
-			MenuHarness.Click(MenuMng._SURVEY_NEXT);
+			Click(MenuMng._SURVEY_ANSWER * SurveyIndex.BUTTON_MASK + 1);
+			Click(MenuMng._SURVEY_NEXT);
 		}
 		Assert.Equal(SurveyIndex.SURVEY_STATE.SURVEY_FINISH, survey.Survey_State);
 		Assert.All(survey.GetAnswerArray(), a => Assert.Equal(1, a));
-		MenuHarness.Click(MenuMng._SURVEY_GOOD);
+		Click(MenuMng._SURVEY_GOOD);
 		Assert.Equal(new[] { MenuMng.Instance.currentSurveyId, MenuMng.Instance.currentSurveyId, DefineIDs.INBOX_REASON_SUBMIT_SURVEY }, new[] { p.surveyId, GameInstance.mainPlayerInfo.surveyId, p.inbox.Single().reason });
-		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, MenuHarness.State);
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 	}
 }

@@ -7,10 +7,12 @@ using static MenuHarness;
 // Helpers of the menu and shop tests.
 public static class MenuHarness
 {
-	// Harness.Menu past the 7-day gift, so no popup opens.
+	// Harness.Menu past the 7-day gift, so no popup opens, and a second for the world map to settle.
 	public static Player Login(Action<Player> setup)
 	{
-		return Harness.Menu(q => { q.loginDays = 7; setup(q); });
+		Player p = Harness.Menu(q => { q.loginDays = 7; setup(q); });
+		EngineLoop.RunFor(1f);
+		return p;
 	}
 
 	public static MenuDef.MENUSTATE State
@@ -24,9 +26,23 @@ public static class MenuHarness
 		EngineLoop.RunFor(1f);
 	}
 
+	public static Transform UI(string path)
+	{
+		return GameObject.Find("UI Root").transform.Find(path);
+	}
+
 	public static string Text(string path)
 	{
-		return GameObject.Find("UI Root").transform.Find(path).GetComponent<UILabel>().text;
+		return UI(path).GetComponent<UILabel>().text;
+	}
+
+	// The back key, pressed for one frame.
+	public static void Escape()
+	{
+		Input.SetKey(KeyCode.Escape, true);
+		EngineLoop.Step();
+		Input.SetKey(KeyCode.Escape, false);
+		EngineLoop.RunFor(1f);
 	}
 
 	public static int Diamonds
@@ -39,14 +55,6 @@ public static class MenuHarness
 public class MenuTests
 {
 	public MenuTests() { Harness.Fresh(); }
-
-	static void Escape()
-	{
-		Input.SetKey(KeyCode.Escape, true);
-		EngineLoop.Step();
-		Input.SetKey(KeyCode.Escape, false);
-		EngineLoop.RunFor(1f);
-	}
 
 	[Fact]
 	public void TopBarShowsThePlayerAndBackKeyClosesPopupsThenQuitsOnConfirm()
@@ -115,7 +123,7 @@ public class MenuTests
 		Item gun = null;
 		Player p = Login(q => q.stock.Add(gun = Item.Create(q.nextId++, GameServer.Items().listItem.First(c => c.m_type == DefineIDs.ITEM_TYPE_GUN).m_id, 0)));
 		Click((int)MenuMng.BUTTONID.STROLL_INVENTORY);
-		GameObject.Find("UI Root").transform.Find("Inventory/Bag/Items/Grid").GetChild(0).SendMessage("OnClick");
+		UI("Inventory/Bag/Items/Grid").GetChild(0).SendMessage("OnClick");
 		Click((int)MenuDef.BUTTONID.INVENTORY_BUTTON_ITEM_EQUIP);
 		Assert.Same(gun, p.equipped[DefineIDs.ITEM_TYPE_GUN]);
 		Assert.Contains(GameInstance.mainPlayerInfo.equipmentItems.Items, i => i.m_id == gun.pid);

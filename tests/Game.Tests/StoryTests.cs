@@ -3,21 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Helpers for StoryTests and ToolTests.
-public static class Story
-{
-	// From the world map: map 1's button, then FIGHT; the server lets the player in and the level scene starts.
-	public static Player EnterMap1()
-	{
-		Player p = Harness.Menu();
-		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.MAP1);
-		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance.getState() == MenuDef.MENUSTATE.POPUP_STARTGAME, 5f));
-		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.FIGHT);
-		Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "M1_v01" && IGMMng.Instance != null, 20f), "the level did not start");
-		return p;
-	}
-}
-
 // J13 in-level story conversations and J14 the tutorial.
 public class StoryTests
 {
@@ -51,7 +36,7 @@ public class StoryTests
 	[Fact]
 	public void LevelConversationPlaysAndItsEndIsCountedAndSaved()
 	{
-		Story.EnterMap1();
+		Level.Enter();
 		EngineLoop.RunFor(1f);
 		IGMMng.Instance.OnPress(102);
 		Assert.True(EngineLoop.RunUntil(() => ConversationController.isshowing, 30f), "the opening conversation did not show");
@@ -61,7 +46,7 @@ public class StoryTests
 		IGMMng.Instance.ShowEndGameWithTimer(true);
 		Assert.True(EngineLoop.RunUntil(() => ConversationController.isshowing, 5f), "the closing conversation did not show");
 		IGMMng.Instance.getIGMConversation().SendMessage("OnClick");
-		Assert.True(EngineLoop.RunUntil(() => IGMMng.Instance.getState() == MenuDef.MENUSTATE.IGM_VICTORYGAME, 30f), "the closing conversation did not lead to the result");
+		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_VICTORYGAME, 30f), "the closing conversation did not lead to the result");
 		GameLoop.instance.LoadSetting();
 		Assert.Equal(1, GameLoop.instance.gameSettings.countConversationMapV2[0][0]);
 		Assert.False(ConversationController.CheckConversation());

@@ -10,13 +10,11 @@ public class ToolTests
 	[Fact]
 	public void CheatWinEndsTheBattleWithFiveMillionStars()
 	{
-		Player p = Story.EnterMap1();
+		Player p = Level.Enter();
 		int star = p.star;
-		EngineLoop.RunFor(1f);
-		IGMMng.Instance.OnPress(102);
-		EngineLoop.RunFor(3f);
+		Level.Start();
 		new GameObject("Cheat").AddComponent<CheatIndex>().OnClick((int)MenuDef.BUTTONID.CHEAT_W);
-		Assert.True(EngineLoop.RunUntil(() => IGMMng.Instance.getState() == MenuDef.MENUSTATE.IGM_VICTORYGAME, 10f));
+		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_VICTORYGAME, 10f));
 		Assert.Equal(star + 5000000, p.star);
 		Assert.Equal(p.star, GameInstance.mainPlayerInfo.star);
 	}
