@@ -1,5 +1,4 @@
 using UnityEngine;
-using static MessageBox;
 
 public partial class MenuMng : MonoBehaviour
 {

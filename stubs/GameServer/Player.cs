@@ -368,14 +368,14 @@ public class Item
 	public byte[] Encode()
 	{
 		FBEncode e = new FBEncode();
-		e.addInt(0, pid);
-		e.addInt(1, itemId);
-		e.addInt(2, type);
-		e.addInt(3, level);
-		e.addInt(4, rare);
-		e.addInt(7, props.Count);
+		e.addInt(FUKeys.KEY_ITEM_PID, pid);
+		e.addInt(FUKeys.KEY_ITEM_ID, itemId);
+		e.addInt(FUKeys.KEY_ITEM_TYPE, type);
+		e.addInt(FUKeys.KEY_ITEM_LEVEL, level);
+		e.addInt(FUKeys.KEY_ITEM_FX, rare);
+		e.addInt(FUKeys.KEY_ITEM_PROPERTIES_LENGTH, props.Count);
 		for (int i = 0; i < props.Count; i++)
-			e.addBinary(8 + i, props[i].Encode());
+			e.addBinary(FUKeys.KEY_ITEM_PROPERTIES + i, props[i].Encode());
 		return e.toByteArray();
 	}
 }

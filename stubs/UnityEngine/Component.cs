@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Component and UnityEngine.Behaviour (engine not available): a part attached to a
-// GameObject; forwards name, tag, GetComponent... and SendMessage... to its GameObject. Behaviour.enabled calls
+// GameObject; forwards name, tag, GetComponent... and SendMessage to its GameObject. Behaviour.enabled calls
 // OnEnable/OnDisable on MonoBehaviours whose object is active.
 namespace UnityEngine
 {
@@ -39,8 +39,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
 
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
 
 		public Renderer renderer { get { return owner.renderer; } }

@@ -200,21 +200,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = BroadcastTo(this, methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		static bool BroadcastTo(GameObject go, string methodName, object parameter)
-		{
-			bool received = Messages.Send(go, methodName, parameter);
-			foreach (Transform child in go.transform.children.ToArray())
-				received |= BroadcastTo(child.gameObject, methodName, parameter);
-			return received;
-		}
-
 		public static GameObject Find(string name)
 		{
 			bool rooted = name.StartsWith("/");

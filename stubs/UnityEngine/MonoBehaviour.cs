@@ -39,17 +39,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Scheduler.AddInvoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Scheduler.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Scheduler.CancelInvoke(this, null);
+			Scheduler.AddInvoke(this, methodName, time);
 		}
 
 		public void CancelInvoke(string methodName)

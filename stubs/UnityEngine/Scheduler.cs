@@ -23,7 +23,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string methodName;
 			public float due;
-			public float repeatRate;
 			public int addedFrame;
 		}
 
@@ -129,9 +128,9 @@ namespace UnityEngine
 				}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time)
 		{
-			invokes.Add(new InvokeEntry { owner = owner, methodName = methodName, due = Time.time + time, repeatRate = repeatRate, addedFrame = Time.frameCount });
+			invokes.Add(new InvokeEntry { owner = owner, methodName = methodName, due = Time.time + time, addedFrame = Time.frameCount });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
@@ -152,10 +151,7 @@ namespace UnityEngine
 				}
 				if (Time.frameCount <= e.addedFrame || Time.time < e.due - Epsilon)
 					continue;
-				if (e.repeatRate > 0f)
-					e.due += e.repeatRate;
-				else
-					invokes.Remove(e);
+				invokes.Remove(e);
 				if (!Messages.Call(e.owner, e.methodName))
 					Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.methodName + " couldn't be called.");
 			}

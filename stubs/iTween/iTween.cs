@@ -170,7 +170,7 @@ public class iTween : MonoBehaviour
 		done = true;
 		Destroy(this);
 		if (args.ContainsKey("oncomplete"))
-			SendMessage((string)args["oncomplete"], SendMessageOptions.DontRequireReceiver);
+			gameObject.SendMessage((string)args["oncomplete"], SendMessageOptions.DontRequireReceiver);
 	}
 
 	float Ease(float t)

@@ -29,7 +29,7 @@ public class BootTests
 		EngineLoop.RunFor(1f);
 		Assert.Null(MenuMng.Instance);
 		GameServer.Start(port, GameServer.dataDir);
-		panel.transform.Find("Retry").SendMessage("OnClick");
+		panel.transform.Find("Retry").gameObject.SendMessage("OnClick");
 		Assert.False(panel.activeSelf);
 		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance != null, 30f));
 	}
@@ -39,7 +39,7 @@ public class BootTests
 	{
 		Harness.Boot();
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_SERVERCONNECTING, MenuMng.Instance.getState());
-		MenuMng.Instance.PopUp.transform.FindChild("ServerConnecting/Info/ConnectAG").SendMessage("OnClick");
+		MenuMng.Instance.PopUp.transform.FindChild("ServerConnecting/Info/ConnectAG").gameObject.SendMessage("OnClick");
 		Assert.True(EngineLoop.RunUntil(() => GameLoop.instance.IsLogonSuccess(), 10f));
 		Player p = GameServer.players[SystemInfo.deviceUniqueIdentifier];
 		Assert.Equal(p.userId, GameInstance.mainPlayerInfo.userId);

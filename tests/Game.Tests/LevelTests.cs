@@ -18,7 +18,7 @@ public static class Level
 	// The world map's map button, then FIGHT: the server lets the player in and the map's level scene starts.
 	public static void Fight(int map)
 	{
-		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.MAP1 + map - 1, -1);
+		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.WORLDMAP_MAPID_1 + map - 1, -1);
 		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance.getState() == MenuDef.MENUSTATE.POPUP_STARTGAME, 5f));
 		MenuMng.Instance.OnClick((int)MenuDef.BUTTONID.FIGHT, -1);
 		Assert.True(EngineLoop.RunUntil(() => IGMMng.Instance != null && Application.loadedLevelName == WorldMapDef.mapNames[map], 20f), "the level did not start");
@@ -81,7 +81,7 @@ public class LevelTests
 		GameObject.Find("Map001/Wave1").transform.position = new Vector3(0f, 20f, 60f);
 		Level.Start();
 		ScreenObj barrel = Object.FindObjectOfType<ScreenObj>();
-		Object.FindObjectOfType<PlayerBulletMove>().SendMessage("OnTriggerStay", barrel.collider);
+		Object.FindObjectOfType<PlayerBulletMove>().gameObject.SendMessage("OnTriggerStay", barrel.collider);
 		EngineLoop.RunFor(1f);
 		Assert.True(barrel == null);
 		Assert.Equal(1, IGMMng.Instance.getCurentEnemy());

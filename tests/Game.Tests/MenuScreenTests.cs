@@ -95,7 +95,7 @@ public class MenuScreenTests
 		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, State);
 		Transform grid = UI("MailBox/MailList/Mails/ScrollView/UIGrid");
 		Assert.Equal(3, grid.childCount);
-		grid.GetComponentsInChildren<MailBoxItemDisplay>().First(m => m.m_mail.m_id == p.inbox[0].id).SendMessage("OnClick");
+		grid.GetComponentsInChildren<MailBoxItemDisplay>().First(m => m.m_mail.m_id == p.inbox[0].id).gameObject.SendMessage("OnClick");
 		EngineLoop.RunFor(1f);
 		Assert.Equal(new[] { 30, 30, 2, 2 }, new[] { p.Diamonds, Diamonds, p.inbox.Count, grid.childCount });
 		Click(MenuMng._MAILBOX_GET_ALL_ITEM);
@@ -134,7 +134,7 @@ public class MenuScreenTests
 		InventoryItemLibrary[] slots = library.Find("Info/Items/Grid").GetComponentsInChildren<InventoryItemLibrary>();
 		Assert.Equal(45, slots.Length);
 		Assert.All(slots, s => Assert.Equal(DefineIDs.ITEM_TYPE_GUN, s.GetItem().m_type));
-		slots[0].SendMessage("OnClick");
+		slots[0].gameObject.SendMessage("OnClick");
 		UILabel level = library.Find("Item/Level").GetComponent<UILabel>();
 		Assert.Equal("Level 1", level.text);
 		string steps = "";

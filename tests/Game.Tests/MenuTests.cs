@@ -123,7 +123,7 @@ public class MenuTests
 		Item gun = null;
 		Player p = Login(q => q.stock.Add(gun = Item.Create(q.nextId++, GameServer.Items().listItem.First(c => c.m_type == DefineIDs.ITEM_TYPE_GUN).m_id, 0)));
 		Click((int)MenuMng.BUTTONID.STROLL_INVENTORY);
-		UI("Inventory/Bag/Items/Grid").GetChild(0).SendMessage("OnClick");
+		UI("Inventory/Bag/Items/Grid").GetChild(0).gameObject.SendMessage("OnClick");
 		Click((int)MenuDef.BUTTONID.INVENTORY_BUTTON_ITEM_EQUIP);
 		Assert.Same(gun, p.equipped[DefineIDs.ITEM_TYPE_GUN]);
 		Assert.Contains(GameInstance.mainPlayerInfo.equipmentItems.Items, i => i.m_id == gun.pid);
