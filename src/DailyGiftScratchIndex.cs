@@ -33,6 +33,7 @@ public class DailyGiftScratchIndex : MonoBehaviour
 		GiftRewardsElem userGot = giftReward[GameInstance.dailyGift.dailyGiftsUserGot[(GameInstance.dailyGift.countOpen)]];
 		DailyGift.UpdateItem(ref Item, userGot);
 		GameInstance.dailyGift.giftPosSelect[GameInstance.dailyGift.countOpen++] = GameInstance.dailyGift.currentPos;
+		GameLoop.instance.SaveDailyGiftInfo();
 		ReceivedGift = false;
 	}
 	

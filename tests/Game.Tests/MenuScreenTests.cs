@@ -7,23 +7,30 @@ public class MenuScreenTests
 {
 	public MenuScreenTests() { Harness.Fresh(); }
 
-	// J18: a day whose two free gifts are scratched; buying opens one more, scratching it shows it, and the
-	// next opening costs the price the button shows.
+	// J18: a new day opens the board with its two free gifts, which closes once both are scratched; buying opens
+	// one more, scratching it shows it, the next opening costs the price the button shows, and a scratch is saved.
 	[Fact]
 	public void DailyGiftBoardBuysScratchesAndSavesTheBoard()
 	{
-		Player p = Login(q => { q.lastLoginDay = GameServer.Now() / 86400; q.dailyGiftGot.AddRange(new[] { 0, 1 }); });
+		Player p = Login(q => q.lastLoginDay = -1);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFT, State);
+		Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_1);
+		Click((int)MenuDef.BUTTONID.NEXT);
+		Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_2);
+		Click((int)MenuDef.BUTTONID.NEXT);
+		Escape();
+		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 		Click((int)MenuMng.BUTTONID.STROLL_EVENT);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFT, State);
 		Click((int)MenuDef.BUTTONID.NEXT);
-		Assert.Equal(new[] { 18, 18, 3 }, new[] { p.Diamonds, Diamonds, GameInstance.dailyGift.dailyGiftsUserGot.Length });
-		Assert.Equal(DefineIDs.INBOX_REASON_DAILYGIFT, p.inbox.Single().reason);
+		Assert.Equal(new[] { 18, 18, 3, 3 }, new[] { p.Diamonds, Diamonds, GameInstance.dailyGift.dailyGiftsUserGot.Length, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_DAILYGIFT) });
 		Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_3);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_DAILYGIFTSCRATCH, State);
 		Click((int)MenuDef.BUTTONID.NEXT);
 		Assert.Equal(new[] { 3, 2 }, new[] { GameInstance.dailyGift.countOpen, GameInstance.dailyGift.giftPosSelect[2] });
 		Click((int)MenuDef.BUTTONID.NEXT);
-		Assert.Equal(new[] { 16, 16, 2 }, new[] { p.Diamonds, Diamonds, p.inbox.Count });
+		Assert.Equal(new[] { 16, 16, 4 }, new[] { p.Diamonds, Diamonds, p.inbox.Count });
+		Click((int)MenuDef.BUTTONID.DAILYGIFT_DUST_4);
 		DailyGift board = GameInstance.dailyGift;
 		GameLoop.instance.LoadDailyGiftInfo();
 		Assert.Equal(board.giftPosRandom, GameInstance.dailyGift.giftPosRandom);
@@ -34,7 +41,7 @@ public class MenuScreenTests
 	[Fact]
 	public void WeekGiftOpensOnANewDayWithTheClaimedDaysAndEachDaysRewards()
 	{
-		Player p = Login(q => q.loginDays = 2);
+		Player p = Login(q => { q.loginDays = 2; q.lastLoginDay = -1; });
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, State);
 		EngineLoop.RunFor(1f);
 		Transform days = UI("PopUp/WeekGift/Info/Days");

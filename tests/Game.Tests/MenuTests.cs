@@ -7,10 +7,10 @@ using static MenuHarness;
 // Helpers of the menu and shop tests.
 public static class MenuHarness
 {
-	// Harness.Menu past the 7-day gift, so no popup opens, and a second for the world map to settle.
+	// Harness.Menu past the 7-day gift on a day already begun, so no popup opens, and a second for the world map to settle.
 	public static Player Login(Action<Player> setup)
 	{
-		Player p = Harness.Menu(q => { q.loginDays = 7; setup(q); });
+		Player p = Harness.Menu(q => { q.loginDays = 7; q.lastLoginDay = GameServer.Now() / 86400; setup(q); });
 		EngineLoop.RunFor(1f);
 		return p;
 	}
@@ -59,11 +59,7 @@ public class MenuTests
 	[Fact]
 	public void TopBarShowsThePlayerAndBackKeyClosesPopupsThenQuitsOnConfirm()
 	{
-		Harness.Menu();
-		EngineLoop.RunFor(1f);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_WEEKGIFT, State);
-		Escape();
-		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
+		Login(q => { });
 		Assert.Equal(new[] { "500", "20", "30", "LV 1" }, new[] { "Star", "Diamond", "Energy", "Level" }.Select(n => Text("PopUp/UserInfo/Info/" + n)));
 		Click((int)MenuMng.BUTTONID.STROLL_SETTING);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_SETTING, State);
