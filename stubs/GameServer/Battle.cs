@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 public static partial class GameServer
 {
-	public const int MAIN_MAPS = WorldMapDef.MAP_ID.NORMAL_MAP_12;
+	public const int MAIN_MAPS = WorldMapDef.MAP_ID.NORMAL_MAP_9;
 
 	// The missions a new player gets, as many as the menu has cards (3): the first wins of maps 1 and 2, and a
 	// counter.

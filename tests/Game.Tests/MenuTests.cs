@@ -75,6 +75,9 @@ public class MenuTests
 	public void FightOnTheChosenMapPaysEnergyAndLoadsItsLevel()
 	{
 		Player p = Login(q => { });
+		Click((int)MenuDef.BUTTONID.WORLDMAP_MAPID_10);
+		Assert.Equal(TextResource.Instance.GetText(135), Text("MessageBoxManager/Ok/txt"));
+		Click((int)MenuDef.BUTTONID.MESSAGE_BOX_BTN_OK);
 		Click((int)MenuMng.BUTTONID.WORLDMAP_MAPID_1);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_STARTGAME, State);
 		Click((int)MenuMng.BUTTONID.PROGRESSSTARTGAMEVIEW_CHANGE_LV_R);
