@@ -698,7 +698,7 @@ public partial class MenuMng : MonoBehaviour
 				// Only one point is added per FixedUpdate, so a large gap in server time is made
 				// up over several physics steps rather than at once.
 				this.timeUpdateEnegry += 300L;
-				this.SetTextUserInfo();
+				this.UpdateTextUserInfo();
 			}
 			// -1 means no broadcast is pending; the broadcast waits until its scheduled time has
 			// passed and the HTTP layer reports a logged-on session, then it is sent once and the

@@ -110,7 +110,7 @@ public class MenuTests
 		EngineLoop.RunFor(290f);
 		Assert.Equal(10, GameInstance.mainPlayerInfo.staminar);
 		EngineLoop.RunFor(10f);
-		Assert.Equal(11, GameInstance.mainPlayerInfo.staminar);
+		Assert.Equal(new[] { "11", "11" }, new[] { GameInstance.mainPlayerInfo.staminar.ToString(), Text("PopUp/UserInfo/Info/Energy") });
 		Click((int)MenuDef.BUTTONID.ADD_ENERGY);
 		Click(MenuMng._MESSAGEBOX_YES);
 		Assert.Equal(new[] { 30, 30, 10, 10 }, new[] { p.stamina, GameInstance.mainPlayerInfo.staminar, p.Diamonds, Diamonds });
