@@ -683,9 +683,11 @@ public class HTTPConnector
             GameInstance.mainPlayerInfo.newItem = null;
         }
         GameInstance.mainPlayerInfo.itemBoostStock.LoadData(de.getBinary(StringKey.KEY_RESP_BOOST_ITEM_STOCK));
-        IGMMng.Instance.getPowerUpIndex().InitItemBoost(GameInstance.mainPlayerInfo.itemBoostStock, -1);
+        if (IGMMng.Instance != null)
+            IGMMng.Instance.getPowerUpIndex().InitItemBoost(GameInstance.mainPlayerInfo.itemBoostStock, -1);
         bool isWin = de.getBoolean(StringKey.KEY_IS_WIN);
-        IGMMng.Instance.ShowEndGameOnline(isWin);
+        if (IGMMng.Instance != null)
+            IGMMng.Instance.ShowEndGameOnline(isWin);
         if (isWin && GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(Tutorial.T_FINISHED_MAP01))
         {
             GameInstance.mainPlayerInfo.tutorial.DoTutorial(1009);

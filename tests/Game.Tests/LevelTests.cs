@@ -134,7 +134,7 @@ public class LevelTests
 		Assert.Equal(5, IGMMng.Instance.getCurentStarDrop());
 	}
 
-	// J10: pause, a setting changed and saved, resume, then home, which ends the battle lost.
+	// J10: pause, a setting changed and saved, resume, then home, which ends the battle lost; a later FIGHT still enters.
 	[Fact]
 	public void PauseMenuSavesASettingResumesAndGoesHomeEndingTheBattle()
 	{
@@ -155,6 +155,7 @@ public class LevelTests
 		IGMMng.Instance.OnClick(73);
 		Assert.True(Level.BackOnMenu());
 		Assert.Equal(-1, p.battleKey);
+		Level.Fight(1);
 	}
 
 	// J10: replay from the pause menu takes the map's energy and starts the same level again.
