@@ -38,7 +38,8 @@ public static partial class GameServer
 		}
 	}
 
-	// Levels gained from the player's exp; each gives diamonds and a stamina refill, listed as the level-up reward.
+	// Levels gained from the player's exp; each gives diamonds (by a level-up mail, as the client reloads the inbox
+	// after each answer that can level up) and a stamina refill, listed as the level-up reward.
 	public static void GainLevels(Player p, FBEncode res)
 	{
 		List<Reward> rewards = new List<Reward>();
@@ -50,7 +51,10 @@ public static partial class GameServer
 			rewards.Add(new Reward(DefineIDs.REWARD_TYPE_STAMINA, p.baseStamina));
 		}
 		foreach (Reward r in rewards)
-			p.Give(r);
+			if (r.type == DefineIDs.REWARD_TYPE_DIAMOND)
+				p.AddMail(DefineIDs.INBOX_REASON_LEVEL_UP, new int[] { p.level }, r, Now());
+			else
+				p.Give(r);
 		if (rewards.Count > 0)
 			res.addBinary(StringKey.KEY_LEVEL_UP_REWARD, Reward.EncodeList(rewards));
 	}

@@ -193,7 +193,8 @@ public class LevelTests
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_LOSEGAME));
 	}
 
-	// J12: a win brings the map's stars and exp on both sides and opens map 2; next leads back to the map.
+	// J12: a win brings the map's stars and exp on both sides, mails the level-up diamonds and opens map 2; next leads
+	// back to the map.
 	[Fact]
 	public void WinRewardsThePlayerOpensTheNextMapAndLeadsBackToTheMap()
 	{
@@ -205,6 +206,8 @@ public class LevelTests
 		Assert.Equal(700, GameInstance.mainPlayerInfo.star);
 		Assert.Equal(2, p.level);
 		Assert.Equal(2, GameInstance.mainPlayerInfo.level);
+		Mail levelUp = p.inbox.Single(m => m.reason == DefineIDs.INBOX_REASON_LEVEL_UP);
+		Assert.Equal(levelUp.reward.value, GameInstance.inbox.m_maillist.Single(m => m.m_id == levelUp.id).m_attachment.m_value);
 		Assert.NotNull(p.Map(2, 0));
 		Assert.Equal(2, GameInstance.worldMapInfo.maxMapId);
 		IGMMng.Instance.OnClick(89);
