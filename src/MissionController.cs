@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The "Go" button of a mission card: opens the place where the mission is played, or says why it
-/// cannot be played yet and keeps the mission popup open.
+/// The "Go" button of a mission card: starts the mission if it is not active yet (134) and opens the
+/// place where it is played, or says why it cannot be played yet and keeps the mission popup open.
 /// </summary>
 public class MissionController
 {
@@ -56,6 +56,10 @@ public class MissionController
 				menu.onClickSupMap(mapId, difficulty);
 			}
 			break;
+		}
+		if (!mission.isActive())
+		{
+			GameInstance.httpInst.SendStartMission(mission.getId(), mission.getDifficulty());
 		}
 		MenuTweenControler tween = popup.GetComponent<MenuTweenControler>();
 		if (tween != null)

@@ -63,13 +63,19 @@ public class MenuScreenTests
 		Assert.Equal(TextResource.Instance.GetAchievementText(Achievement.Create(Achievement.FIRE_TURRETS, 1, 5).m_textid_name), popup.Find("Title").GetComponent<UILabel>().text);
 	}
 
-	// J21: a done mission pays its rewards at once; skipping one not done costs diamonds and mails its rewards.
+	// J21: Go starts a mission on both sides and opens its map; once done it pays its rewards at once; skipping one
+	// not done costs diamonds and mails its rewards.
 	[Fact]
 	public void MissionsCompleteADoneOneAndSkipAnotherForDiamonds()
 	{
-		Player p = Login(q => { q.missions[0].crtQuantity = 1; q.missions[0].isActive = true; });
+		Player p = Login(q => q.missions[0].crtQuantity = 1);
 		Click((int)MenuMng.BUTTONID.STROLL_MISSION);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_MISSION, State);
+		Click((int)MenuDef.BUTTONID.MISSION_GO1);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_STARTGAME, State);
+		Assert.Equal(new[] { true, true }, new[] { p.missions[0].isActive, GameInstance.mainPlayerInfo.mission.missions[0].isActive() });
+		Click(MenuMng._BACK);
+		Click((int)MenuMng.BUTTONID.STROLL_MISSION);
 		Click((int)MenuDef.BUTTONID.MISSION_DONE1);
 		Assert.Equal(new[] { 600, 600, 22, 22, 1 }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.Diamonds, Diamonds, p.missions[0].difficulty });
 		Click((int)MenuDef.BUTTONID.MISSION_SKIP2);
