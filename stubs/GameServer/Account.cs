@@ -193,7 +193,8 @@ public static partial class GameServer
 	}
 
 	// Finishing the current basic tutorial moves to the next (none after the last); finishing the first one mails
-	// a gun for the reward tutorial that follows. A trigger is added to the done list.
+	// a gun for the reward tutorial that follows. A trigger is added to the done list. While a basic tutorial is left,
+	// all missions are active, as the client sets them on this answer.
 	static int Cmd121(FBDecode req, Player p, FBEncode res)
 	{
 		int id = req.getInt(FUKeys.KEY_REQ_TUTORIAL_ADVANCE_TUTO_ID);
@@ -213,6 +214,8 @@ public static partial class GameServer
 					}
 			p.tutorialId = id < (int)Tutorial.TUTORIAL_BASIC_ID.NOTIFYMISSION ? id + 1 : -1;
 		}
+		if (p.tutorialId >= 0)
+			p.missions.ForEach(m => m.isActive = true);
 		res.addBoolean(StringKey.KEY_RESP_HAS_TUTORIAl, true);
 		res.addBinary(StringKey.KEY_TUTORIAL_PROGRESS, p.EncodeTutorial());
 		res.addBinary(StringKey.KEY_RESP_INBOX, p.EncodeInbox());

@@ -30,6 +30,7 @@ public class StoryTests
 		EngineLoop.RunFor(1f);
 		Assert.True(t.NeedToDoTutorial(1));
 		Assert.All(GameInstance.mainPlayerInfo.mission.missions, m => Assert.True(m.isActive()));
+		Assert.All(p.missions, m => Assert.True(m.isActive));
 		Assert.Contains(p.inbox, m => m.reason == DefineIDs.INBOX_REASON_DONE_TUTOTRIAL2);
 	}
 
