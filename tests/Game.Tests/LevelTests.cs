@@ -134,7 +134,7 @@ public class LevelTests
 		Assert.Equal(5, IGMMng.Instance.getCurentStarDrop());
 	}
 
-	// J10: pause, a setting changed and saved, resume, then home, which ends the battle lost.
+	// J10: pause, a setting changed and saved, resume, then home, which ends the battle lost; a later FIGHT still enters.
 	[Fact]
 	public void PauseMenuSavesASettingResumesAndGoesHomeEndingTheBattle()
 	{
@@ -155,6 +155,7 @@ public class LevelTests
 		IGMMng.Instance.OnClick(73);
 		Assert.True(Level.BackOnMenu());
 		Assert.Equal(-1, p.battleKey);
+		Level.Fight(1);
 	}
 
 	// J10: replay from the pause menu takes the map's energy and starts the same level again.
@@ -192,7 +193,8 @@ public class LevelTests
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_LOSEGAME));
 	}
 
-	// J12: a win brings the map's stars and exp on both sides and opens map 2; next leads back to the map.
+	// J12: a win brings the map's stars and exp on both sides, mails the level-up diamonds and opens map 2; next leads
+	// back to the map.
 	[Fact]
 	public void WinRewardsThePlayerOpensTheNextMapAndLeadsBackToTheMap()
 	{
@@ -204,6 +206,8 @@ public class LevelTests
 		Assert.Equal(700, GameInstance.mainPlayerInfo.star);
 		Assert.Equal(2, p.level);
 		Assert.Equal(2, GameInstance.mainPlayerInfo.level);
+		Mail levelUp = p.inbox.Single(m => m.reason == DefineIDs.INBOX_REASON_LEVEL_UP);
+		Assert.Equal(levelUp.reward.value, GameInstance.inbox.m_maillist.Single(m => m.m_id == levelUp.id).m_attachment.m_value);
 		Assert.NotNull(p.Map(2, 0));
 		Assert.Equal(2, GameInstance.worldMapInfo.maxMapId);
 		IGMMng.Instance.OnClick(89);
