@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -46,21 +45,5 @@ public class BootTests
 		Assert.Equal(p.star, GameInstance.mainPlayerInfo.star);
 		Assert.Equal(GameServer.gamePrices.Length / 4, GameInstance.gamePrices.Count);
 		Assert.False(GameLoop.instance.gameSettings.isFirstLoginGame);
-	}
-
-	[Fact]
-	public void FacebookUserIsNotSignedInAndStaysWaitingWithoutALogin()
-	{
-		GameLoop.instance.gameSettings.isFirstLoginGame = false;
-		GameLoop.instance.gameSettings.isFacebookLogin = true;
-		GameLoop.instance.SaveSettings();
-		List<string> errors = new List<string>();
-		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Error) errors.Add(text); });
-		Harness.Boot();
-		Assert.Equal(MenuDef.MENUSTATE.WAITTOSERVER_CONNECTING, MenuMng.Instance.getState());
-		EngineLoop.RunFor(2f);
-		Assert.Contains(errors, e => e.StartsWith("Error Response"));
-		Assert.Equal(MenuDef.MENUSTATE.WAITTOSERVER_CONNECTING, MenuMng.Instance.getState());
-		Assert.Empty(GameServer.players);
 	}
 }

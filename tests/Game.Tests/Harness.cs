@@ -9,8 +9,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh game: the engine loop reset, every static of the game's classes (and the billing
-// stand-in's) back to its initial value, a new data folder, and the server stand-in started anew on this machine (GAME_SERVER_HOST points at it).
+// Each test starts from a fresh game: the engine loop reset, every static of the game's classes (and the billing and
+// Facebook stand-ins') back to its initial value, a new data folder, and the server stand-in started anew on this machine (GAME_SERVER_HOST points at it).
 public static class Harness
 {
 	static readonly string root = FindRoot();
@@ -18,7 +18,7 @@ public static class Harness
 	public static void Fresh()
 	{
 		EngineLoop.Reset();
-		foreach (Type type in typeof(GameInstance).Assembly.GetTypes().Append(typeof(AnalyticsScript).BaseType).Append(typeof(Unibiller)).Where(t => !t.ContainsGenericParameters))
+		foreach (Type type in typeof(GameInstance).Assembly.GetTypes().Append(typeof(AnalyticsScript).BaseType).Append(typeof(Unibiller)).Append(typeof(FB)).Where(t => !t.ContainsGenericParameters))
 		{
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly)

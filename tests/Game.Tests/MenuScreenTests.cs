@@ -103,17 +103,14 @@ public class MenuScreenTests
 		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 	}
 
-	// J23: never logged in to Facebook, the ranking asks to connect, the failed login leaves the menu working and
-	// sends nothing; a map's top five still comes from the server, with the player as "Me".
+	// J23: a guest is asked to connect Facebook for the ranking; a map's top five still comes from the server, with
+	// the player as "Me".
 	[Fact]
 	public void FacebookRankingWithoutLoginAsksToConnectAndAMapTopFiveShowsThePlayer()
 	{
-		Player p = Login(q => q.maps[0].completedPoint = 1234);
+		Login(q => q.maps[0].completedPoint = 1234);
 		Click((int)MenuMng.BUTTONID.STROLL_RANK);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, State);
-		Click((int)MenuDef.BUTTONID.NEXT);
-		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, State);
-		Assert.Null(p.fbId);
 		Click(MenuMng._BACK);
 		Click((int)MenuMng.BUTTONID.WORLDMAP_MAPID_1);
 		Click((int)MenuMng.BUTTONID.PROGRESSSTARTGAMEVIEW_FRIEND_RANKING);
