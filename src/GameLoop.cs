@@ -75,6 +75,11 @@ public class GameLoop : MonoBehaviour
 		isLogonSuccess = true;
 	}
 
+	public void LogonReset()
+	{
+		isLogonSuccess = false;
+	}
+
 	public bool IsLogonSuccess()
 	{
 		return isLogonSuccess;

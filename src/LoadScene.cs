@@ -65,8 +65,8 @@ public class LoadScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Drops the session and the player data (the boot scene's InitConnection makes them anew) and
-	/// starts again from the boot scene, build index 0.
+	/// Drops the session, the logged-in flag and the player data (the boot scene's InitConnection and
+	/// login make them anew) and starts again from the boot scene, build index 0.
 	/// </summary>
 	public void resetGame()
 	{
@@ -74,6 +74,7 @@ public class LoadScene : MonoBehaviour
 		GameInstance.worldMapInfo = null;
 		GameInstance.inbox = null;
 		GameInstance.httpInst = null;
+		GameLoop.instance.LogonReset();
 		Application.LoadLevel(0);
 	}
 }
