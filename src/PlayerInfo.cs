@@ -455,7 +455,7 @@ public partial class PlayerInfo
 
 	public string FindUserFBInfo(string userId)
 	{	
-		for(int k = 0; k < userFBInfo.Length; k++)
+		for(int k = 0; userFBInfo != null && k < userFBInfo.Length; k++)
 		{
 			if(userId.CompareTo(userFBInfo[k].userId) == 0)
 			{

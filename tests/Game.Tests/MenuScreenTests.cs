@@ -104,19 +104,19 @@ public class MenuScreenTests
 	}
 
 	// J23: a guest is asked to connect Facebook for the ranking; a map's top five still comes from the server, with
-	// the player as "Me".
+	// the player as "Me" and a friend that the server's account lists, nameless before the Facebook friends are loaded.
 	[Fact]
-	public void FacebookRankingWithoutLoginAsksToConnectAndAMapTopFiveShowsThePlayer()
+	public void FacebookRankingWithoutLoginAsksToConnectAndAMapTopFiveShowsThePlayerAndAFriend()
 	{
-		Login(q => q.maps[0].completedPoint = 1234);
+		GameServer.NewPlayer("2001", DefineIDs.LOGIN_TYPE_FACEBOOK, GameServer.Now()).maps[0].completedPoint = 500;
+		Login(q => { q.maps[0].completedPoint = 1234; q.fbFriends = "2001;"; });
 		Click((int)MenuMng.BUTTONID.STROLL_RANK);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_CONNETFACEBOOK, State);
 		Click(MenuMng._BACK);
 		Click((int)MenuMng.BUTTONID.WORLDMAP_MAPID_1);
 		Click((int)MenuMng.BUTTONID.PROGRESSSTARTGAMEVIEW_FRIEND_RANKING);
 		Assert.Equal(MenuDef.MENUSTATE.POPUP_LOCALRANK, State);
-		RankFBInfo me = GameInstance.mainPlayerInfo.localRankFBInfo.Single();
-		Assert.Equal(StringKey.MY_SCORE + 1234, me.userName + me.userScore);
+		Assert.Equal(new[] { StringKey.MY_SCORE + 1234, "500" }, GameInstance.mainPlayerInfo.localRankFBInfo.Select(r => r.userName + r.userScore));
 	}
 
 	// J24: the gun tab lists the guns; a gun's preview starts at level 1 and the level buttons step it by four.
