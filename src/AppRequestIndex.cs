@@ -80,17 +80,6 @@ public class AppRequestIndex : MonoBehaviour {
 				countCompelLoad = 0;
 				Utils.PingLog("Update data: loadFriend = " + loadFriend + " / maxFriend = " + maxFriend);
 				for (int i = 0; i < numLoad; i++) {
-					GameObject friendInfo = Instantiate(friend, Vector3.zero, Quaternion.identity) as GameObject;
-					friendInfo.transform.parent = mGrid.transform;
-					friendInfo.transform.localScale = new Vector3(1f, 1f, 1f);
-					// Two columns, 325 units apart and 135 units per row. For example friend 5
-					// goes to (325, -270).
-					friendInfo.transform.localPosition = new Vector3(0 + (loadFriend%2)*325, 0 - (loadFriend/2)*135, 0);
-					FriendInviteInfo friendListInvite = friendInfo.GetComponent<FriendInviteInfo>();
-					friendListInvite.UpdateDate(InviteFBInfo[loadFriend]);
-					friendListInvite.updateVisible();
-					InviteListPool.Add(friendListInvite);
-					loadFriend++;
 					// Stops partway through a batch when the list runs out, so InviteFBInfo is
 					// never read past maxFriend.
 					if(loadFriend >= maxFriend)
@@ -102,12 +91,23 @@ public class AppRequestIndex : MonoBehaviour {
 						setDataLoadVisible();
 						break;
 					}
+					GameObject friendInfo = Instantiate(friend, Vector3.zero, Quaternion.identity) as GameObject;
+					friendInfo.transform.parent = mGrid.transform;
+					friendInfo.transform.localScale = new Vector3(1f, 1f, 1f);
+					// Two columns, 325 units apart and 135 units per row. For example friend 5
+					// goes to (325, -270).
+					friendInfo.transform.localPosition = new Vector3(0 + (loadFriend%2)*325, 0 - (loadFriend/2)*135, 0);
+					FriendInviteInfo friendListInvite = friendInfo.GetComponent<FriendInviteInfo>();
+					friendListInvite.UpdateDate(InviteFBInfo[loadFriend]);
+					friendListInvite.updateVisible();
+					InviteListPool.Add(friendListInvite);
+					loadFriend++;
 				}
 			}
 
 		}
 		// Checks row visibility in round robin, numVisible rows per frame, wrapping at loadFriend.
-		if (isUpdateVisible) {
+		if (isUpdateVisible && loadFriend > 0) {
 			for(int i = 0; i < numVisible; i++)
 			{
 				InviteListPool[countVisible].updateVisible();
@@ -144,7 +144,6 @@ public class AppRequestIndex : MonoBehaviour {
 		
 		InviteBefore = pw["paging"]["cursors"]["before"];
 		InviteAfter = pw["paging"]["cursors"]["after"];
-		// With zero friends, loadFriend never passes maxFriend, so the loader keeps running.
 		maxFriend = InviteFBInfo.Length;
 		loadFriend = 0;
 		InviteListPool = new List<FriendInviteInfo>();

@@ -77,6 +77,18 @@ public class FacebookTests
 		Assert.Equal(new[] { 29, 1 }, new[] { p.stamina, friend.inbox.Count });
 	}
 
+	// The invite list of a player with no invitable friend finishes loading, empty.
+	[Fact]
+	public void InviteListWithNoInvitableFriendFinishesLoading()
+	{
+		FbLogin(q => { });
+		Click((int)MenuDef.BUTTONID.STROLL_RANK);
+		Click((int)MenuDef.BUTTONID.INVITE);
+		Assert.Equal(MenuDef.MENUSTATE.APPREQUEST, State);
+		Assert.False(UI("AppRequest/Loading").gameObject.activeSelf);
+		Assert.Equal(0, UI("AppRequest/Friends/Grid").childCount);
+	}
+
 	// Sharing a win posts to the feed and the server mails the share reward.
 	[Fact]
 	public void ShareAfterAWinMailsTheShareReward()
