@@ -7,7 +7,9 @@
 //   @path:Type.field = value      an inspector field: a path (GameObject, Transform or a component of that type,
 //                                 comma-separated for an array, empty for an empty array), or a number, text or
 //                                 enum name; Type.field[i] sets one array element and Type.field[i].sub or
-//                                 Type.field.sub a field of a plain serializable object (made when missing)
+//                                 Type.field.sub a field of a plain serializable object (made when missing);
+//                                 an NGUI EventDelegate is path:Type.Method (the script and the method it
+//                                 calls), a list of them (a tween's onFinished) is comma-separated
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -171,13 +173,19 @@ public static class SceneBuilder
 
 	static object Value(Type type, string text, Dictionary<string, GameObject> objects)
 	{
-		if (type.IsArray)
+		if (type.IsArray || type == typeof(List<EventDelegate>))
 		{
+			Type item = type.IsArray ? type.GetElementType() : typeof(EventDelegate);
 			string[] items = text.Split(',', StringSplitOptions.RemoveEmptyEntries);
-			Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+			Array array = Array.CreateInstance(item, items.Length);
 			for (int i = 0; i < items.Length; i++)
-				array.SetValue(Value(type.GetElementType(), items[i].Trim(), objects), i);
-			return array;
+				array.SetValue(Value(item, items[i].Trim(), objects), i);
+			return type.IsArray ? array : new List<EventDelegate>((EventDelegate[])array);
+		}
+		if (type == typeof(EventDelegate))
+		{
+			int colon = text.LastIndexOf(':'), dot = text.LastIndexOf('.');
+			return new EventDelegate((MonoBehaviour)objects[text.Substring(0, colon)].GetComponent(TypeOf(text.Substring(colon + 1, dot - colon - 1))), text.Substring(dot + 1));
 		}
 		if (type == typeof(GameObject))
 			return objects[text];

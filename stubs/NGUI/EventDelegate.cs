@@ -1,8 +1,10 @@
 // Stand-in for NGUI's EventDelegate (library not available): a callback given either as a delegate or as a
-// script and the name of its method (called by reflection, at any access level, as the engine calls messages);
-// an inspector field (a scene file) makes a blank one and sets the script and method name.
+// script and the name of its method (called by reflection, at any access level, as the engine calls messages),
+// as an inspector field (a scene file) gives it; serializable, so that Instantiate points a copied prefab's
+// callback at the copy's script.
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -10,10 +12,6 @@ public class EventDelegate
 	MonoBehaviour mTarget;
 	string mMethodName;
 	Callback mCallback;
-
-	public EventDelegate()
-	{
-	}
 
 	public EventDelegate(Callback call)
 	{

@@ -20,7 +20,7 @@ public abstract class UITweener : MonoBehaviour
 	public float delay;
 	public float duration = 1f;
 	public bool steeperCurves;
-	List<EventDelegate> onFinished = new List<EventDelegate>();
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	bool mStarted;
 	float mStartTime;
