@@ -48,6 +48,21 @@ public class BootTests
 		Assert.False(GameLoop.instance.gameSettings.isFirstLoginGame);
 	}
 
+	// J2: a player with no aircraft yet picks twice in turn, each step waiting for the aircraft to move; Go takes
+	// the last pick.
+	[Fact]
+	public void PlayerWithoutAnAircraftPicksTwoInTurnAndGoTakesTheLast()
+	{
+		Player p = MenuHarness.Login(q => { q.chooseAvatar = false; q.lastLoginDay = GameServer.Now() / 86400; });
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_REGISTER, MenuMng.Instance.getState());
+		MenuMng.Instance.setAvatarIdClick(1);
+		MenuHarness.Click(333);
+		MenuHarness.Click(333);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSREGISTERVIEW_GO);
+		Assert.True(p.chooseAvatar);
+		Assert.Equal(2, p.avatarId);
+	}
+
 	[Fact]
 	public void FacebookUserIsNotSignedInAndStaysWaitingWithoutALogin()
 	{
