@@ -77,6 +77,12 @@ public class MenuScreenTests
 		Assert.Equal(new[] { 17, 17 }, new[] { p.Diamonds, Diamonds });
 		Assert.Equal(3, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_MISSION));
 		Assert.Equal(1, p.missions[1].difficulty);
+		// a done mission in the same visit, once the skipped one's rewards have dropped
+		Assert.True(EngineLoop.RunUntil(() => !MissionIndex.ItemIsDropping, 5f));
+		p.missions[2].crtQuantity = p.missions[2].totalQuantity;
+		p.missions[2].isActive = true;
+		Click((int)MenuDef.BUTTONID.MISSION_DONE3);
+		Assert.Equal(2, p.missions[2].level);
 	}
 
 	// J22: clicking a mail's row collects its attachment and removes the row; get all collects the rest.
