@@ -44,7 +44,7 @@ public class MenuScreenTests
 	}
 
 	// J20: the first visit asks the rewards table, then lists every achievement; a count reaching a level's total
-	// unlocks it on the server, mails its reward and shows the unlock popup.
+	// unlocks it on the server, mails its reward and shows the unlock popup, which then closes.
 	[Fact]
 	public void AchievementsListAfterAskingTheRewardsAndAnUnlockShowsItsPopup()
 	{
@@ -61,6 +61,7 @@ public class MenuScreenTests
 		Transform popup = UI("MessageBoxManager/Achievement");
 		Assert.True(popup.gameObject.activeSelf);
 		Assert.Equal(TextResource.Instance.GetAchievementText(Achievement.Create(Achievement.FIRE_TURRETS, 1, 5).m_textid_name), popup.Find("Title").GetComponent<UILabel>().text);
+		Assert.True(EngineLoop.RunUntil(() => !popup.gameObject.activeSelf, 5f), "the unlock popup did not close");
 	}
 
 	// J21: a done mission pays its rewards at once; skipping one not done costs diamonds and mails its rewards.
