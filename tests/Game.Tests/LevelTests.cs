@@ -192,16 +192,24 @@ public class LevelTests
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_LOSEGAME));
 	}
 
-	// J12: a win brings the map's stars and exp on both sides and opens map 2; next leads back to the map.
+	// J12: a win brings the stars picked and the map's stars and exp on both sides and opens map 2; the win screen
+	// counts its lines (a barrel, the stars) in turn up to the level's score; next leads back to the map.
 	[Fact]
 	public void WinRewardsThePlayerOpensTheNextMapAndLeadsBackToTheMap()
 	{
 		Player p = Level.Enter();
+		GameObject.Find("Map001/Wave1").transform.position = new Vector3(0f, 20f, 60f);
 		Level.Start();
+		Utils.CreateStar(GameInstance.mainPlayer.transform.position, 5, false, StarScript.AppearMoveType.None);
+		GameInstance.mainPlayer.SendMessage("OnTriggerEnter", Object.FindObjectOfType<StarScript>().collider);
+		Object.FindObjectOfType<PlayerBulletMove>().gameObject.SendMessage("OnTriggerStay", Object.FindObjectOfType<ScreenObj>().collider);
+		EngineLoop.RunFor(1f);
 		IGMMng.Instance.ShowEndGame(true);
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_VICTORYGAME));
-		Assert.Equal(700, p.star);
-		Assert.Equal(700, GameInstance.mainPlayerInfo.star);
+		UILabel total = Object.FindObjectOfType<EndGameScoreCounter>().totalscore;
+		Assert.True(EngineLoop.RunUntil(() => total.text == IGMMng.Instance.GetTotalScore(), 10f));
+		Assert.Equal(705, p.star);
+		Assert.Equal(705, GameInstance.mainPlayerInfo.star);
 		Assert.Equal(2, p.level);
 		Assert.Equal(2, GameInstance.mainPlayerInfo.level);
 		Assert.NotNull(p.Map(2, 0));
