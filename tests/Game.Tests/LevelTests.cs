@@ -122,6 +122,7 @@ public class LevelTests
 		Assert.True(EngineLoop.RunUntil(() => p.boosts[0] == 1 && GameInstance.mainPlayerInfo.itemBoostStock.getItemBoost()[0].getCounter() == 1, 5f));
 		Assert.Equal(200, p.star);
 		Assert.Equal(200, GameInstance.mainPlayerInfo.star);
+		GameObject.Find("Map001/Wave1").transform.position = new Vector3(0f, 20f, 60f);
 		Level.Start();
 		Level.Lift();
 		IGMMng.Instance.OnClick(1000);
@@ -132,6 +133,18 @@ public class LevelTests
 		GameInstance.mainPlayer.SendMessage("OnTriggerEnter", Object.FindObjectOfType<StarScript>().collider);
 		Assert.Equal(5, GameInstance.playerscript.GetStarEarned());
 		Assert.Equal(5, IGMMng.Instance.getCurentStarDrop());
+		// back to full speed, an enemy carrying a gift box and a power-up drops both, and the ship picks them up
+		IGMMng.Instance.OnPress(101);
+		ScreenObj barrel = Object.FindObjectOfType<ScreenObj>();
+		barrel.isHaveGiftBox = barrel.HavePowerUp = true;
+		Object.FindObjectOfType<PlayerBulletMove>().gameObject.SendMessage("OnTriggerStay", barrel.collider);
+		EngineLoop.RunFor(1f);
+		GiftBox box = Object.FindObjectOfType<GiftBox>();
+		PowerUpItem powerUp = Object.FindObjectOfType<PowerUpItem>();
+		GameInstance.mainPlayer.SendMessage("OnTriggerEnter", box.collider);
+		GameInstance.mainPlayer.SendMessage("OnTriggerEnter", powerUp.collider);
+		Assert.False(box.gameObject.activeSelf || powerUp.gameObject.activeSelf);
+		Assert.Equal(1, GameInstance.playerscript.GetNumberOfGiftBox());
 	}
 
 	// J10: pause, a setting changed and saved, resume, then home, which ends the battle lost.
