@@ -46,4 +46,19 @@ public class BootTests
 		Assert.Equal(GameServer.gamePrices.Length / 4, GameInstance.gamePrices.Count);
 		Assert.False(GameLoop.instance.gameSettings.isFirstLoginGame);
 	}
+
+	// J2: a player with no aircraft yet picks twice in turn, each step waiting for the aircraft to move; Go takes
+	// the last pick.
+	[Fact]
+	public void PlayerWithoutAnAircraftPicksTwoInTurnAndGoTakesTheLast()
+	{
+		Player p = MenuHarness.Login(q => q.chooseAvatar = false);
+		Assert.Equal(MenuDef.MENUSTATE.POPUP_REGISTER, MenuMng.Instance.getState());
+		MenuMng.Instance.setAvatarIdClick(1);
+		MenuHarness.Click(333);
+		MenuHarness.Click(333);
+		MenuHarness.Click((int)MenuMng.BUTTONID.PROGRESSREGISTERVIEW_GO);
+		Assert.True(p.chooseAvatar);
+		Assert.Equal(2, p.avatarId);
+	}
 }

@@ -51,7 +51,7 @@ public class MenuScreenTests
 	}
 
 	// J20: the first visit asks the rewards table, then lists every achievement; a count reaching a level's total
-	// unlocks it on the server, mails its reward and shows the unlock popup.
+	// unlocks it on the server, mails its reward and shows the unlock popup, which then closes.
 	[Fact]
 	public void AchievementsListAfterAskingTheRewardsAndAnUnlockShowsItsPopup()
 	{
@@ -68,6 +68,7 @@ public class MenuScreenTests
 		Transform popup = UI("MessageBoxManager/Achievement");
 		Assert.True(popup.gameObject.activeSelf);
 		Assert.Equal(TextResource.Instance.GetAchievementText(Achievement.Create(Achievement.FIRE_TURRETS, 1, 5).m_textid_name), popup.Find("Title").GetComponent<UILabel>().text);
+		Assert.True(EngineLoop.RunUntil(() => !popup.gameObject.activeSelf, 5f), "the unlock popup did not close");
 	}
 
 	// J21: Go starts a mission on both sides and opens its map; once done it pays its rewards at once; skipping one
@@ -90,6 +91,12 @@ public class MenuScreenTests
 		Assert.Equal(new[] { 17, 17 }, new[] { p.Diamonds, Diamonds });
 		Assert.Equal(3, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_MISSION));
 		Assert.Equal(1, p.missions[1].difficulty);
+		// a done mission in the same visit, once the skipped one's rewards have dropped
+		Assert.True(EngineLoop.RunUntil(() => !MissionIndex.ItemIsDropping, 5f));
+		p.missions[2].crtQuantity = p.missions[2].totalQuantity;
+		p.missions[2].isActive = true;
+		Click((int)MenuDef.BUTTONID.MISSION_DONE3);
+		Assert.Equal(2, p.missions[2].level);
 	}
 
 	// J22: clicking a mail's row collects its attachment and removes the row; get all collects the rest.
