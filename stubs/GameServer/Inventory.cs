@@ -168,17 +168,18 @@ public static partial class GameServer
 		return OK;
 	}
 
-	// Gives the attachments of the named mails (an item goes to the stock and is listed as new) and removes them.
+	// Gives the attachments of the named mails (an item goes to the stock and is listed as new; a message mail gives
+	// nothing) and removes them.
 	static int Cmd111(FBDecode req, Player p, FBEncode res)
 	{
 		int[] ids = req.getArrayInt(FUKeys.KEY_REQ_INBOX_ITEM_PIDS) ?? new int[0];
-		List<Mail> taken = p.inbox.FindAll(m => m.reward != null && Array.IndexOf(ids, m.id) >= 0);
+		List<Mail> taken = p.inbox.FindAll(m => Array.IndexOf(ids, m.id) >= 0);
 		if (taken.Count == 0)
 			return ServerErrorCode.HANDLE_IS_NULL;
 		List<int> newItems = new List<int>();
 		foreach (Mail m in taken)
 		{
-			Item item = p.Give(m.reward);
+			Item item = m.reward == null ? null : p.Give(m.reward);
 			if (item != null)
 				newItems.Add(item.pid);
 			p.inbox.Remove(m);

@@ -99,9 +99,10 @@ public class MenuScreenTests
 		Assert.Equal(2, p.missions[2].level);
 	}
 
-	// J22: clicking a mail's row collects its attachment and removes the row; get all collects the rest.
+	// J22: clicking a mail's row collects its attachment and removes the row; get all collects the rest, and a message
+	// mail is deleted.
 	[Fact]
-	public void MailboxCollectsOneMailThenAllTheRest()
+	public void MailboxCollectsOneMailThenAllTheRestAndDeletesAMessage()
 	{
 		int gun = GameServer.Items().listItem.First(c => c.m_type == DefineIDs.ITEM_TYPE_GUN).m_id;
 		Player p = Login(q =>
@@ -110,16 +111,21 @@ public class MenuScreenTests
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_DIAMOND, 10), 0);
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_STAR, 100), 0);
 			q.AddMail(DefineIDs.INBOX_REASON_DAILYGIFT, null, new Reward(DefineIDs.REWARD_TYPE_ITEM, gun), 0);
+			q.AddMail(DefineIDs.INBOX_REASON_EVENT_SYSTEM, null, null, 0);
 		});
 		Click((int)MenuMng.BUTTONID.STROLL_MAIL);
 		Assert.Equal(MenuDef.MENUSTATE.MAIL_BOX, State);
 		Transform grid = UI("MailBox/MailList/Mails/ScrollView/UIGrid");
-		Assert.Equal(3, grid.childCount);
+		Assert.Equal(4, grid.childCount);
 		grid.GetComponentsInChildren<MailBoxItemDisplay>().First(m => m.m_mail.m_id == p.inbox[0].id).gameObject.SendMessage("OnClick");
 		EngineLoop.RunFor(1f);
-		Assert.Equal(new[] { 30, 30, 2, 2 }, new[] { p.Diamonds, Diamonds, p.inbox.Count, grid.childCount });
+		Assert.Equal(new[] { 30, 30, 3, 3 }, new[] { p.Diamonds, Diamonds, p.inbox.Count, grid.childCount });
 		Click(MenuMng._MAILBOX_GET_ALL_ITEM);
-		Assert.Equal(new[] { 600, 600, 0, gun, gun }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.inbox.Count, p.stock.Single().itemId, GameInstance.mainPlayerInfo.stock.Items.Single().m_item_id });
+		Assert.Equal(new[] { 600, 600, 1, 1, gun, gun }, new[] { p.star, GameInstance.mainPlayerInfo.star, p.inbox.Count, grid.childCount, p.stock.Single().itemId, GameInstance.mainPlayerInfo.stock.Items.Single().m_item_id });
+		// The message mail left opens in the message view, whose Delete takes it out.
+		grid.GetComponentsInChildren<MailBoxItemDisplay>().Single().gameObject.SendMessage("OnClick");
+		Click(MenuMng._CHATBOX_GET_ITEM);
+		Assert.Equal(new[] { 0, 0 }, new[] { p.inbox.Count, grid.childCount });
 		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 	}
 
