@@ -1,6 +1,6 @@
 // Stand-in for the game server's shop commands (server not available): gacha boxes (115), star packs (128), the
 // shop's item packs (143) and the in-app purchase of diamond packs (123 verify, 124 complete). No billing server
-// is rebuilt: a receipt of the billing stand-in's form ("test-receipt-<n>") is accepted once.
+// is rebuilt: a receipt of the billing stand-in's form ("test-receipt-<n>:<product id>") is accepted once.
 using System;
 using System.Collections.Generic;
 
@@ -40,6 +40,8 @@ public static partial class GameServer
 
 	// Diamonds of the six in-app packs (iapPromotion rows), before the row's promotion percent.
 	static readonly int[] diamondPacks = { 60, 130, 300, 650, 1400, 3000 };
+	// Their store ids: the last part of the product ids that MenuMng.3.cs buys, in the same order.
+	static readonly string[] diamondPackIds = { "lhtgg1y98g", "lny4gjygfm", "2p4b30ltg3", "c0xpvk0c4n", "ry3s4klggf", "c2hakbkwnp" };
 
 	// A pack item: any equippable item for the common pack, else one of the custom pack's type, of random rarity.
 	static Item PackItem(Player p, InventoryItemData items, int pack)
@@ -142,13 +144,16 @@ public static partial class GameServer
 		return OK;
 	}
 
-	// The receipt names no product (the store's product ids are not kept here), so it pays for the first pack.
+	// The receipt names the product bought; the pack is the one whose store id ends the product id.
 	static int Cmd123(FBDecode req, Player p, FBEncode res)
 	{
 		string receipt = req.getString(FUKeys.KEY_REQ_VERIFYPAYMENT_SIGNDATA);
 		if (receipt == null || !receipt.StartsWith(RECEIPT_PREFIX) || !usedReceipts.Add(receipt))
 			return ServerErrorCode.HANDLE_IS_NULL;
-		p.paidPacks.Add(DefineIDs.GAME_RATES_PACK_DYEL);
+		int pack = Array.IndexOf(diamondPackIds, receipt.Substring(receipt.LastIndexOf('.') + 1));
+		if (pack < 0)
+			return ServerErrorCode.HANDLE_IS_NULL;
+		p.paidPacks.Add(pack);
 		return OK;
 	}
 

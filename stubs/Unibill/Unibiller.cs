@@ -1,7 +1,8 @@
 // Stand-in for the Unibill in-app purchase library (library not available). No billing service is rebuilt:
 // Initialise reports ready, and every purchase answers unpaid (onPurchaseFailed) unless a test sets
 // Unibiller.testPurchaseSucceeds. Then the purchase goes through the verify step: onPurchaseVerifyEvent carries a
-// callback, and the callback's onPurchaseSucceeded counts the purchase and raises onPurchaseCompleteEvent.
+// receipt that names the product, as a store's does, and a callback whose onPurchaseSucceeded counts the purchase and
+// raises onPurchaseCompleteEvent.
 using System;
 using System.Collections.Generic;
 using Unibill.Impl;
@@ -99,7 +100,7 @@ public static class Unibiller
 		if (!testPurchaseSucceeds)
 			callback.onPurchaseFailedEvent(productId);
 		else if (onPurchaseVerifyEvent != null)
-			onPurchaseVerifyEvent(new PurchaseEvent(Item(productId), "test-receipt-" + (++receiptNumber), callback));
+			onPurchaseVerifyEvent(new PurchaseEvent(Item(productId), "test-receipt-" + (++receiptNumber) + ":" + productId, callback));
 	}
 
 	public static int GetPurchaseCount(PurchasableItem item)

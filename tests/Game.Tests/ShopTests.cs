@@ -21,14 +21,16 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void DiamondPackIsUnpaidByDefaultAndCreditedWhenBillingPays()
+	public void DiamondPackIsUnpaidByDefaultAndEachPackCreditsItsOwnAmountWhenBillingPays()
 	{
 		Player p = Login(q => { });
 		Click((int)MenuMng.BUTTONID.STROLL_SHOP);
 		Click((int)MenuDef.BUTTONID.PUR_PACK_1);
 		Assert.Equal(new[] { 20, 20 }, new[] { p.Diamonds, Diamonds });
 		Unibiller.testPurchaseSucceeds = true;
-		Click((int)MenuDef.BUTTONID.PUR_PACK_1);
-		Assert.Equal(new[] { 80, 80 }, new[] { p.Diamonds, Diamonds });
+		Click((int)MenuDef.BUTTONID.PUR_PACK_2);
+		Assert.Equal(new[] { 163, 163 }, new[] { p.Diamonds, Diamonds });
+		Click((int)MenuDef.BUTTONID.PUR_PACK_5);
+		Assert.Equal(new[] { 2123, 2123 }, new[] { p.Diamonds, Diamonds });
 	}
 }
