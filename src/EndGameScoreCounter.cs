@@ -86,6 +86,8 @@ public class EndGameScoreCounter : MonoBehaviour {
 			if(Time.unscaledTime > timesendfinish)
 			{
 				needsendfinish = false;
+				if(IGMMng.Instance.getState() == MenuDef.MENUSTATE.IGM_VICTORYGAME)
+					IGMMng.Instance.EndGameStatsNext();
 			}
 		}
 	}

@@ -221,8 +221,12 @@ public class LevelTests
 		EngineLoop.RunFor(1f);
 		IGMMng.Instance.ShowEndGame(true);
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_VICTORYGAME));
-		UILabel total = Object.FindObjectOfType<EndGameScoreCounter>().totalscore;
+		EndGameScoreCounter counter = Object.FindObjectOfType<EndGameScoreCounter>();
+		UILabel total = counter.totalscore;
 		Assert.True(EngineLoop.RunUntil(() => total.text == IGMMng.Instance.GetTotalScore(), 10f));
+		Transform info = counter.transform.parent;
+		Assert.True(EngineLoop.RunUntil(() => info.Find("btnStats").gameObject.activeSelf, 10f));
+		Assert.Equal("Score: " + p.Map(1, 0).completedPoint, info.Find("Score").GetComponent<UILabel>().text);
 		Assert.Equal(705, p.star);
 		Assert.Equal(705, GameInstance.mainPlayerInfo.star);
 		Assert.Equal(2, p.level);
