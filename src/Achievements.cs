@@ -6,7 +6,7 @@ using System.Net.Sockets;
 /// </summary>
 public class Achievements
 {
-    public AchievementObj[] achiList;
+    public AchievementObj[] achiList = new AchievementObj[0];
 
     public Achievements()
     {
