@@ -94,9 +94,17 @@ public class AdventureBossNode : MonoBehaviour {
 									
 									WeaponBossBasicInfo weaponInfo_node = ifo.GetWeaponNameByLocation(weaponTra.GetChild(grand_i).name);
 									
-									// This step requires each tagged attach node to already hold a
-									// BossWeapon as its first child.
+									// This step expects each tagged attach node to hold a
+									// BossWeapon as its first child. Nodes without one are skipped.
+									if(weaponTra.GetChild(grand_i).childCount == 0)
+									{
+										continue;
+									}
 									BossWeapon bossWeapon_node = weaponTra.GetChild(grand_i).GetChild(0).gameObject.GetComponent<BossWeapon>();
+									if(bossWeapon_node == null)
+									{
+										continue;
+									}
 	
 									bossWeapon_node.UsedDataConst(weaponInfo_node);
 									
@@ -206,7 +214,8 @@ public class AdventureBossNode : MonoBehaviour {
 				if( 1 << this.transform.GetChild(child_i).GetChild(grand_i).gameObject.layer == BossLayerMask
 					&& string.Compare(this.transform.GetChild(child_i).GetChild(grand_i).tag, "BossNode") == 0)
 				{
-					string weaponName = ifo.GetWeaponNameByLocation(this.transform.GetChild(child_i).GetChild(grand_i).name).weaponName;
+					WeaponBossBasicInfo locInfo = ifo.GetWeaponNameByLocation(this.transform.GetChild(child_i).GetChild(grand_i).name);
+					string weaponName = locInfo != null ? locInfo.weaponName : null;
 					if(weaponName == null)
 					{
 						Utils.Log("Can't find weapon for " + this.transform.GetChild(child_i).GetChild(grand_i).name);
@@ -231,7 +240,8 @@ public class AdventureBossNode : MonoBehaviour {
 							if( 1 << clone.transform.GetChild( add_i).gameObject.layer == BossLayerMask
 								&& string.Compare(clone.transform.GetChild(add_i).tag, "BossNode") == 0)
 							{
-								string weaponName2 = ifo.GetWeaponNameByLocation(clone.transform.GetChild(add_i).name).weaponName;
+								WeaponBossBasicInfo locInfo2 = ifo.GetWeaponNameByLocation(clone.transform.GetChild(add_i).name);
+								string weaponName2 = locInfo2 != null ? locInfo2.weaponName : null;
 								if(weaponName2 == null)
 								{
 									Utils.Log("Can't find weapon for " + clone.transform.GetChild(add_i).name);
@@ -265,7 +275,8 @@ public class AdventureBossNode : MonoBehaviour {
 						if( 1 << this.transform.GetChild(child_i).GetChild(grand_i).GetChild(node_grand_i).gameObject.layer == BossLayerMask
 							&& string.Compare(this.transform.GetChild(child_i).GetChild(grand_i).GetChild(node_grand_i).tag, "BossNode") == 0)
 						{
-							string weaponName = ifo.GetWeaponNameByLocation(this.transform.GetChild(child_i).GetChild(grand_i).GetChild(node_grand_i).name).weaponName;
+							WeaponBossBasicInfo locInfo = ifo.GetWeaponNameByLocation(this.transform.GetChild(child_i).GetChild(grand_i).GetChild(node_grand_i).name);
+							string weaponName = locInfo != null ? locInfo.weaponName : null;
 							if(weaponName == null)
 							{
 								Utils.Log("Can't find weapon for " + this.transform.GetChild(child_i).GetChild(grand_i).GetChild(node_grand_i).name);
@@ -286,7 +297,8 @@ public class AdventureBossNode : MonoBehaviour {
 									if( 1 << clone.transform.GetChild( add_i).gameObject.layer == BossLayerMask
 										&& string.Compare(clone.transform.GetChild(add_i).tag, "BossNode") == 0)
 									{
-										string weaponName2 = ifo.GetWeaponNameByLocation(clone.transform.GetChild(add_i).name).weaponName;
+										WeaponBossBasicInfo locInfo2 = ifo.GetWeaponNameByLocation(clone.transform.GetChild(add_i).name);
+										string weaponName2 = locInfo2 != null ? locInfo2.weaponName : null;
 										if(weaponName2 == null)
 										{
 											Utils.Log("Can't find weapon for " + clone.transform.GetChild(add_i).name);
