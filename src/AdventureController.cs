@@ -55,7 +55,7 @@ public class AdventureController : MonoBehaviour {
 		
 		if(waterObj != null)
 		{
-			waterObj.GetComponent<WaterController>().Init( GameLoop.instance.isOptimize );
+			waterObj.GetComponent<WaterController>().Init( GameLoop.instance != null && GameLoop.instance.isOptimize );
 		}
     }
 	
