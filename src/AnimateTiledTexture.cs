@@ -23,6 +23,7 @@ public class AnimateTiledTexture : MonoBehaviour {
 		
 		//Đổi tỷ lệ ảnh
 		StopAllCoroutines();
+		myTime = 0;
 		StartCoroutine(updateTiling());
 		// Size of every tile
 		var size = new Vector2(1f/columns, 1f/rows);
@@ -32,6 +33,7 @@ public class AnimateTiledTexture : MonoBehaviour {
 	}
 	public void OnEnable(){
 		StopAllCoroutines();
+		myTime = 0;
 		StartCoroutine(updateTiling());
 	}
 	private IEnumerator updateTiling() {
