@@ -73,7 +73,7 @@ public class Boss03:FUBoss {
 		// Taken after base.Init so the HP thresholds scale from the starting HP.
 		FullBossHP = getCrtHP();
 		
-		InitListGunActive(CountBossNode());
+		InitListGunActive(transform.childCount);
 		ActiveAllGun();
 		// Guns are activated first, then every active ID from 0 up to the highest is silenced;
 		// UnLockGunWithHP re-enables them by HP band.
