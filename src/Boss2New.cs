@@ -1037,7 +1037,7 @@ public class Boss2New : Boss
 			collider.center = Utils.TransformRotation(Shield.transform, realvalue);
 			collider.radius = 0.4f;
 		}
-		lasttimecorrectshieldcollider = Time.time + lasttimecorrectshieldcollider;
+		lasttimecorrectshieldcollider = Time.time;
 	}
 	
 	/// <summary>
