@@ -111,11 +111,11 @@ public class BossHPBar : MonoBehaviour
         {
             if (shakeEndTime > Time.unscaledTime)
             {
-                newPos.x = originalPos.x + GameCore.Instance.RandomRange(0, 5);
-                newPos.y = originalPos.y + GameCore.Instance.RandomRange(0, 5);
-                // The whole offset is scaled, including the original position, so the bar does not
-                // shake around its resting place unless that position is zero.
-                transform.localPosition = newPos * shakeAmp;
+                newPos.x = originalPos.x + GameCore.Instance.RandomRange(0, 5) * shakeAmp;
+                newPos.y = originalPos.y + GameCore.Instance.RandomRange(0, 5) * shakeAmp;
+                newPos.z = originalPos.z;
+                // Only the random offset is scaled, so the bar shakes around its resting place.
+                transform.localPosition = newPos;
             }
             else
             {
@@ -143,8 +143,9 @@ public class BossHPBar : MonoBehaviour
 	{
 		// Layer is 1-based. For example, 30000 HP with Total 25000 gives layer 2 with 5000 left in
 		// it.
-		CurrentLayer = CurrentHP / Total + 1;
-		Current = CurrentHP % Total;
+		CurrentLayer = (CurrentHP - 1) / Total + 1;
+		Current = CurrentHP - (CurrentLayer - 1) * Total;
+		if (CurrentLayer > TotalLayer) { CurrentLayer = TotalLayer; Current = Total; }
 		UpdateDisplay();
 	}
 	
