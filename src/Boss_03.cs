@@ -297,6 +297,9 @@ public class Boss_03 : Boss {
 			stateEffect = BOSSEFFECT.LOADBULLET;
 		}else if(timeEffStart >= timeLoad && timeEffStart < timeShoot){
 			stateEffect = BOSSEFFECT.SHOOT;
+			if(timeEffStart >= timeLoad + 0.4f){
+				SetMeshBoss(true);
+			}
 		}else{
 
 			// The mesh appears 0.4 seconds after loading ends, while the SHOOT phase is still
@@ -475,6 +478,8 @@ public class Boss_03 : Boss {
 	private void UpdateInvi3(STATEINVI state){
 		switch(state){
 		case STATEINVI.FIGHT:
+			drawHPBar = true;
+			maskBS.SetDrawHPBar(true);
 			SetMeshBoss(true);
 			maskBS.SetMeshBoss(true);
 			SetColBoss(true);
