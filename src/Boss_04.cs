@@ -782,10 +782,10 @@ public class Boss_04 : Boss
                 Quaternion newRot = Quaternion.Euler(0, 180, 0);
                 Weapon.transform.rotation = Quaternion.RotateTowards(Weapon.transform.rotation, newRot, Time.deltaTime * 30);
 
-                // An exact float compare on the euler angle; RotateTowards lands exactly on the
+                // Quaternion equality tolerates small float error; RotateTowards lands on the
                 // target once the remaining angle is below the step, which is what lets this test
                 // pass.
-                if (Weapon.transform.rotation.eulerAngles.y == newRot.eulerAngles.y)
+                if (Weapon.transform.rotation == newRot)
                 {
                     ChangeWeaponPosForScorpionState();
                     bossAnim[BOSS_ANIM_BODY_INDEX].SetTrigger("Transform");
