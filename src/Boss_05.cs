@@ -429,6 +429,7 @@ public class Boss_05 : Boss
                 isAtt2 = false;
 
                 timeStep1 = 0f;
+                ActiveNodeGun((int)BossDef.NODEGUN.TOP01, false, true);
                 ActiveNodeGun((int)BossDef.NODEGUN.TOP02, false, true);
                 ActiveNodeGun((int)BossDef.NODEGUN.LEFT01, false, true);
                 ActiveNodeGun((int)BossDef.NODEGUN.LEFT02, false, true);
