@@ -388,8 +388,8 @@ public class Boss_07 : Boss
 		if(!isActiveF_1 && timeActiveF_1 > 3)
 		{
 			isActiveF_1 = true;
-			this.GetComponent<TweenRotation>().from.x = transform.localRotation.x;
-			this.GetComponent<TweenRotation>().to.x = transform.localRotation.x + 73.0f;
+			this.GetComponent<TweenRotation>().from.x = transform.localEulerAngles.x;
+			this.GetComponent<TweenRotation>().to.x = transform.localEulerAngles.x + 73.0f;
 			this.GetComponent<TweenPosition>().from.y = transform.localPosition.y;
 			this.GetComponent<TweenPosition>().to.y = transform.localPosition.y + 15.28f;
 			this.GetComponent<TweenPosition>().from.z = transform.localPosition.z;

@@ -30,6 +30,12 @@ namespace UnityEngine
 			set { localRot = value; }
 		}
 
+		public Vector3 localEulerAngles
+		{
+			get { return localRot.eulerAngles; }
+			set { localRot = Quaternion.Euler(value); }
+		}
+
 		public Vector3 localScale
 		{
 			get { return localScl; }
