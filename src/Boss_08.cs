@@ -791,6 +791,7 @@ public class Boss_08 : Boss {
     /// </summary>
     void UpdateFightingStep1()
     {
+        UpdateStep1Poison();
         UpdateEggSpawnerStep1();
         UpdateMissleStep1();
         if (WeaponStatus[WEAPON_CHECK_INDEX_EGG_SPAWNER] == WEAPON_STATUS_DEATH)
