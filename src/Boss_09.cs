@@ -108,12 +108,12 @@ public class Boss_09 : Boss
     {
         // The barrel is turned 50 degrees from the node so that the FIGHT_1 sweep begins outside
         // the middle sector.
-        nodeBoss[0].GetChild(0).GetComponent<GunBossFast>().GetBarrelLauncher().localRotation = Quaternion.Euler(nodeBoss[0].localRotation.x, nodeBoss[0].localRotation.y - 50, nodeBoss[0].localRotation.z);
-        nodeBoss[1].localRotation = Quaternion.Euler(nodeBoss[1].localRotation.x, nodeBoss[0].localRotation.y - 180, nodeBoss[1].localRotation.z);
+        nodeBoss[0].GetChild(0).GetComponent<GunBossFast>().GetBarrelLauncher().localRotation = Quaternion.Euler(nodeBoss[0].localEulerAngles.x, nodeBoss[0].localEulerAngles.y - 50, nodeBoss[0].localEulerAngles.z);
+        nodeBoss[1].localRotation = Quaternion.Euler(nodeBoss[1].localEulerAngles.x, nodeBoss[0].localEulerAngles.y - 180, nodeBoss[1].localEulerAngles.z);
         // Node 2 copies its x and z from node 1 rather than from itself. Both are turned 180
         // degrees from node 0's y.
-        nodeBoss[2].localRotation = Quaternion.Euler(nodeBoss[1].localRotation.x, nodeBoss[0].localRotation.y - 180, nodeBoss[1].localRotation.z);
-        nodeBoss[8].localRotation = Quaternion.Euler(nodeBoss[8].localRotation.x, nodeBoss[8].localRotation.y - 180, nodeBoss[8].localRotation.z);
+        nodeBoss[2].localRotation = Quaternion.Euler(nodeBoss[1].localEulerAngles.x, nodeBoss[0].localEulerAngles.y - 180, nodeBoss[1].localEulerAngles.z);
+        nodeBoss[8].localRotation = Quaternion.Euler(nodeBoss[8].localEulerAngles.x, nodeBoss[8].localEulerAngles.y - 180, nodeBoss[8].localEulerAngles.z);
 
         // bossAnim slots follow BOSSANIMDEF: 0 is the first tunnel and 1 is the second. They are
         // filled here from the guns on nodes 6 and 7.
