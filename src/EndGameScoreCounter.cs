@@ -53,6 +53,7 @@ public class EndGameScoreCounter : MonoBehaviour {
 					{
 						current++;
 					}
+					instep = true;
 					numbercounter[current].UpdateNumberTotal(Scores[current], 0.025f, true);
 				}
 			}
