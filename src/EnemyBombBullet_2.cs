@@ -85,6 +85,7 @@ public class EnemyBombBullet_2 : EnemyBullet
 				CreateBullet(-angle,_bulletId);
 			}
 		}
+		numberbullets = NumberOfBullet;
 	}
 	
 	
