@@ -157,7 +157,7 @@ public abstract class EnemyBullet : MonoBehaviour
             int ranDamage = damageinfo.damage;    
             if (damageinfo.damagetype == 2)
                 ranDamage *= 2;
-            if(damageinfo.damagetype == 2)
+            if(damageinfo.damagetype == 3)
                 ranDamage *= 3;
 
             if (IGMMng.Instance != null)
