@@ -130,6 +130,7 @@ public class EnemyControl : MonoBehaviour {
 				for(int j = 0; j < totalObjEnemy[i].childCount; j++) {
 					// Destroy runs at the end of the frame, so old children are still present
 					// while clones are added in this same call.
+					totalObjEnemy[i].GetChild(j).gameObject.SetActive(false);
 					Destroy(totalObjEnemy[i].GetChild(j).gameObject);
 				}
 			}
