@@ -194,8 +194,15 @@ public class EnemyData
 		}
 		for(int i = 0;i < enemyData.Length;i++)
 		{
-			// Substring match: returns the first enemy whose name contains the argument, so a
-			// short name can hit a longer one.
+			if(enemyData[i].enemyName == enemyName)
+			{
+				return enemyData[i];
+			}
+		}
+		for(int i = 0;i < enemyData.Length;i++)
+		{
+			// Substring match, used only when no name is equal: returns the first enemy whose
+			// name contains the argument.
 			if(enemyData[i].enemyName.Contains(enemyName))
 			{
 				return enemyData[i];
