@@ -761,9 +761,9 @@ public class EnemySpawnController : MonoBehaviour {
 		{
 			if(1 << minibossTras.GetChild(i).gameObject.layer == 4096 && string.Compare(minibossTras.GetChild(i).tag,"BossNode") == 0)
 			{				
-				// Assumes location lookup returns an object; only the name inside it is
-				// null-checked.
-				string weaponName = ifo.GetWeaponNameByLocation(minibossTras.GetChild(i).name).weaponName;
+				// Both the location lookup result and the name inside it are null-checked.
+				WeaponBossBasicInfo weaponInfo = ifo.GetWeaponNameByLocation(minibossTras.GetChild(i).name);
+				string weaponName = (weaponInfo == null) ? null : weaponInfo.weaponName;
 				if(weaponName == null)
 				{
 					Utils.Log("Can't find weapon for " + minibossTras.GetChild(i).name);
