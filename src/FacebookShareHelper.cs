@@ -60,9 +60,9 @@ public class FacebookShareHelper
 	private static void FeedFBCallBack( FBResult result )
 	{
 		JSONNode vo = JSON.Parse( result.Text );		
-		// The result text is not checked. The outcome passed to ShareFacebookCB depends only on
-		// whether httpInst is set.
-		if( GameInstance.httpInst != null )
+		// The share counts only when the post returned no error and was not cancelled.
+		bool shared = string.IsNullOrEmpty( result.Error ) && vo != null && !vo["cancelled"].AsBool;
+		if( shared && GameInstance.httpInst != null )
 		{
 			// Called before ShareFacebookCB, so the server hears of the share before the menu
 			// reacts.

@@ -1,6 +1,7 @@
 // Stand-in for the SimpleJSON library (library not available): JSON.Parse reads JSON text with System.Text.Json
 // into JSONNode trees. A node is indexed by key or position and converts to its string value; a missing key or
-// position gives an empty node (Count 0, string null), so chains like node["a"]["b"] can be read safely.
+// position gives an empty node (Count 0, string null), so chains like node["a"]["b"] can be read safely. Empty
+// text parses to null.
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -29,6 +30,11 @@ namespace SimpleJSON
 		public int Count
 		{
 			get { return members != null ? members.Count : items != null ? items.Count : 0; }
+		}
+
+		public bool AsBool
+		{
+			get { bool b; return bool.TryParse(value, out b) && b; }
 		}
 
 		public static implicit operator string(JSONNode node)
@@ -68,6 +74,8 @@ namespace SimpleJSON
 	{
 		public static JSONNode Parse(string aJSON)
 		{
+			if (string.IsNullOrEmpty(aJSON))
+				return null;
 			using (JsonDocument doc = JsonDocument.Parse(aJSON))
 				return JSONNode.From(doc.RootElement);
 		}
