@@ -399,8 +399,12 @@ public class FirstLoading : MonoBehaviour
 		if (download.error != null)
 		{
 			Utils.LogError(download.error);
-			// Retries immediately on any error, with no delay or attempt limit.
-			yield return StartCoroutine(DownloadBinaryData());
+			// On any error, go back to the network step and wait for the player to press Retry.
+			isNetworkAvailable = false;
+			isStartDownloadBinary = false;
+			loadingStep = LOADING_STEP_CHECK_NETWORK_AVAILABLE;
+			ActiveLoadingAnimation(false);
+			NoConnection.SetActive(true);
 		}
 		else 
 		{

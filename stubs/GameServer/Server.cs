@@ -1,6 +1,7 @@
 // Stand-in for the game's server and CDN (server not available): a small HTTP server on 127.0.0.1.
-// GET /dynamic/<version>/gameConst.fuobj answers a zip of the data folder (the bundle the boot downloads),
-// any other GET answers 200 (the connectivity check), a bare TCP connect is simply accepted (the boot socket).
+// GET /dynamic/<version>/gameConst.fuobj answers a zip of the data folder (the bundle the boot downloads; 404
+// without the folder), any other GET answers 200 (the connectivity check), a bare TCP connect is simply accepted
+// (the boot socket).
 // POST / carries [cmdId int32 BE][Fhash int32 BE][payload FBEncode]; the command goes to the method Cmd<cmdId>
 // of this class: static int CmdNNN(FBDecode req, Player p, FBEncode res) puts its answer fields in res and returns
 // 0, or returns a ServerErrorCode to refuse. The answer is key 0 the command id, key 1 success, key 2 the code.
@@ -158,7 +159,14 @@ public static partial class GameServer
 			}
 		}
 		else if (path.StartsWith("/dynamic/") && path.EndsWith("/gameConst.fuobj"))
+		{
+			if (!Directory.Exists(dataDir))
+			{
+				ctx.Response.StatusCode = 404;
+				return;
+			}
 			body = Bundle();
+		}
 		ctx.Response.ContentLength64 = body.Length;
 		ctx.Response.OutputStream.Write(body, 0, body.Length);
 	}

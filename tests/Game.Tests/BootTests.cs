@@ -18,7 +18,7 @@ public class BootTests
 	}
 
 	[Fact]
-	public void BootWithoutServerShowsNoConnectionAndRetryGoesOnOnceTheServerIsBack()
+	public void BootWithoutServerOrDataShowsNoConnectionAndRetryGoesOnOnceBothAreBack()
 	{
 		int port = new Uri("http://" + Environment.GetEnvironmentVariable("GAME_SERVER_HOST")).Port;
 		GameServer.Stop();
@@ -27,9 +27,14 @@ public class BootTests
 		Assert.True(EngineLoop.RunUntil(() => panel.activeSelf, 10f));
 		EngineLoop.RunFor(1f);
 		Assert.Null(MenuMng.Instance);
-		GameServer.Start(port, GameServer.dataDir);
+		string data = GameServer.dataDir;
+		GameServer.Start(port, data + "-missing"); // the bundle download fails: back to Retry
 		panel.transform.Find("Retry").gameObject.SendMessage("OnClick");
 		Assert.False(panel.activeSelf);
+		Assert.True(EngineLoop.RunUntil(() => panel.activeSelf, 10f));
+		GameServer.Stop();
+		GameServer.Start(port, data);
+		panel.transform.Find("Retry").gameObject.SendMessage("OnClick");
 		Assert.True(EngineLoop.RunUntil(() => MenuMng.Instance != null, 30f));
 	}
 
