@@ -34,6 +34,7 @@ public class FriendInfoIndex : MonoBehaviour
 	
 	void OnEnable()
 	{
+		Init();
 		UpdateInfo();
 	}
 	
