@@ -156,6 +156,7 @@ public class InventoryItem
 			// The three-argument call is the first overload, so properties start null and are
 			// filled from the nested records below.
 			InventoryItem item = InventoryItem.CreateItem(id, itemid, type);
+			if (item == null) return CreateItem(-1,-1,-1);
             item.m_level = level;
             item.m_rare = rare;
 			if (itemid != -1)
@@ -328,6 +329,7 @@ public class InventoryItem
 		public int[] GetArrayPropertiesBonus(EnhanceInfo enhanceinfo)
 		{
 			int[] value = null;
+			if (m_properties == null) return value;
 			if (m_properties.Length == 0)
 			{
 				Utils.LogError("item error: there's no properties");
