@@ -63,9 +63,9 @@ public class InventoryItemLibrary : MonoBehaviour
         UISprite bgGlow = m_backgroundGlow.GetComponent<UISprite>();
 		UISprite icon = m_icon.GetComponent<UISprite>();
 		
-		if (bg) bg.spriteName = GetBGSprite();
-        if (bgGlow) bgGlow.color = GetBGGlow();
-        if (icon) icon.spriteName = m_item.m_sprite_name;
+		if (bg) bg.spriteName = m_item != null ? GetBGSprite() : SHORTCUT_BG_1;
+        if (bgGlow) bgGlow.color = m_item != null ? GetBGGlow() : C_NORMAL;
+        if (icon) icon.spriteName = m_item != null ? m_item.m_sprite_name : null;
 	}
     /// <summary>
     /// Rarity outside 1 to 4, including 0, uses the first background.
