@@ -33,7 +33,7 @@ public class ItemStock
 	/// </summary>
 	public InventoryItem GetItem(int id)
 	{
-		for(int i = 0 ; i < Items.Length; i++)
+		for(int i = 0 ; Items != null && i < Items.Length; i++)
 		{
 			if(Items[i].m_id == id)
 			{
@@ -46,7 +46,7 @@ public class ItemStock
 
 	public InventoryItem GetItemByIDItem(int id, int rare)
 	{
-		for(int i = 0 ; i < Items.Length; i++)
+		for(int i = 0 ; Items != null && i < Items.Length; i++)
 		{
 			if(Items[i].m_item_id == id && Items[i].m_rare == rare)
 			{
