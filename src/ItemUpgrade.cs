@@ -150,7 +150,7 @@ public class ItemUpgrade : MonoBehaviour
 				this.helpbutton.SetActive(true);
 			}
 		}
-		// isEnabled is never set true after the null check here, so this reads whatever state the
+		// isEnabled is only set true after this check, so this reads whatever state the
 		// button was left in.
 		if (GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(1) && (item.m_level >= 4 || !component.isEnabled))
 		{
@@ -163,6 +163,7 @@ public class ItemUpgrade : MonoBehaviour
 				GameInstance.mainPlayerInfo.tutorial.DoTutorial(2023, new object[0]);
 			}
 		}
+		component.isEnabled = true;
 	}
 
 	public int CanUpgrade()
