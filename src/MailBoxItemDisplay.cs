@@ -200,7 +200,7 @@ public class MailBoxItemDisplay : MonoBehaviour
 	public void DropItem(Vector3 target)
 	{
 		GameObject itemdrop = null;
-		// Type 5 and unknown types leave itemdrop null, so the next line throws.
+		// Type 5 and unknown types leave itemdrop null, so no icon is spawned for them.
 		switch(m_mail.m_type)
 		{
 		case 0: //star
@@ -225,6 +225,9 @@ public class MailBoxItemDisplay : MonoBehaviour
 			itemdrop = NGUITools.AddChild(MenuMng.Instance.DropItem, DropCanTemplate);
 			break;
 		}
+		
+		if (itemdrop == null)
+			return;
 		
 		// The icon starts from this row's attachment slot.
 		itemdrop.transform.position = AttachmentBG.transform.position;
