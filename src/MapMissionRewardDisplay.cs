@@ -73,7 +73,7 @@ public class MapMissionRewardDisplay : MonoBehaviour {
 			Count.text = item.getValue ().ToString ();
 			break;
 		case 2: //ITEM
-			ItemTypes [ITEM_TYPE_INDEX_EXP].SetActive (true);
+			ItemTypes [ITEM_TYPE_INDEX_ITEM].SetActive (true);
 			Count.text = string.Empty;
 			UpdateItemAttachment (item);
 			break;
