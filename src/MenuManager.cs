@@ -514,7 +514,8 @@ public class MenuManager : MonoBehaviour
             HidenGameObj(MAINMENU_WORLDMAP);
         }
         // ẩn camera của menu khi đang chơi
-        Camera lMenuCamera = GameObject.FindWithTag("MenuCamera").camera;
+        GameObject lMenuCameraObj = GameObject.FindWithTag("MenuCamera");
+        Camera lMenuCamera = lMenuCameraObj ? lMenuCameraObj.camera : null;
         if (lMenuCamera && lMenuCamera.gameObject.activeInHierarchy)
         {
             lMenuCamera.gameObject.SetActive(false);
