@@ -352,9 +352,8 @@ public partial class MenuMng : MonoBehaviour {
 				inventory.SetNew(true, GameInstance.mainPlayerInfo.mission.CountDoneMission());
             }
             else{
-				// The else branch still calls SetNew with true, passing -1 as the count rather
-				// than clearing the mark as the other cases do.
-				inventory.SetNew(true, -1);
+				// The else branch clears the mark with a count of 0, as the other cases do.
+				inventory.SetNew(false, 0);
 			}
 			break;
 		case 43:
