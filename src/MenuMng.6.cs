@@ -110,7 +110,7 @@ public partial class MenuMng : MonoBehaviour
 				}
 				
 				// check again rating policy to prevent it don't show
-			    if ( GameLoop.instance.fuMapInfo.isNewUnlock >= 4 && !GameLoop.instance.gameSettings.isCheckRatingByTime)
+			    if ( GameLoop.instance.fuMapInfo.isNewUnlock > 5 && !GameLoop.instance.gameSettings.isCheckRatingByTime)
 			    {
 					GameLoop.instance.gameSettings.isCheckRatingByTime = true;
 			    }
