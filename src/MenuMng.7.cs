@@ -1056,14 +1056,15 @@ public partial class MenuMng : MonoBehaviour
     }
 
     /// <summary>
-    /// Sharing is reported as successful only when the HTTP instance exists to send the finish
-    /// notice.
+    /// Sharing is reported as successful only when the post went through without error or cancel
+    /// and the HTTP instance exists to send the finish notice.
     /// </summary>
     void FeedFBCallBack(FBResult result)
     {
         var rootData = SimpleJSON.JSON.Parse(result.Text);
+        bool posted = result.Error == null && rootData != null && !rootData["cancelled"].AsBool;
 
-        if(GameInstance.httpInst != null)
+        if(posted && GameInstance.httpInst != null)
         {
             GameInstance.httpInst.SendFinishFacebookSharing();
             IGMMng.Instance.ShareFacebookCB(true);
