@@ -258,8 +258,8 @@ public partial class MessageBoxManager : MonoBehaviour
 	
 	public void CloseUnlockSupPopup()
 	{
-		uMapPopup.SetActive(false);
-		uMapPopup.transform.FindChild("BG").GetComponent<UISprite>().alpha = 1.0f;
+		uSupPopup.SetActive(false);
+		uSupPopup.transform.FindChild("BG").GetComponent<UISprite>().alpha = 1.0f;
 	}
 	
 	public void OnFinishUnlockSupPopup()
@@ -276,6 +276,8 @@ public partial class MessageBoxManager : MonoBehaviour
 			listTextPos.RemoveAt(0);
 			this.TextPopup.SetActive(false);
 			listText.Clear();
+			listTextPos.Clear();
+			isShowTextPopup = false;
 		}else
 		{
 			listText.RemoveAt(0);
