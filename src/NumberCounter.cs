@@ -106,8 +106,8 @@ public class NumberCounter : MonoBehaviour {
 
 	void Update()
 	{
-		// Counts only upward; a total below current is never reached.
-		if(current < total)
+		// Counts upward; a total at or below current is shown at once and finishes the count.
+		if(current != total || isscale)
 		{
 			UpdateCurrent();
 		}

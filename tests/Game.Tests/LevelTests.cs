@@ -241,7 +241,8 @@ public class LevelTests
 		Assert.True(Level.BackOnMenu());
 	}
 
-	// J12: a loss shows the lose screen; its shop shortcut (35) opens the shop on return.
+	// J12: a loss with nothing shot shows the lose screen, which counts its lines to the last; its shop shortcut (35)
+	// opens the shop on return.
 	[Fact]
 	public void LossShowsTheLoseScreenWhoseShortcutOpensTheShop()
 	{
@@ -249,6 +250,8 @@ public class LevelTests
 		Level.Start();
 		IGMMng.Instance.ShowEndGame(false);
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_LOSEGAME));
+		NumberCounter last = Object.FindObjectOfType<EndGameScoreCounter>().numbercounter[15];
+		Assert.True(EngineLoop.RunUntil(() => last.Current() == 1, 10f));
 		IGMMng.Instance.OnClick(35);
 		Assert.True(Level.BackOnMenu(MenuDef.MENUSTATE.SHOP));
 	}
