@@ -289,7 +289,7 @@ public class PlayerGun : MonoBehaviour {
                                 if(moveComponent) {
                                     if(bullet_skill != null) {
                                         int dmg = Utils.IncreateValueByPercent(totalDamage,(int)(bullet_skill.Value * 100));
-                                        moveComponent.BonusDamage = dmg - moveComponent.fDamage;
+                                        moveComponent.BonusDamage = dmg - totalDamage;
                                     }
                                     else {
                                         moveComponent.BonusDamage = 0;
