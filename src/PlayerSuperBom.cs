@@ -107,7 +107,7 @@ public class PlayerSuperBom : MonoBehaviour
 	
 	void CheckBomExplose()
 	{
-		if(_timeExplose < TIMEEXPLOSE) 
+		if(_timeExplose >= TIMEEXPLOSE) 
 		{
 			isbomexplose = true;
 			// The screen clear happens 0.5 s after the blast: all enemies are killed, enemy
