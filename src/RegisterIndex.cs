@@ -165,7 +165,7 @@ public class RegisterIndex : MonoBehaviour
 			int value = aircraftinfos[i + 3 * curIndex];
 			if (i == 1)
 			{
-				value = value / 100; //Health value
+				value = value / 10; //Health value
 			}
 			option[i].text = string.Empty + value.ToString();
 		}
