@@ -14,16 +14,16 @@ public class RotateObj : MonoBehaviour {
 		if(isClockWise)
 		{
 			if(isZAxis)
-				transform.Rotate(transform.forward*360f*rotateSpeed*Time.deltaTime);
+				transform.Rotate(Vector3.forward*360f*rotateSpeed*Time.deltaTime);
 			else
-				transform.Rotate(transform.up*360f*rotateSpeed*Time.deltaTime);
+				transform.Rotate(Vector3.up*360f*rotateSpeed*Time.deltaTime);
 		}
 		else
 		{
 			if(isZAxis)
-				transform.Rotate(transform.forward*360f*-rotateSpeed*Time.deltaTime);
+				transform.Rotate(Vector3.forward*360f*-rotateSpeed*Time.deltaTime);
 			else
-				transform.Rotate(transform.up*360f*-rotateSpeed*Time.deltaTime);
+				transform.Rotate(Vector3.up*360f*-rotateSpeed*Time.deltaTime);
 		}
 	}
 }
