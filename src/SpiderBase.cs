@@ -25,9 +25,9 @@ public class SpiderBase : Enemy
         }
         else if (startPos != endPos)
         {
-            // t grows by fSpeed per second. Both interpolations receive the full change, divided
+            // t grows by fSpeed per second, capped at 1. Both interpolations receive the full change, divided
             // by a duration of 1.
-            t += Time.deltaTime * fSpeed;
+            t = Mathf.Min(t + Time.deltaTime * fSpeed, 1.0f);
             Vector3 position = Vector3.zero;
 
             position.x = Easing.Linear(t, startPos.x, (endPos.x - startPos.x) / 1);
