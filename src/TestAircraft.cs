@@ -220,7 +220,7 @@ public class TestAircraft : Enemy {
         Vector3 v = transform.position;
         // Spline paths always scroll with the camera. Two-point paths scroll only before wake-up,
         // because Move steers toward a point that is itself scrolled.
-        if (vMovePaths.Length != 2)
+        if (vMovePaths == null || vMovePaths.Length != 2)
             v.z += Time.deltaTime * cameraspeed;
         else
             if (isActiveByTime == true && isEnemyActive == false)
@@ -229,7 +229,7 @@ public class TestAircraft : Enemy {
 
         // Path points shift by the same amount each frame, so the path stays fixed relative to the
         // screen.
-        for (int i = 0; i < vMovePaths.Length; i++)
+        for (int i = 0; vMovePaths != null && i < vMovePaths.Length; i++)
         {
             vMovePaths[i].z += Time.deltaTime * cameraspeed;
         }
