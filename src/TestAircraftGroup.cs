@@ -28,7 +28,7 @@ public class TestAircraftGroup : MonoBehaviour {
         aircraft_script = GetComponent<TestAircraft>();
         if (aircraft_script != null)
         {
-            aircraft_script.InitSortingView(50);
+            aircraft_script.InitSortingView(sortingValue);
         }
     }
 
