@@ -353,11 +353,10 @@ public partial class Tutorial
                                     // the cursor sits over the aircraft on screen.
                                     Vector3 wordPos = GameInstance.mainPlayer.transform.position;
                                     Vector2 screenPos = Camera.main.WorldToScreenPoint(wordPos);
-                                    // FindChild returns null when the child is missing, and
-                                    // calling .gameObject on null throws before the fallback Find
-                                    // below is reached. The fallback only applies when the child
-                                    // exists.
-                                    GameObject theCamera = TutorialController.Instance.transform.parent.FindChild("Camera").gameObject;
+                                    // FindChild returns null when the child is missing, in which
+                                    // case the fallback Find below is used.
+                                    Transform cameraChild = TutorialController.Instance.transform.parent.FindChild("Camera");
+                                    GameObject theCamera = cameraChild != null ? cameraChild.gameObject : null;
                                     if (theCamera == null)
                                         theCamera = GameObject.Find("IGM(Clone)/Camera");
                                     Camera m_Camera = theCamera.camera;
@@ -949,7 +948,8 @@ public partial class Tutorial
                                     _hintWithCursor.Touch.SetActive(true);
                                     Vector3 wordPos = GameInstance.mainPlayer.transform.position;
                                     Vector2 screenPos = Camera.main.WorldToScreenPoint(wordPos);
-                                    GameObject theCamera = TutorialController.Instance.transform.parent.FindChild("Camera").gameObject;
+                                    Transform cameraChild = TutorialController.Instance.transform.parent.FindChild("Camera");
+                                    GameObject theCamera = cameraChild != null ? cameraChild.gameObject : null;
                                     if (theCamera == null)
                                         theCamera = GameObject.Find("IGM(Clone)/Camera");
                                     Camera m_Camera = theCamera.camera;
@@ -1257,7 +1257,8 @@ public partial class Tutorial
                                     _hintWithCursor.UpArrow.SetActive(true);
                                     Vector3 wordPos = GameInstance.mainPlayer.transform.position;
                                     Vector2 screenPos = Camera.main.WorldToScreenPoint(wordPos);
-                                    GameObject theCamera = TutorialController.Instance.transform.parent.FindChild("Camera").gameObject;
+                                    Transform cameraChild = TutorialController.Instance.transform.parent.FindChild("Camera");
+                                    GameObject theCamera = cameraChild != null ? cameraChild.gameObject : null;
                                     if (theCamera == null)
                                         theCamera = GameObject.Find("IGM(Clone)/Camera");
                                     Camera m_Camera = theCamera.camera;
