@@ -178,7 +178,7 @@ public class SubMap2Controller: SubMapController {
             if (catListFixCheck[i] == 0)
                 continue;
 
-            if (CatList_Fix[mapDiff] != null)
+            if (CatList_Fix[mapDiff] != null && CatList_Fix[mapDiff][i] != null)
             {
                 Vector3 p;
                 p.x = 0.0f;
@@ -210,7 +210,7 @@ public class SubMap2Controller: SubMapController {
             if (catListRanCheck[i] == 0)
                 continue;
 
-            if (CatList_Ran[mapDiff] != null)
+            if (CatList_Ran[mapDiff] != null && CatList_Ran[mapDiff][i] != null)
             {
                 Vector3 p;
                 p.x = 0.0f;
@@ -232,6 +232,11 @@ public class SubMap2Controller: SubMapController {
         }
     }
 
+    private float ZOf(GameObject obj)
+    {
+        return obj != null ? obj.transform.position.z : float.MaxValue;
+    }
+
     /// <summary>
     /// Partitions [left, right) around the first element by z; the return is one past the pivot's
     /// final slot.
@@ -246,10 +251,10 @@ public class SubMap2Controller: SubMapController {
 
         while (true)
         {
-            while (left <= right && listObj[left].transform.position.z <= pivot_value.transform.position.z)
+            while (left <= right && ZOf(listObj[left]) <= ZOf(pivot_value))
                 left += 1;
 
-            while (left <= right && listObj[right].transform.position.z > pivot_value.transform.position.z)
+            while (left <= right && ZOf(listObj[right]) > ZOf(pivot_value))
                 right -= 1;
 
             if(left > right)
