@@ -138,8 +138,8 @@ public class Boss_01 : Boss {
 	
 	public override void InitElemLate()
 	{
-		nodeBoss[0].localRotation = Quaternion.Euler(nodeBoss[0].localRotation.x, nodeBoss[0].localRotation.y - 10, nodeBoss[0].localRotation.z);
-		nodeBoss[1].localRotation = Quaternion.Euler(nodeBoss[1].localRotation.x, nodeBoss[1].localRotation.y + 10, nodeBoss[1].localRotation.z);
+		nodeBoss[0].localRotation = Quaternion.Euler(nodeBoss[0].localEulerAngles.x, nodeBoss[0].localEulerAngles.y - 10, nodeBoss[0].localEulerAngles.z);
+		nodeBoss[1].localRotation = Quaternion.Euler(nodeBoss[1].localEulerAngles.x, nodeBoss[1].localEulerAngles.y + 10, nodeBoss[1].localEulerAngles.z);
 	}
 	
 	public override void CheckActive()

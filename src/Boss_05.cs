@@ -109,10 +109,10 @@ public class Boss_05 : Boss
     {
         // Nodes 4 and 8 are turned one way and nodes 5 and 7 the other way by 30 on Y, so the side
         // pieces start splayed apart.
-        nodeBoss[4].localRotation = Quaternion.Euler(nodeBoss[4].localRotation.x, nodeBoss[4].localRotation.y - 30, nodeBoss[4].localRotation.z);
-        nodeBoss[5].localRotation = Quaternion.Euler(nodeBoss[5].localRotation.x, nodeBoss[5].localRotation.y + 30, nodeBoss[5].localRotation.z);
-        nodeBoss[7].localRotation = Quaternion.Euler(nodeBoss[7].localRotation.x, nodeBoss[7].localRotation.y + 30, nodeBoss[7].localRotation.z);
-        nodeBoss[8].localRotation = Quaternion.Euler(nodeBoss[8].localRotation.x, nodeBoss[8].localRotation.y - 30, nodeBoss[8].localRotation.z);
+        nodeBoss[4].localRotation = Quaternion.Euler(nodeBoss[4].localEulerAngles.x, nodeBoss[4].localEulerAngles.y - 30, nodeBoss[4].localEulerAngles.z);
+        nodeBoss[5].localRotation = Quaternion.Euler(nodeBoss[5].localEulerAngles.x, nodeBoss[5].localEulerAngles.y + 30, nodeBoss[5].localEulerAngles.z);
+        nodeBoss[7].localRotation = Quaternion.Euler(nodeBoss[7].localEulerAngles.x, nodeBoss[7].localEulerAngles.y + 30, nodeBoss[7].localEulerAngles.z);
+        nodeBoss[8].localRotation = Quaternion.Euler(nodeBoss[8].localEulerAngles.x, nodeBoss[8].localEulerAngles.y - 30, nodeBoss[8].localEulerAngles.z);
 
         // Only half of starDrop is spread over the explosion steps. For example, 15 gives 7,
         // because of integer division.
