@@ -40,7 +40,7 @@ public static partial class GameServer
 
 	// Diamonds of the six in-app packs (iapPromotion rows), before the row's promotion percent.
 	static readonly int[] diamondPacks = { 60, 130, 300, 650, 1400, 3000 };
-	// Their store ids: the last part of the product ids that MenuMng.3.cs buys, in the same order.
+	// Their store ids: the last part of the product ids that MenuMng.PopupClicks.cs buys, in the same order.
 	static readonly string[] diamondPackIds = { "lhtgg1y98g", "lny4gjygfm", "2p4b30ltg3", "c0xpvk0c4n", "ry3s4klggf", "c2hakbkwnp" };
 
 	// A pack item: any equippable item for the common pack, else one of the custom pack's type, of random rarity.
