@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J1 boot and J2 login, from the program's start.
+// Boot and login, from the program's start.
 public class BootTests
 {
 	public BootTests() { Harness.Fresh(); }
@@ -52,7 +52,7 @@ public class BootTests
 		Assert.False(GameLoop.instance.gameSettings.isFirstLoginGame);
 	}
 
-	// J2: a player with no aircraft yet picks twice in turn, each step waiting for the aircraft to move; Go takes
+	// A player with no aircraft yet picks twice in turn, each step waiting for the aircraft to move; Go takes
 	// the last pick.
 	[Fact]
 	public void PlayerWithoutAnAircraftPicksTwoInTurnAndGoTakesTheLast()

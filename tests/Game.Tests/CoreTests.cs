@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 using Xunit;
 
-// J29 saved data, J30 texts and data tables, J31 scene changes, J32 the analytics log.
+// Saved data, texts and data tables, scene changes, the analytics log.
 public class CoreTests
 {
 	public CoreTests() { Harness.Fresh(); }

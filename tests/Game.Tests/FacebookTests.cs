@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static MenuHarness;
 
-// J2 Facebook account, J23 friends, ranking and energy, J12 share, with the Facebook stand-in signed in.
+// The Facebook account, friends, ranking and energy, and the share, with the Facebook stand-in signed in.
 public class FacebookTests
 {
 	public FacebookTests() { Harness.Fresh(); }

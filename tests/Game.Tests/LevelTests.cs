@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Entering a level the program's own way, for the in-level jobs J6-J12.
+// Entering a level the program's own way, for the in-level tests.
 public static class Level
 {
 	// A returning guest on the world map takes map 1.
@@ -56,7 +56,7 @@ public class LevelTests
 {
 	public LevelTests() { Harness.Fresh(); }
 
-	// J6. (Ray casts hit nothing in the stand-in, so the ship's drag-move itself cannot be seen.)
+	// Ray casts hit nothing in the stand-in, so the ship's drag-move itself cannot be seen.
 	[Fact]
 	public void ShipFiresOnItsOwnAndLiftingTheFingerSlowsTheGameUntilTheNextTouch()
 	{
@@ -71,7 +71,7 @@ public class LevelTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// J7: map 1's wave of two barrels (data row ObjBarrel). The scene files hold no positions, so the test puts the
+	// Map 1's wave of two barrels (data row ObjBarrel). The scene files hold no positions, so the test puts the
 	// wave ahead of the camera.
 	[Fact]
 	public void BulletKillsAnEnemyThatIsCountedScoredAndDropsItsStars()
@@ -91,7 +91,7 @@ public class LevelTests
 		Assert.Equal(5, Object.FindObjectsOfType<StarScript>().Sum(s => s.numberofstars));
 	}
 
-	// J8: map 2's boss, Boss_01 (data rows Boss_001), on a map 2 the server has opened; the test puts it ahead of the
+	// Map 2's boss, Boss_01 (data rows Boss_001), on a map 2 the server has opened; the test puts it ahead of the
 	// camera. Its hits are DecreaseHP calls: a bullet's DecreaseHP message would reach Boss.DecreaseHP(int) in the
 	// stand-in.
 	[Fact]
@@ -112,7 +112,6 @@ public class LevelTests
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_VICTORYGAME));
 	}
 
-	// J9
 	[Fact]
 	public void BoostBoughtBeforeTheStartIsStockedAndUsedInSlowMotionAndAPickedStarCounts()
 	{
@@ -147,7 +146,7 @@ public class LevelTests
 		Assert.Equal(1, GameInstance.playerscript.GetNumberOfGiftBox());
 	}
 
-	// J10: pause, a setting changed and saved, resume, then home, which ends the battle lost; a later FIGHT still enters.
+	// Pause, a setting changed and saved, resume, then home, which ends the battle lost; a later FIGHT still enters.
 	[Fact]
 	public void PauseMenuSavesASettingResumesAndGoesHomeEndingTheBattle()
 	{
@@ -171,7 +170,7 @@ public class LevelTests
 		Level.Fight(1);
 	}
 
-	// J10: replay from the pause menu takes the map's energy and starts the same level again.
+	// Replay from the pause menu takes the map's energy and starts the same level again.
 	[Fact]
 	public void ReplayTakesEnergyAndReloadsTheLevel()
 	{
@@ -187,7 +186,7 @@ public class LevelTests
 		Assert.Equal(p.stamina, GameLoop.instance.GetPlayerStamina());
 	}
 
-	// J11: the first death offers the free revive (82); the second, with none left, loses the level.
+	// The first death offers the free revive (82); the second, with none left, loses the level.
 	[Fact]
 	public void FreeReviveRestoresTheShipAndADeathWithoutOneLosesTheLevel()
 	{
@@ -206,7 +205,7 @@ public class LevelTests
 		Assert.True(Level.Shows(MenuDef.MENUSTATE.IGM_LOSEGAME));
 	}
 
-	// J12: a win brings the stars picked and the map's stars and exp on both sides, mails the level-up diamonds and
+	// A win brings the stars picked and the map's stars and exp on both sides, mails the level-up diamonds and
 	// opens map 2; the win screen counts its lines (a barrel, the stars) in turn up to the level's score; next leads
 	// back to the map.
 	[Fact]
@@ -241,7 +240,7 @@ public class LevelTests
 		Assert.True(Level.BackOnMenu());
 	}
 
-	// J12: a loss with nothing shot shows the lose screen, which counts its lines to the last; its shop shortcut (35)
+	// A loss with nothing shot shows the lose screen, which counts its lines to the last; its shop shortcut (35)
 	// opens the shop on return.
 	[Fact]
 	public void LossShowsTheLoseScreenWhoseShortcutOpensTheShop()

@@ -7,7 +7,7 @@ public class MenuScreenTests
 {
 	public MenuScreenTests() { Harness.Fresh(); }
 
-	// J18: a new day opens the board with its two free gifts, which closes once both are scratched; buying opens
+	// A new day opens the board with its two free gifts, which closes once both are scratched; buying opens
 	// one more, scratching it shows it, the next opening costs the price the button shows, and a scratch is saved.
 	[Fact]
 	public void DailyGiftBoardBuysScratchesAndSavesTheBoard()
@@ -37,7 +37,7 @@ public class MenuScreenTests
 		Assert.Equal(board.giftPosSelect, GameInstance.dailyGift.giftPosSelect);
 	}
 
-	// J19: on the third login day the week gift opens by itself, marks days 1-3 claimed and lists each day's rewards.
+	// On the third login day the week gift opens by itself, marks days 1-3 claimed and lists each day's rewards.
 	[Fact]
 	public void WeekGiftOpensOnANewDayWithTheClaimedDaysAndEachDaysRewards()
 	{
@@ -50,7 +50,7 @@ public class MenuScreenTests
 		Assert.Equal(GameCore.Instance.starter7Days.getGiftElem(3).listItem.Length, p.inbox.Count(m => m.reason == DefineIDs.INBOX_REASON_STARTER_LOGIN_7_DAYS));
 	}
 
-	// J20: the first visit asks the rewards table, then lists every achievement; a count reaching a level's total
+	// The first visit asks the rewards table, then lists every achievement; a count reaching a level's total
 	// unlocks it on the server, mails its reward and shows the unlock popup, which then closes.
 	[Fact]
 	public void AchievementsListAfterAskingTheRewardsAndAnUnlockShowsItsPopup()
@@ -71,7 +71,7 @@ public class MenuScreenTests
 		Assert.True(EngineLoop.RunUntil(() => !popup.gameObject.activeSelf, 5f), "the unlock popup did not close");
 	}
 
-	// J21: Go starts a mission on both sides and opens its map; once done it pays its rewards at once; skipping one
+	// Go starts a mission on both sides and opens its map; once done it pays its rewards at once; skipping one
 	// not done costs diamonds and mails its rewards.
 	[Fact]
 	public void MissionsCompleteADoneOneAndSkipAnotherForDiamonds()
@@ -99,7 +99,7 @@ public class MenuScreenTests
 		Assert.Equal(2, p.missions[2].level);
 	}
 
-	// J22: clicking a mail's row collects its attachment and removes the row; get all collects the rest, and a message
+	// Clicking a mail's row collects its attachment and removes the row; get all collects the rest, and a message
 	// mail is deleted.
 	[Fact]
 	public void MailboxCollectsOneMailThenAllTheRestAndDeletesAMessage()
@@ -129,7 +129,7 @@ public class MenuScreenTests
 		Assert.Equal(MenuDef.MENUSTATE.MAINMENU_WORLDMAP, State);
 	}
 
-	// J23: a guest is asked to connect Facebook for the ranking; a map's top five still comes from the server, with
+	// A guest is asked to connect Facebook for the ranking; a map's top five still comes from the server, with
 	// the player as "Me" and a friend that the server's account lists, nameless before the Facebook friends are loaded.
 	[Fact]
 	public void FacebookRankingWithoutLoginAsksToConnectAndAMapTopFiveShowsThePlayerAndAFriend()
@@ -145,7 +145,7 @@ public class MenuScreenTests
 		Assert.Equal(new[] { StringKey.MY_SCORE + 1234, "500" }, GameInstance.mainPlayerInfo.localRankFBInfo.Select(r => r.userName + r.userScore));
 	}
 
-	// J24: the gun tab lists the guns; a gun's preview starts at level 1 and the level buttons step it by four.
+	// The gun tab lists the guns; a gun's preview starts at level 1 and the level buttons step it by four.
 	[Fact]
 	public void LibraryTabListsItsItemsAndLevelButtonsStepTheGunPreview()
 	{
@@ -169,7 +169,7 @@ public class MenuScreenTests
 		Assert.Equal("Level 4,Level 8,Level 12,Level 8,", steps);
 	}
 
-	// J25: the language arrows switch the text language (wrapping past the first), music and sound switch off, and
+	// The language arrows switch the text language (wrapping past the first), music and sound switch off, and
 	// back saves them: a new GameLoop loads them again.
 	[Fact]
 	public void SettingsSwitchLanguageAndSoundsAndBackSavesThem()
@@ -192,7 +192,7 @@ public class MenuScreenTests
 		Assert.Equal(new object[] { 2, false, false }, new object[] { fresh.gameSettings.langIndex, fresh.gameSettings.isBGSounds, fresh.gameSettings.isSFXSounds });
 	}
 
-	// J26: answering every question and closing the end page submits the survey: the server marks it answered and
+	// Answering every question and closing the end page submits the survey: the server marks it answered and
 	// mails the reward, and the client takes the new survey id.
 	[Fact]
 	public void SurveyAnsweredToTheEndIsSubmittedAndRewarded()

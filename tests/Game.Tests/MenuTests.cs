@@ -51,7 +51,7 @@ public static class MenuHarness
 	}
 }
 
-// J3 main menu hub, J4 world map and level selection, J5 energy, J15 inventory.
+// The main menu hub, world map and level selection, energy, inventory.
 public class MenuTests
 {
 	public MenuTests() { Harness.Fresh(); }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J28 game-server protocol: the codec, and commands sent with HTTPCommands to the server stand-in.
+// The game-server protocol: the codec, and commands sent with HTTPCommands to the server stand-in.
 public class ProtocolTests
 {
 	readonly List<string> log = new List<string>();

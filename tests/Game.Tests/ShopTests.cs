@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static MenuHarness;
 
-// J16 shop (gacha boxes, item packs, star packs) and J17 in-app purchase of diamond packs.
+// The shop (gacha boxes, item packs, star packs) and in-app purchase of diamond packs.
 public class ShopTests
 {
 	public ShopTests() { Harness.Fresh(); }

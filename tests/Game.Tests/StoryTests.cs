@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J13 in-level story conversations and J14 the tutorial.
+// In-level story conversations and the tutorial.
 public class StoryTests
 {
 	public StoryTests() { Harness.Fresh(); }

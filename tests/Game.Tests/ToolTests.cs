@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J27 cheat tools and J33 the defence-mode prototype (no scene loads that mode: each test makes the blank objects
+// Cheat tools and the defence-mode prototype (no scene loads that mode: each test makes the blank objects
 // its components find by name).
 public class ToolTests
 {
