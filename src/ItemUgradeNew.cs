@@ -66,9 +66,9 @@ public partial class ItemUgradeNew : MonoBehaviour
 
 	private void UpdateFirstItemInfo(InventoryItem item, EnhanceInfo enhanceinfo)
 	{
-		InventoryItemShortcut component = this.firstitem.GetComponent<InventoryItemShortcut>();
-		component.SetItem(item, false);
-		component.RefreshDisplay();
+		InventoryItemShortcut shortcut = this.firstitem.GetComponent<InventoryItemShortcut>();
+		shortcut.SetItem(item, false);
+		shortcut.RefreshDisplay();
 		this.txt_name.text = item.m_name;
 		this.txt_name.color = this.itemColor.GetPropertiesColor(item.m_rare);
 		this.txt_level.text = "Lv." + item.m_level;
@@ -86,16 +86,16 @@ public partial class ItemUgradeNew : MonoBehaviour
 			if (this.infoObject[j] != null)
 			{
 				this.HidenMenuObj(this.infoObject[j], true);
-				UILabel uILabel = this.infoObject[j].transform.FindChild("txtproperties").GetComponent<UILabel>();
-				UILabel uILabel2 = this.infoObject[j].transform.FindChild("txtboune").gameObject.GetComponent<UILabel>();
-				GameObject gameObject = this.infoObject[j].transform.FindChild("arrow").gameObject;
-				uILabel.text = arrayPropertiesString[j];
+				UILabel propertyLabel = this.infoObject[j].transform.FindChild("txtproperties").GetComponent<UILabel>();
+				UILabel bonusLabel = this.infoObject[j].transform.FindChild("txtboune").gameObject.GetComponent<UILabel>();
+				GameObject arrow = this.infoObject[j].transform.FindChild("arrow").gameObject;
+				propertyLabel.text = arrayPropertiesString[j];
 				// An entry with no enhance info or a zero bonus hides its bonus label and arrow.
 				if (enhanceinfo == null || propertyStatus[j] == 0)
 				{
-					uILabel2.gameObject.SetActive(false);
-					gameObject.gameObject.SetActive(false);
-					uILabel2.text = "0";
+					bonusLabel.gameObject.SetActive(false);
+					arrow.gameObject.SetActive(false);
+					bonusLabel.text = "0";
 				}
 				else
 				{
@@ -106,7 +106,7 @@ public partial class ItemUgradeNew : MonoBehaviour
 						" ",
 						item.m_properties[j].m_type
 					}));
-					string text = string.Empty;
+					string bonusText = string.Empty;
 					// Property id 4 is shown as a value divided by 100, with a "%" except for
 					// collection ids 5 and 8; ids 6 and 8 go through div10Only; everything else
 					// shows the raw number. For example, 250 becomes "2.5%".
@@ -114,24 +114,24 @@ public partial class ItemUgradeNew : MonoBehaviour
 					{
 						if (item.m_properties[j].m_id != 6 && item.m_properties[j].m_id != 8)
 						{
-							text = string.Empty + propertyStatus[j];
+							bonusText = string.Empty + propertyStatus[j];
 						}
 						else
 						{
-							text = string.Empty + PlayerInfo.div10Only(propertyStatus[j]);
+							bonusText = string.Empty + PlayerInfo.div10Only(propertyStatus[j]);
 						}
 					}
 					else if (item.m_collection_id != 5 && item.m_collection_id != 8)
 					{
-						text = string.Empty + (float)propertyStatus[j] / 100f + "%";
+						bonusText = string.Empty + (float)propertyStatus[j] / 100f + "%";
 					}
 					else
 					{
-						text = string.Empty + (float)propertyStatus[j] / 100f;
+						bonusText = string.Empty + (float)propertyStatus[j] / 100f;
 					}
-					uILabel2.gameObject.SetActive(true);
-					gameObject.gameObject.SetActive(true);
-					uILabel2.text = text;
+					bonusLabel.gameObject.SetActive(true);
+					arrow.gameObject.SetActive(true);
+					bonusLabel.text = bonusText;
 				}
 			}
 		}
@@ -155,63 +155,63 @@ public partial class ItemUgradeNew : MonoBehaviour
 	}
 
 	/// <summary>
-	/// flag2 ends up true only when every star and cat cost is affordable; it drives the tutorial
+	/// canAfford ends up true only when every star and cat cost is affordable; it drives the tutorial
 	/// step chosen below.
 	/// </summary>
 	private void UpdateButtonUpgrade(InventoryItem item, EnhanceMaterial[] enhancecost)
 	{
-		bool flag = true;
-		UIButton component = this.pricebutton.GetComponent<UIButton>();
+		bool costMet = true;
+		UIButton button = this.pricebutton.GetComponent<UIButton>();
 		if (enhancecost == null)
 		{
-			component.isEnabled = false;
+			button.isEnabled = false;
 			return;
 		}
-		component.isEnabled = true;
-		bool flag2 = true;
+		button.isEnabled = true;
+		bool canAfford = true;
 		for (int i = 0; i < enhancecost.Length; i++)
 		{
 			if (enhancecost[i].m_type == 0)
 			{
-				int m_value = enhancecost[i].m_value;
+				int starCost = enhancecost[i].m_value;
 				Utils.Log("Current star: " + GameInstance.mainPlayerInfo.star);
-				UILabel component2 = this.requiredMaterials[0].GetComponent<UILabel>();
-				component2.text = m_value.ToString();
-				if (GameInstance.mainPlayerInfo.star < m_value)
+				UILabel starLabel = this.requiredMaterials[0].GetComponent<UILabel>();
+				starLabel.text = starCost.ToString();
+				if (GameInstance.mainPlayerInfo.star < starCost)
 				{
-					component2.color = Color.red;
-					flag2 = false;
+					starLabel.color = Color.red;
+					canAfford = false;
 				}
 				else
 				{
-					component2.color = Color.white;
-					flag2 &= flag;
+					starLabel.color = Color.white;
+					canAfford &= costMet;
 				}
 			}
 			if (enhancecost[i].m_type == 2)
 			{
 				this.requiredMaterials[1].transform.parent.gameObject.SetActive(true);
-				UILabel component3 = this.requiredMaterials[1].GetComponent<UILabel>();
-				component3.text = GameInstance.mainPlayerInfo.catAlive + " / " + enhancecost[i].m_value;
+				UILabel catLabel = this.requiredMaterials[1].GetComponent<UILabel>();
+				catLabel.text = GameInstance.mainPlayerInfo.catAlive + " / " + enhancecost[i].m_value;
 				if (GameInstance.mainPlayerInfo.catAlive < enhancecost[i].m_value)
 				{
-					component3.color = Color.red;
-					flag2 = false;
+					catLabel.color = Color.red;
+					canAfford = false;
 				}
 				else
 				{
-					component3.color = Color.white;
-					flag2 &= flag;
+					catLabel.color = Color.white;
+					canAfford &= costMet;
 				}
 				this.helpbutton.SetActive(true);
 			}
 		}
-		// The button is enabled whatever the costs are, so !component.isEnabled below is always
+		// The button is enabled whatever the costs are, so !button.isEnabled below is always
 		// false and the tutorial branch runs only at level 4 or above.
-		component.isEnabled = true;
-		if (GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(1) && (item.m_level >= 4 || !component.isEnabled))
+		button.isEnabled = true;
+		if (GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(1) && (item.m_level >= 4 || !button.isEnabled))
 		{
-			if (item.m_level < 4 && flag2)
+			if (item.m_level < 4 && canAfford)
 			{
 				GameInstance.mainPlayerInfo.tutorial.DoTutorial(2021, new object[0]);
 			}
@@ -253,8 +253,8 @@ public partial class ItemUgradeNew : MonoBehaviour
 	{
 		if (this.upgradeeffect != null)
 		{
-			ParticleSystem component = this.upgradeeffect.GetComponent<ParticleSystem>();
-			component.Play();
+			ParticleSystem particles = this.upgradeeffect.GetComponent<ParticleSystem>();
+			particles.Play();
 		}
 	}
 

@@ -54,22 +54,22 @@ public class ItemUpgrade : MonoBehaviour
 
 	private void UpdateFirstItemInfo(InventoryItem item)
 	{
-		InventoryItemShortcut component = this.firstitem.GetComponent<InventoryItemShortcut>();
-		component.SetItem(item, false);
-		component.RefreshDisplay();
-		UILabel component2 = this.txt_firstitempro.GetComponent<UILabel>();
-		component2.text = item.GetPropertiesString();
-		ItemPropertiesColor component3 = this.txt_firstitempro.GetComponent<ItemPropertiesColor>();
-		component3.UpdatePropertiesColor(item.m_rare);
-		UILabel component4 = this.txt_firstitemname.GetComponent<UILabel>();
+		InventoryItemShortcut shortcut = this.firstitem.GetComponent<InventoryItemShortcut>();
+		shortcut.SetItem(item, false);
+		shortcut.RefreshDisplay();
+		UILabel propertiesLabel = this.txt_firstitempro.GetComponent<UILabel>();
+		propertiesLabel.text = item.GetPropertiesString();
+		ItemPropertiesColor propertiesColor = this.txt_firstitempro.GetComponent<ItemPropertiesColor>();
+		propertiesColor.UpdatePropertiesColor(item.m_rare);
+		UILabel nameLabel = this.txt_firstitemname.GetComponent<UILabel>();
 		// This panel marks [MAX] only at exactly level 20.
 		if (item.m_level == 20)
 		{
-			component4.text = item.m_name + " Lv." + item.m_level + " [MAX]";
+			nameLabel.text = item.m_name + " Lv." + item.m_level + " [MAX]";
 		}
 		else
 		{
-			component4.text = item.m_name + " Lv." + item.m_level;
+			nameLabel.text = item.m_name + " Lv." + item.m_level;
 		}
 		this.txt_firstitemname.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
 		this.txt_firstitemrare.GetComponent<UILabel>().text = InventoryItem.GetRareString(item.m_rare);
@@ -82,22 +82,22 @@ public class ItemUpgrade : MonoBehaviour
 		{
 			return;
 		}
-		InventoryItemShortcut component = this.upgradeitem.GetComponent<InventoryItemShortcut>();
+		InventoryItemShortcut shortcut = this.upgradeitem.GetComponent<InventoryItemShortcut>();
 		// Without enhance info the preview shows the current level instead of level + 1.
-		component.RefreshDisplay(item.m_sprite_name, item.m_rare, (enhanceinfo != null) ? (item.m_level + 1) : item.m_level);
-		UILabel component2 = this.txt_upgradeitempro.GetComponent<UILabel>();
+		shortcut.RefreshDisplay(item.m_sprite_name, item.m_rare, (enhanceinfo != null) ? (item.m_level + 1) : item.m_level);
+		UILabel propertiesLabel = this.txt_upgradeitempro.GetComponent<UILabel>();
 		if (enhanceinfo == null)
 		{
-			component2.text = item.GetPropertiesString();
+			propertiesLabel.text = item.GetPropertiesString();
 		}
 		else
 		{
-			component2.text = item.GetPropertiesUpgradeString(enhanceinfo);
+			propertiesLabel.text = item.GetPropertiesUpgradeString(enhanceinfo);
 		}
-		ItemPropertiesColor component3 = this.txt_upgradeitempro.GetComponent<ItemPropertiesColor>();
-		component3.UpdatePropertiesColor(item.m_rare);
-		UILabel component4 = this.txt_upgradeitemname.GetComponent<UILabel>();
-		component4.text = item.m_name + " Lv." + ((enhanceinfo != null) ? (item.m_level + 1) : item.m_level);
+		ItemPropertiesColor propertiesColor = this.txt_upgradeitempro.GetComponent<ItemPropertiesColor>();
+		propertiesColor.UpdatePropertiesColor(item.m_rare);
+		UILabel nameLabel = this.txt_upgradeitemname.GetComponent<UILabel>();
+		nameLabel.text = item.m_name + " Lv." + ((enhanceinfo != null) ? (item.m_level + 1) : item.m_level);
 		this.txt_upgradeitemname.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
 		this.txt_upgradeitemrare.GetComponent<UILabel>().text = InventoryItem.GetRareString(item.m_rare);
 		this.txt_upgradeitemrare.GetComponent<ItemPropertiesColor>().UpdatePropertiesColor(item.m_rare);
@@ -105,56 +105,56 @@ public class ItemUpgrade : MonoBehaviour
 
 	private void UpdateButtonUpgrade(InventoryItem item, EnhanceMaterial[] enhancecost)
 	{
-		bool flag = true;
-		UIButton component = this.pricebutton.GetComponent<UIButton>();
+		bool costMet = true;
+		UIButton button = this.pricebutton.GetComponent<UIButton>();
 		if (enhancecost == null)
 		{
-			component.isEnabled = false;
+			button.isEnabled = false;
 			return;
 		}
-		bool flag2 = true;
+		bool canAfford = true;
 		for (int i = 0; i < enhancecost.Length; i++)
 		{
 			if (enhancecost[i].m_type == 0)
 			{
-				int m_value = enhancecost[i].m_value;
+				int starCost = enhancecost[i].m_value;
 				Utils.Log("Current star: " + GameInstance.mainPlayerInfo.star);
-				UILabel component2 = this.requiredMaterials[0].GetComponent<UILabel>();
-				component2.text = m_value.ToString();
-				if (GameInstance.mainPlayerInfo.star < m_value)
+				UILabel starLabel = this.requiredMaterials[0].GetComponent<UILabel>();
+				starLabel.text = starCost.ToString();
+				if (GameInstance.mainPlayerInfo.star < starCost)
 				{
-					component2.color = Color.red;
-					flag2 = false;
+					starLabel.color = Color.red;
+					canAfford = false;
 				}
 				else
 				{
-					component2.color = Color.white;
-					flag2 &= flag;
+					starLabel.color = Color.white;
+					canAfford &= costMet;
 				}
 			}
 			if (enhancecost[i].m_type == 2)
 			{
 				this.requiredMaterials[1].transform.parent.gameObject.SetActive(true);
-				UILabel component3 = this.requiredMaterials[1].GetComponent<UILabel>();
-				component3.text = GameInstance.mainPlayerInfo.catAlive + " / " + enhancecost[i].m_value;
+				UILabel catLabel = this.requiredMaterials[1].GetComponent<UILabel>();
+				catLabel.text = GameInstance.mainPlayerInfo.catAlive + " / " + enhancecost[i].m_value;
 				if (GameInstance.mainPlayerInfo.catAlive < enhancecost[i].m_value)
 				{
-					component3.color = Color.red;
-					flag2 = false;
+					catLabel.color = Color.red;
+					canAfford = false;
 				}
 				else
 				{
-					component3.color = Color.white;
-					flag2 &= flag;
+					catLabel.color = Color.white;
+					canAfford &= costMet;
 				}
 				this.helpbutton.SetActive(true);
 			}
 		}
 		// isEnabled is only set true after this check, so this reads whatever state the
 		// button was left in.
-		if (GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(1) && (item.m_level >= 4 || !component.isEnabled))
+		if (GameInstance.mainPlayerInfo.tutorial.NeedToDoTutorial(1) && (item.m_level >= 4 || !button.isEnabled))
 		{
-			if (item.m_level < 4 && flag2)
+			if (item.m_level < 4 && canAfford)
 			{
 				GameInstance.mainPlayerInfo.tutorial.DoTutorial(2021, new object[0]);
 			}
@@ -163,7 +163,7 @@ public class ItemUpgrade : MonoBehaviour
 				GameInstance.mainPlayerInfo.tutorial.DoTutorial(2023, new object[0]);
 			}
 		}
-		component.isEnabled = true;
+		button.isEnabled = true;
 	}
 
 	public int CanUpgrade()
@@ -193,8 +193,8 @@ public class ItemUpgrade : MonoBehaviour
 	{
 		if (this.upgradeeffect != null)
 		{
-			ParticleSystem component = this.upgradeeffect.GetComponent<ParticleSystem>();
-			component.Play();
+			ParticleSystem particles = this.upgradeeffect.GetComponent<ParticleSystem>();
+			particles.Play();
 		}
 	}
 }
