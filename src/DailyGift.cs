@@ -66,17 +66,17 @@ public class DailyGift
 
     public static void UpdateItem(ref GameObject item, GiftRewardsElem reward)
     {
-        UISprite component = item.transform.FindChild("BG").GetComponent<UISprite>();
-        UISprite component2 = item.transform.FindChild("BG/ItemGlow/ItemIcon").GetComponent<UISprite>();
-        UILabel component3 = item.transform.FindChild("BG/ItemGlow/ItemIcon/Amount").GetComponent<UILabel>();
+        UISprite bg = item.transform.FindChild("BG").GetComponent<UISprite>();
+        UISprite icon = item.transform.FindChild("BG/ItemGlow/ItemIcon").GetComponent<UISprite>();
+        UILabel amount = item.transform.FindChild("BG/ItemGlow/ItemIcon/Amount").GetComponent<UILabel>();
         // Reward type 0 shows a star icon, 2 an inventory item, 3 diamonds, 4 energy; other types
         // leave the item view unchanged.
         switch (reward.getType())
         {
             case 0:
-                component.spriteName = "BG_Rare02";
-                component2.spriteName = "item-star-icon-pur";
-                component3.text = reward.getValue().ToString();
+                bg.spriteName = "BG_Rare02";
+                icon.spriteName = "item-star-icon-pur";
+                amount.text = reward.getValue().ToString();
                 break;
             case 2:
                 // For item rewards fx picks the rarity background 01..05; other fx values keep the
@@ -84,23 +84,23 @@ public class DailyGift
                 switch (reward.getFx())
                 {
                     case 0:
-                        component.spriteName = "BG_Rare01";
+                        bg.spriteName = "BG_Rare01";
                         break;
                     case 1:
-                        component.spriteName = "BG_Rare02";
+                        bg.spriteName = "BG_Rare02";
                         break;
                     case 2:
-                        component.spriteName = "BG_Rare03";
+                        bg.spriteName = "BG_Rare03";
                         break;
                     case 3:
-                        component.spriteName = "BG_Rare04";
+                        bg.spriteName = "BG_Rare04";
                         break;
                     case 4:
-                        component.spriteName = "BG_Rare05";
+                        bg.spriteName = "BG_Rare05";
                         break;
                 }
-                component2.spriteName = "Body01";
-                component3.text = "Lv." + 1 + "/20";
+                icon.spriteName = "Body01";
+                amount.text = "Lv." + 1 + "/20";
                 // Item data is loaded from the bundle on first use and cached on GameCore.
                 if (GameCore.Instance.inventoryitemData == null)
                 {
@@ -110,17 +110,17 @@ public class DailyGift
                 // For type 2 the value is an item id, and its sprite replaces the placeholder
                 // "Body01".
                 InventoryCoreItem coreItem = GameCore.Instance.inventoryitemData.GetCoreItem(reward.getValue());
-                component2.spriteName = coreItem.m_sprite_name;
+                icon.spriteName = coreItem.m_sprite_name;
                 break;
             case 3:
-                component.spriteName = "BG_Rare02";
-                component2.spriteName = "item-diamond-icon-pur";
-                component3.text = reward.getValue().ToString();
+                bg.spriteName = "BG_Rare02";
+                icon.spriteName = "item-diamond-icon-pur";
+                amount.text = reward.getValue().ToString();
                 break;
             case 4:
-                component.spriteName = "BG_Rare02";
-                component2.spriteName = "item-enegry-icon-pur";
-                component3.text = reward.getValue().ToString();
+                bg.spriteName = "BG_Rare02";
+                icon.spriteName = "item-enegry-icon-pur";
+                amount.text = reward.getValue().ToString();
                 break;
         }
     }
@@ -131,48 +131,42 @@ public class DailyGift
     public string ToString()
     {
         string text = string.Empty;
-        string text2;
         if (!this.gifts.isEmpty())
         {
             GiftRewardsElem[] rewardElem = this.gifts.getRewardElem();
-            text2 = text;
             text = string.Concat(new object[]
             {
-                text2,
+                text,
                 "Total gift: ",
                 rewardElem.Length,
                 "\n"
             });
             for (int i = 0; i < rewardElem.Length; i++)
             {
-                text2 = text;
                 text = string.Concat(new object[]
                 {
-                    text2,
+                    text,
                     "    + Gift[",
                     i,
                     "]:\n"
                 });
-                text2 = text;
                 text = string.Concat(new object[]
                 {
-                    text2,
+                    text,
                     "        - Type : ",
                     rewardElem[i].getType(),
                     "\n"
                 });
-                text2 = text;
                 text = string.Concat(new object[]
                 {
-                    text2,
+                    text,
                     "        - Value: ",
                     rewardElem[i].getValue(),
                     "\n"
                 });
-                text2 = text;
                 text = string.Concat(new object[]
                 {
-                    text2,
+                    text,
                     "        - Fx   : ",
                     rewardElem[i].getFx(),
                     "\n"
@@ -198,20 +192,18 @@ public class DailyGift
         }
         if (this.dailyGiftsUserGot != null && this.dailyGiftsUserGot.Length > 0)
         {
-            text2 = text;
             text = string.Concat(new object[]
             {
-                text2,
+                text,
                 "Total recieve: ",
                 this.dailyGiftsUserGot.Length,
                 "\n"
             });
             for (int k = 0; k < this.dailyGiftsUserGot.Length; k++)
             {
-                text2 = text;
                 text = string.Concat(new object[]
                 {
-                    text2,
+                    text,
                     "    + Pos[",
                     k,
                     "]: ",
@@ -224,28 +216,25 @@ public class DailyGift
         {
             text += "Recieve empty!\n";
         }
-        text2 = text;
         text = string.Concat(new object[]
         {
-            text2,
+            text,
             "Count open: ",
             this.countOpen,
             "\n"
         });
-        text2 = text;
         text = string.Concat(new object[]
         {
-            text2,
+            text,
             "Info gift: ",
             this.giftPosSelect.Length,
             "\n"
         });
         for (int l = 0; l < this.giftPosSelect.Length; l++)
         {
-            text2 = text;
             text = string.Concat(new object[]
             {
-                text2,
+                text,
                 "    + Pos2[",
                 l,
                 "]: ",
@@ -265,10 +254,10 @@ public class DailyGift
         for (int i = 0; i < this.giftPosRandom.Count; i++)
         {
             // Count 9 gives values from 0 to 8.
-            int num = Mathf.RoundToInt(UnityEngine.Random.value * (float)(this.giftPosRandom.Count - 1));
-            int num2 = (int)this.giftPosRandom[i];
-            this.giftPosRandom[i] = this.giftPosRandom[num];
-            this.giftPosRandom[num] = num2;
+            int randomIndex = Mathf.RoundToInt(UnityEngine.Random.value * (this.giftPosRandom.Count - 1));
+            int tmp = (int)this.giftPosRandom[i];
+            this.giftPosRandom[i] = this.giftPosRandom[randomIndex];
+            this.giftPosRandom[randomIndex] = tmp;
         }
     }
 }

@@ -35,21 +35,21 @@ public class InventoryGrid : MonoBehaviour
             this.listItemOther = new List<InventoryItemShortcut>();
             for (int i = 0; i < 2; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.InventoryItemShortcut, Vector3.zero, Quaternion.identity) as GameObject;
-                gameObject.transform.parent = base.transform;
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-                InventoryItemShortcut component = gameObject.GetComponent<InventoryItemShortcut>();
-                this.listItemOther.Add(component);
-                gameObject.SetActive(false);
+                GameObject obj = UnityEngine.Object.Instantiate(this.InventoryItemShortcut, Vector3.zero, Quaternion.identity) as GameObject;
+                obj.transform.parent = base.transform;
+                obj.transform.localScale = new Vector3(1f, 1f, 1f);
+                InventoryItemShortcut shortcut = obj.GetComponent<InventoryItemShortcut>();
+                this.listItemOther.Add(shortcut);
+                obj.SetActive(false);
             }
         }
         // The cat entries show only when their count is above zero.
-        int num = GameInstance.mainPlayerInfo.catAlive;
-        this.listItemOther[0].RefreshDisplayOtherItem(5, num);
-        this.listItemOther[0].gameObject.SetActive(num > 0);
-        num = GameInstance.mainPlayerInfo.catCan;
-        this.listItemOther[1].RefreshDisplayOtherItem(6, num);
-        this.listItemOther[1].gameObject.SetActive(num > 0);
+        int catCount = GameInstance.mainPlayerInfo.catAlive;
+        this.listItemOther[0].RefreshDisplayOtherItem(5, catCount);
+        this.listItemOther[0].gameObject.SetActive(catCount > 0);
+        catCount = GameInstance.mainPlayerInfo.catCan;
+        this.listItemOther[1].RefreshDisplayOtherItem(6, catCount);
+        this.listItemOther[1].gameObject.SetActive(catCount > 0);
     }
 
     private void Init()
@@ -96,12 +96,12 @@ public class InventoryGrid : MonoBehaviour
         else
         {
             int count = this.listItemInventory.Count;
-            int num = this.listitem.Length;
+            int itemCount = this.listitem.Length;
             for (int k = 0; k < count; k++)
             {
                 this.listItemInventory[k].gameObject.SetActive(false);
             }
-            for (int l = 0; l < num; l++)
+            for (int l = 0; l < itemCount; l++)
             {
                 if (l < count)
                 {
@@ -118,15 +118,15 @@ public class InventoryGrid : MonoBehaviour
 
     private void addNewItem(InventoryItem _item)
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.InventoryItemShortcut, Vector3.zero, Quaternion.identity) as GameObject;
-        gameObject.transform.parent = base.transform;
-        gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-        InventoryItemShortcut component = gameObject.GetComponent<InventoryItemShortcut>();
-        this.listItemInventory.Add(component);
-        component.SetItem(_item, false);
-        component.RefreshDisplay();
+        GameObject obj = UnityEngine.Object.Instantiate(this.InventoryItemShortcut, Vector3.zero, Quaternion.identity) as GameObject;
+        obj.transform.parent = base.transform;
+        obj.transform.localScale = new Vector3(1f, 1f, 1f);
+        InventoryItemShortcut shortcut = obj.GetComponent<InventoryItemShortcut>();
+        this.listItemInventory.Add(shortcut);
+        shortcut.SetItem(_item, false);
+        shortcut.RefreshDisplay();
         // New entries start hidden; FilterItem decides visibility.
-        gameObject.SetActive(false);
+        obj.SetActive(false);
     }
 
     private void DeactiveAllChild()
@@ -198,17 +198,17 @@ public class InventoryGrid : MonoBehaviour
 
     public void ResetPos()
     {
-        UIScrollView component = base.transform.parent.gameObject.GetComponent<UIScrollView>();
-        if (component != null)
+        UIScrollView scrollView = base.transform.parent.gameObject.GetComponent<UIScrollView>();
+        if (scrollView != null)
         {
-            component.DisableSpring();
+            scrollView.DisableSpring();
         }
         // Scrolls back to the top: the panel offset of -128 and a zero clip offset must change
         // together or the clipping region drifts from the content.
         Vector3 localPosition = new Vector3(0f, -128f, 0f);
         base.transform.parent.localPosition = localPosition;
-        UIPanel component2 = base.transform.parent.gameObject.GetComponent<UIPanel>();
-        component2.clipOffset = new Vector2(0f, 0f);
+        UIPanel panel = base.transform.parent.gameObject.GetComponent<UIPanel>();
+        panel.clipOffset = new Vector2(0f, 0f);
     }
 
     public void SetItemType(int type)
@@ -228,15 +228,15 @@ public class InventoryGrid : MonoBehaviour
         {
             // Selection uses transform child order, which matches listitem only while shortcut
             // children are the first children and in list order.
-            GameObject gameObject = base.gameObject.transform.GetChild(i).gameObject;
-            InventoryItemShortcut component = gameObject.GetComponent<InventoryItemShortcut>();
+            GameObject child = base.gameObject.transform.GetChild(i).gameObject;
+            InventoryItemShortcut shortcut = child.GetComponent<InventoryItemShortcut>();
             if (id == this.listitem[i].m_id)
             {
-                component.SetSelect(true);
+                shortcut.SetSelect(true);
             }
             else
             {
-                component.SetSelect(false);
+                shortcut.SetSelect(false);
             }
         }
     }
