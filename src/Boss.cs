@@ -332,9 +332,9 @@ public class Boss : MonoBehaviour {
 	
 	public void InitElemColor()
 	{
-		int xoa = ListElement.Length;
-		ListElementColor = new Color[xoa];
-        for (int i = 0; i < xoa; i++)
+		int elementCount = ListElement.Length;
+		ListElementColor = new Color[elementCount];
+        for (int i = 0; i < elementCount; i++)
         {
 			// The starting colors are saved here so that FlashMySelf can put them back after the
 			// red flash; this must run after InitCustomMaterial changes the materials.
@@ -378,7 +378,7 @@ public class Boss : MonoBehaviour {
 					bossweapons.transform.parent = nodeBoss[i];
 					bossweapons.transform.localPosition = Vector3.zero;
 
-                    BossWeapon bweapon = (BossWeapon)bossweapons.GetComponent<BossWeapon>();
+                    BossWeapon bweapon = bossweapons.GetComponent<BossWeapon>();
 
                     if (bweapon)
                     {
@@ -404,14 +404,14 @@ public class Boss : MonoBehaviour {
     {
         colliderInfo = new ColliderInfo();
 
-        SphereCollider tempSphereCollider = (SphereCollider)gameObject.GetComponent<SphereCollider>();
+        SphereCollider tempSphereCollider = gameObject.GetComponent<SphereCollider>();
         if (tempSphereCollider != null)
         {
             colliderInfo.Radius = tempSphereCollider.radius;
         }
         else
         {
-            CapsuleCollider tempCapsuleCollider = (CapsuleCollider)gameObject.GetComponent<CapsuleCollider>();
+            CapsuleCollider tempCapsuleCollider = gameObject.GetComponent<CapsuleCollider>();
             if (tempCapsuleCollider != null)
             {
                 colliderInfo.Radius = tempCapsuleCollider.radius;
@@ -434,7 +434,7 @@ public class Boss : MonoBehaviour {
         Vector3 temp_screen_pos;
         temp_screen_pos = Camera.main.gameObject.GetComponent<CamMoveBehavior>().GetRayCastHitPoint(transform.position, 20.0f);
 
-        SphereCollider tempSphereCollider = (SphereCollider)gameObject.GetComponent<SphereCollider>();
+        SphereCollider tempSphereCollider = gameObject.GetComponent<SphereCollider>();
         if (tempSphereCollider != null)
         {
             // The offset is divided by the y scale to bring a world-space distance into the
@@ -445,7 +445,7 @@ public class Boss : MonoBehaviour {
         }
         else
         {
-            CapsuleCollider tempCapsuleCollider = (CapsuleCollider)gameObject.GetComponent<CapsuleCollider>();
+            CapsuleCollider tempCapsuleCollider = gameObject.GetComponent<CapsuleCollider>();
             if (tempCapsuleCollider != null)
             {
                 Vector3 diffPosition = (temp_screen_pos - gameObject.transform.position) / transform.lossyScale.y;
@@ -958,7 +958,7 @@ public class Boss : MonoBehaviour {
                 DestroyAllMissle();
                 StartCoroutine("explosionMySelf");
 
-                SphereCollider tempCollider = (SphereCollider)gameObject.GetComponent<SphereCollider>();
+                SphereCollider tempCollider = gameObject.GetComponent<SphereCollider>();
                 if (tempCollider)
                 {
                     // Shrinking the sphere collider to zero stops further hits from registering on
@@ -1014,7 +1014,7 @@ public class Boss : MonoBehaviour {
                 DestroyAllMissle();
                 StartCoroutine("explosionMySelf");
 
-                SphereCollider tempCollider = (SphereCollider)gameObject.GetComponent<SphereCollider>();
+                SphereCollider tempCollider = gameObject.GetComponent<SphereCollider>();
                 if (tempCollider)
                 {
                     tempCollider.radius = 0;
@@ -1182,8 +1182,7 @@ public class Boss : MonoBehaviour {
 
     public Vector3 GetDeathPoint()
     {
-        Vector3 temppos = Camera.main.gameObject.GetComponent<CamMoveBehavior>().GetRayCastHitPoint(transform.position, 20.0f);//(MaxCamY) -> mainplayer pos
-        return temppos;
+        return Camera.main.gameObject.GetComponent<CamMoveBehavior>().GetRayCastHitPoint(transform.position, 20.0f);//(MaxCamY) -> mainplayer pos
     }
 	
 	private void InitListGunActive(int value)

@@ -81,15 +81,14 @@ public class BossLaserPingPong : EnemyBullet
     {
         Vector3 target = GameInstance.mainPlayer.transform.position - base.transform.position;
         Vector3 forward = base.transform.forward;
-        float angle = Vector3.Angle(target, forward);
         // The y of this cross product is positive when the player lies left of the heading, so the
         // chosen turn goes toward the player.
-        Vector3 vector3 = Vector3.Cross(target, forward);
+        Vector3 cross = Vector3.Cross(target, forward);
         // The timer runs through every state but is only checked in Normal, so the next turn comes
         // on the first full-length frame after timeChange.
         if (Time.time > this.timeCountChange && State == BossLaserPingPong.SnakeBulletState.Normal)
         {
-            if (vector3.y > 0f)
+            if (cross.y > 0f)
             {
                 Turning = BossLaserPingPong.TurningDirection.Left;
                 State = BossLaserPingPong.SnakeBulletState.LongToShort;

@@ -83,22 +83,22 @@ public class InGameMenu : MonoBehaviour
     {
         // Damage labels are pooled children of DamageText used round-robin, so a new number reuses
         // the oldest label rather than allocating one.
-        GameObject gameObject = this.DamageText.transform.GetChild(this.currenttexthud).gameObject;
-        HUDText component = gameObject.GetComponent<HUDText>();
-        component.Add(dam.ToString(), new Color(1f, 0.4f, 0f), 0.1f, 0);
+        GameObject label = this.DamageText.transform.GetChild(this.currenttexthud).gameObject;
+        HUDText hudText = label.GetComponent<HUDText>();
+        hudText.Add(dam.ToString(), new Color(1f, 0.4f, 0f), 0.1f, 0);
         Vector3 position = target.position;
         // Converts the target's world position to screen space with the game camera, then back
         // into the UI camera's world space so the label sits over the target.
-        Vector2 vector = Camera.main.WorldToScreenPoint(position);
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(position);
         // The menu may be named with or without the "(Clone)" suffix depending on whether it was
         // placed in the scene or instantiated, so both paths are tried.
-        GameObject gameObject2 = GameObject.Find("GamePlayMenu/Camera");
-        if (gameObject2 == null)
+        GameObject cameraObj = GameObject.Find("GamePlayMenu/Camera");
+        if (cameraObj == null)
         {
-            gameObject2 = GameObject.Find("GamePlayMenu(Clone)/Camera");
+            cameraObj = GameObject.Find("GamePlayMenu(Clone)/Camera");
         }
-        Camera camera = gameObject2.camera;
-        gameObject.transform.position = camera.ScreenToWorldPoint(vector);
+        Camera camera = cameraObj.camera;
+        label.transform.position = camera.ScreenToWorldPoint(screenPos);
         this.currenttexthud++;
         // Wraps the pool index; with 5 children the index runs 0..4 then back to 0.
         if (this.currenttexthud >= this.DamageText.transform.childCount)
@@ -119,44 +119,44 @@ public class InGameMenu : MonoBehaviour
         {
             return;
         }
-        PlayerSkillManager component = GameInstance.mainPlayer.GetComponent<PlayerSkillManager>();
-        PlayerSkill activeSkill = component.GetActiveSkill(PlayerSkill.ID.Angel);
-        int num = EXP;
+        PlayerSkillManager skillManager = GameInstance.mainPlayer.GetComponent<PlayerSkillManager>();
+        PlayerSkill activeSkill = skillManager.GetActiveSkill(PlayerSkill.ID.Angel);
+        int totalExp = EXP;
         if (activeSkill != null)
         {
             // The Angel skill raises experience by its Value as a percent; Value 0.2 passes 20.
-            num = Utils.IncreateValueByPercent(EXP, (int)(activeSkill.Value * 100f));
+            totalExp = Utils.IncreateValueByPercent(EXP, (int)(activeSkill.Value * 100f));
         }
-        GameObject gameObject = this.EXPText.transform.GetChild(0).gameObject;
-        HUDText component2 = gameObject.GetComponent<HUDText>();
+        GameObject label = this.EXPText.transform.GetChild(0).gameObject;
+        HUDText hudText = label.GetComponent<HUDText>();
         // When boosted, shows the base and the bonus separately, e.g. base 50 boosted to 60 reads
         // "50+10 EXP".
-        if (num > EXP)
+        if (totalExp > EXP)
         {
-            component2.Add(string.Concat(new object[]
+            hudText.Add(string.Concat(new object[]
             {
                 EXP,
                 "+",
-                num - EXP,
+                totalExp - EXP,
                 " EXP"
             }), Color.blue, 0.1f, 0);
         }
         else
         {
-            component2.Add("+" + num + " EXP", Color.blue, 0.1f, 0);
+            hudText.Add("+" + totalExp + " EXP", Color.blue, 0.1f, 0);
         }
         Vector3 worldPos = target;
         // Lifts the label 1.5 world units along z before projecting, so it is not drawn over the
         // target's origin.
         worldPos.z += 1.5f;
-        Vector2 vector = Camera.main.WorldToScreenPoint(worldPos);
-        GameObject gameObject2 = GameObject.Find("GamePlayMenu/Camera");
-        if (gameObject2 == null)
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(worldPos);
+        GameObject cameraObj = GameObject.Find("GamePlayMenu/Camera");
+        if (cameraObj == null)
         {
-            gameObject2 = GameObject.Find("GamePlayMenu(Clone)/Camera");
+            cameraObj = GameObject.Find("GamePlayMenu(Clone)/Camera");
         }
-        Camera camera = gameObject2.camera;
-        gameObject.transform.position = camera.ScreenToWorldPoint(vector);
+        Camera camera = cameraObj.camera;
+        label.transform.position = camera.ScreenToWorldPoint(screenPos);
     }
 
     public void ShowRegentHP(int HPRegent)
@@ -167,25 +167,25 @@ public class InGameMenu : MonoBehaviour
         }
         // Child 0 of EXPText is the experience label and child 1 the healing label; both are
         // single reused labels, not a pool.
-        GameObject gameObject = this.EXPText.transform.GetChild(1).gameObject;
-        HUDText component = gameObject.GetComponent<HUDText>();
-        component.Add("+" + HPRegent + " HP", Color.green, 0.1f, 0);
+        GameObject label = this.EXPText.transform.GetChild(1).gameObject;
+        HUDText hudText = label.GetComponent<HUDText>();
+        hudText.Add("+" + HPRegent + " HP", Color.green, 0.1f, 0);
         Vector3 position = GameInstance.mainPlayer.transform.position;
         position.z += 1.5f;
-        Vector2 vector = Camera.main.WorldToScreenPoint(position);
-        GameObject gameObject2 = GameObject.Find("GamePlayMenu/Camera");
-        if (gameObject2 == null)
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(position);
+        GameObject cameraObj = GameObject.Find("GamePlayMenu/Camera");
+        if (cameraObj == null)
         {
-            gameObject2 = GameObject.Find("GamePlayMenu(Clone)/Camera");
+            cameraObj = GameObject.Find("GamePlayMenu(Clone)/Camera");
         }
-        Camera camera = gameObject2.camera;
-        gameObject.transform.position = camera.ScreenToWorldPoint(vector);
+        Camera camera = cameraObj.camera;
+        label.transform.position = camera.ScreenToWorldPoint(screenPos);
     }
 
     public void UpdateHP(float HP)
     {
-        UISlider component = this.HPBar.GetComponent<UISlider>();
-        component.value = HP;
+        UISlider slider = this.HPBar.GetComponent<UISlider>();
+        slider.value = HP;
     }
 
     public void SetPlayerTotalPower(int power)
@@ -371,14 +371,14 @@ public class InGameMenu : MonoBehaviour
     {
         // Places the skill buttons over the player's on-screen position.
         Vector3 position = GameInstance.mainPlayer.transform.position;
-        Vector2 vector = Camera.main.WorldToScreenPoint(position);
-        GameObject gameObject = GameObject.Find("GamePlayMenu/Camera");
-        if (gameObject == null)
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(position);
+        GameObject cameraObj = GameObject.Find("GamePlayMenu/Camera");
+        if (cameraObj == null)
         {
-            gameObject = GameObject.Find("GamePlayMenu(Clone)/Camera");
+            cameraObj = GameObject.Find("GamePlayMenu(Clone)/Camera");
         }
-        Camera camera = gameObject.camera;
-        this.Shield.transform.position = camera.ScreenToWorldPoint(vector);
+        Camera camera = cameraObj.camera;
+        this.Shield.transform.position = camera.ScreenToWorldPoint(screenPos);
     }
 
     /// <summary>
@@ -457,23 +457,23 @@ public class InGameMenu : MonoBehaviour
     {
         // Buttons 1-3 use a skill, suppress player movement updates for one second of game time,
         // and return to play. Button 10 returns without using a skill.
-        CPlayer component = GameInstance.mainPlayer.GetComponent<CPlayer>();
+        CPlayer player = GameInstance.mainPlayer.GetComponent<CPlayer>();
         if (button_id == 1)
         {
-            component.ChangeWeapon(1);
-            component.SetTimeSkipUpdateMove(Time.time + 1f);
+            player.ChangeWeapon(1);
+            player.SetTimeSkipUpdateMove(Time.time + 1f);
             this.ReturnToGame();
         }
         if (button_id == 2)
         {
-            component.ActiveShield();
-            component.SetTimeSkipUpdateMove(Time.time + 1f);
+            player.ActiveShield();
+            player.SetTimeSkipUpdateMove(Time.time + 1f);
             this.ReturnToGame();
         }
         if (button_id == 3)
         {
-            component.UseSkill(PlayerSkill.ID.PotatoGun);
-            component.SetTimeSkipUpdateMove(Time.time + 1f);
+            player.UseSkill(PlayerSkill.ID.PotatoGun);
+            player.SetTimeSkipUpdateMove(Time.time + 1f);
             this.ReturnToGame();
         }
         if (button_id == 10)
@@ -497,8 +497,8 @@ public class InGameMenu : MonoBehaviour
 
     private void ReturnToGame()
     {
-        CPlayer component = GameInstance.mainPlayer.GetComponent<CPlayer>();
-        component.SetIsActtackMove(true);
+        CPlayer player = GameInstance.mainPlayer.GetComponent<CPlayer>();
+        player.SetIsActtackMove(true);
         GameCore.Instance.gameStatus.SetGamePause(false);
         this.InGameHud.SetActive(true);
     }
