@@ -26,12 +26,12 @@ public class BossLightningTurret : BossWeapon
     private void LightingToTarget(GameObject target)
     {
         // Every bolt is a fresh instance parented to the turret, not taken from the bullet pool.
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.m_bulletinst, base.transform.position, Quaternion.identity) as GameObject;
-        gameObject.transform.parent = base.transform;
-        LightingBullet component = gameObject.GetComponent<LightingBullet>();
-        component.SetTarget(target);
-        component.m_damage = (int)this.weapon.bulletDamage;
-        component.isenemyside = true;
+        GameObject bolt = UnityEngine.Object.Instantiate(this.m_bulletinst, base.transform.position, Quaternion.identity) as GameObject;
+        bolt.transform.parent = base.transform;
+        LightingBullet bullet = bolt.GetComponent<LightingBullet>();
+        bullet.SetTarget(target);
+        bullet.m_damage = (int)this.weapon.bulletDamage;
+        bullet.isenemyside = true;
     }
 
     public override void AttackPlayer()

@@ -604,11 +604,11 @@ public class Boss_09 : Boss
     {
         isWaitForDeath = true;
 
-        CPlayer component = GameInstance.mainPlayer.GetComponent<CPlayer>();
-        if ((bool)(UnityEngine.Object)component && isShakeStop)
+        CPlayer player = GameInstance.mainPlayer.GetComponent<CPlayer>();
+        if (player && isShakeStop)
         {
-            component.DoNotPauseScreen(true);
-            component.ActiveShoot(false);
+            player.DoNotPauseScreen(true);
+            player.ActiveShoot(false);
         }
 
 
@@ -617,8 +617,8 @@ public class Boss_09 : Boss
         waitDeathTime = Time.time + 6.5f;
         if ((bool)(UnityEngine.Object)GameInstance.cameraMoveProjectile && isShakeStop)
         {
-            CamAttMove componentInChildren = GameInstance.cameraMoveProjectile.GetComponent<CamAttMove>();
-            componentInChildren.ShakeAndStop(DeathBehaviorTime);
+            CamAttMove camMove = GameInstance.cameraMoveProjectile.GetComponent<CamAttMove>();
+            camMove.ShakeAndStop(DeathBehaviorTime);
         }
 
 

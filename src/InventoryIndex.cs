@@ -336,14 +336,14 @@ public class InventoryIndex : MonoBehaviour
 			}
 		}
 		this.refreshNewInventory();
-		bool flag = GameInstance.mainPlayerInfo.IsEquipItem(this.GetItem());
-		this.btnInfoEquip.SetActive(!flag);
-		this.btnInfoUnEquip.SetActive(flag);
-		UIButton uIButton = this.btnInfoUpgrade.GetComponent<UIButton>();
-		if (uIButton != null && this.GetItem() != null)
+		bool isEquipped = GameInstance.mainPlayerInfo.IsEquipItem(this.GetItem());
+		this.btnInfoEquip.SetActive(!isEquipped);
+		this.btnInfoUnEquip.SetActive(isEquipped);
+		UIButton upgradeButton = this.btnInfoUpgrade.GetComponent<UIButton>();
+		if (upgradeButton != null && this.GetItem() != null)
 		{
 			// 12 is the level cap; once an item reaches it, the upgrade button is disabled.
-			uIButton.isEnabled = (this.GetItem().m_level < 12);
+			upgradeButton.isEnabled = (this.GetItem().m_level < 12);
 		}
 	}
 
@@ -450,8 +450,7 @@ public class InventoryIndex : MonoBehaviour
 	/// </summary>
 	private void setMenuButtonId(GameObject obj, MenuDef.BUTTONID id)
 	{
-		int id2 = (int)id;
-		MenuButtonID component = obj.GetComponent<MenuButtonID>();
-		component.setButtonId(id2);
+		MenuButtonID menuButton = obj.GetComponent<MenuButtonID>();
+		menuButton.setButtonId((int)id);
 	}
 }

@@ -66,10 +66,10 @@ public class LibraryIndex : MonoBehaviour
 	{
 		if (!this.libraryItem.gameObject.activeSelf)
 		{
-			MenuTweenControler component = this.libraryInfo.gameObject.GetComponent<MenuTweenControler>();
-			if (component != null)
+			MenuTweenControler tween = this.libraryInfo.gameObject.GetComponent<MenuTweenControler>();
+			if (tween != null)
 			{
-				component.GoOut();
+				tween.GoOut();
 			}
 			return true;
 		}

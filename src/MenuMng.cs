@@ -673,14 +673,14 @@ public partial class MenuMng : MonoBehaviour
 	/// </summary>
 	private void UpdateLocalizationMenu(GameObject menu, int[] ids)
 	{
-		LocalizationHelper component = menu.GetComponent<LocalizationHelper>();
-		if (component != null)
+		LocalizationHelper localization = menu.GetComponent<LocalizationHelper>();
+		if (localization != null)
 		{
-			if (!component.IsSetTextId())
+			if (!localization.IsSetTextId())
 			{
-				component.SetTextId(ids);
+				localization.SetTextId(ids);
 			}
-			component.UpdateText(TextResource.Instance.GetLanguageId());
+			localization.UpdateText(TextResource.Instance.GetLanguageId());
 		}
 	}
 

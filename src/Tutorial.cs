@@ -1066,7 +1066,7 @@ public partial class Tutorial
     /// </summary>
     public bool NeedToDoTrigger(int currentTriggerId, params object[] agrs)
     {
-        bool flag = true;
+        bool allowed = true;
         bool needto = false;
         switch (currentTriggerId)
         {
@@ -1094,8 +1094,8 @@ public partial class Tutorial
         
         if(_advanceTutorialId == null)
         {
-            // flag is always true, so this leaves needto unchanged.
-            needto &= flag;
+            // allowed is always true, so this leaves needto unchanged.
+            needto &= allowed;
         }
         else
         {
