@@ -615,7 +615,7 @@ public class Boss_09 : Boss
         isActiveMove = false;
         // Death sets waitDeathTime 6.5 seconds ahead, and waitStopMove is DeathBehaviorTime ahead.
         waitDeathTime = Time.time + 6.5f;
-        if ((bool)(UnityEngine.Object)GameInstance.cameraMoveProjectile && isShakeStop)
+        if (GameInstance.cameraMoveProjectile && isShakeStop)
         {
             CamAttMove camMove = GameInstance.cameraMoveProjectile.GetComponent<CamAttMove>();
             camMove.ShakeAndStop(DeathBehaviorTime);
@@ -629,7 +629,7 @@ public class Boss_09 : Boss
         StartCoroutine("explosionMySelf");
 
         SphereCollider collBox = gameObject.GetComponent<SphereCollider>();
-        if ((bool)(UnityEngine.Object)collBox)
+        if (collBox)
         {
             // A zero radius stops further hits on the body during the explosion sequence while
             // keeping the component in place.
