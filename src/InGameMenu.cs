@@ -268,17 +268,14 @@ public class InGameMenu : MonoBehaviour
         if (!this.POPUP)
         {
             this.POPUP = GameObject.Find("GamePlayMenu(Clone)/PopUp");
-            if (this.POPUP)
-            {
-                // The popup children are looked up only when the "(Clone)" path is found, and the
-                // SetActive calls below dereference them unconditionally, so this setup relies on
-                // the menu being found under its clone name.
-                this.PausePopup = this.POPUP.transform.FindChild("PauseGame").gameObject;
-                this.Victory = this.POPUP.transform.FindChild("MissionComplete").gameObject;
-                this.VictoryReward = this.POPUP.transform.FindChild("MissionComplete_Reward").gameObject;
-                this.Lost = this.POPUP.transform.FindChild("MissionFail").gameObject;
-                this.Result = this.POPUP.transform.FindChild("LevelUp").gameObject;
-            }
+        }
+        if (this.POPUP)
+        {
+            this.PausePopup = this.POPUP.transform.FindChild("PauseGame").gameObject;
+            this.Victory = this.POPUP.transform.FindChild("MissionComplete").gameObject;
+            this.VictoryReward = this.POPUP.transform.FindChild("MissionComplete_Reward").gameObject;
+            this.Lost = this.POPUP.transform.FindChild("MissionFail").gameObject;
+            this.Result = this.POPUP.transform.FindChild("LevelUp").gameObject;
         }
         this.EndGameScreen = GameObject.Find("GamePlayMenu/EndGameScreen");
         if (this.EndGameScreen == null)
