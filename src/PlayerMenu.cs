@@ -158,8 +158,8 @@ public class PlayerMenu : MonoBehaviour
 			playerweapon.InitGun (itemWeapon.m_collection_id, itemWeapon.m_level, true, false);
 		}else
 		{
-			// With no gun equipped, collection 1 is shown using the empty slot's level.
-			playerweapon.InitGun(1, itemWeapon.m_level, true, false);
+			// With no gun equipped, collection 1 is shown at level 1.
+			playerweapon.InitGun(1, 1, true, false);
 		}
 
 		ObjectActiveUtils local_PlayerWeaponSlot = PlayerWeaponSlot.GetComponent<ObjectActiveUtils>();
