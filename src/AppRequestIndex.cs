@@ -146,6 +146,12 @@ public class AppRequestIndex : MonoBehaviour {
 		InviteAfter = pw["paging"]["cursors"]["after"];
 		maxFriend = InviteFBInfo.Length;
 		loadFriend = 0;
+		// Rows of an earlier page go, so the new page starts on an empty grid.
+		if (InviteListPool != null) {
+			for (int i = 0; i < InviteListPool.Count; i++) {
+				Destroy(InviteListPool[i].gameObject);
+			}
+		}
 		InviteListPool = new List<FriendInviteInfo>();
 		setDataLoadVisible();
 		isUpdate = true;
@@ -267,8 +273,8 @@ public class AppRequestIndex : MonoBehaviour {
 
 	public void onInvite()
 	{
-			string[] arrayUserID = new string[GameInstance.fbData.InviteTo.Count];
-			// Copies at most 100 ids; any array slots past that stay null.
+			string[] arrayUserID = new string[Mathf.Min(GameInstance.fbData.InviteTo.Count, 100)];
+			// Copies at most 100 ids.
 			for(int i = 0 ; i < GameInstance.fbData.InviteTo.Count && i < 100; i ++)
 			{
 				arrayUserID[i] = GameInstance.fbData.InviteTo[i];
@@ -328,9 +334,12 @@ public class AppRequestIndex : MonoBehaviour {
 		for(int i = 0; i < InviteListPool.Count; i++)
 		{
 			if (InviteListPool[i].info.userId == _idfb) {
-				// Keeps loadFriend in step with the pool size so the visibility loop stays in
-				// range.
+				// Keeps loadFriend in step with the pool size, and the visibility loop's next row
+				// in range.
 				loadFriend-=1;
+				if (countVisible >= loadFriend) {
+					countVisible = 0;
+				}
 				Destroy(InviteListPool[i].gameObject);
 				InviteListPool.RemoveAt(i);
 				return;

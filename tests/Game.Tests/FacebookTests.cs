@@ -89,6 +89,23 @@ public class FacebookTests
 		Assert.Equal(0, UI("AppRequest/Friends/Grid").childCount);
 	}
 
+	// Select-all on a list of 101 invitable friends sends the invite to the first 100 of them.
+	[Fact]
+	public void InviteToMoreThanAHundredFriendsGoesToTheFirstHundred()
+	{
+		for (int i = 0; i < 101; i++)
+			FB.testFriends["3" + i.ToString("000")] = "Friend " + i;
+		FbLogin(q => { });
+		Click((int)MenuDef.BUTTONID.STROLL_RANK);
+		Click((int)MenuDef.BUTTONID.INVITE);
+		Assert.True(EngineLoop.RunUntil(() => !UI("AppRequest/Loading").gameObject.activeSelf, 10f));
+		Click(MenuMng._APPREQUEST_CHECK);
+		Assert.Equal(101, GameInstance.fbData.InviteTo.Count);
+		Click(MenuMng._APPREQUEST_INVITE);
+		Assert.Equal(100, GameInstance.fbData.excludeID.Count);
+		Assert.Empty(GameInstance.fbData.InviteTo);
+	}
+
 	// Sharing a win posts to the feed and the server mails the share reward.
 	[Fact]
 	public void ShareAfterAWinMailsTheShareReward()
