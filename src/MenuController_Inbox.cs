@@ -138,25 +138,26 @@ public class InboxDropItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Maps reward type numbers to mail type numbers, for example reward 3 (Exp) gives 1 and reward
-	/// 2 (Diamond) gives 4; anything unlisted gives -1.
+	/// Maps reward type numbers (DefineIDs.REWARD_TYPE_*) to mail type numbers
+	/// (DefineIDs.INBOX_ITEM_TYPE_*), for example reward 3 (Diamond) gives 1 and reward 2 (Item)
+	/// gives 4; anything unlisted gives -1.
 	/// </summary>
 	private int ConvertRewardTypeToMailType(int type)
 	{
 		switch (type) {
 		case 0: //"Star";
 			return 0;
-		case 3: //"Exp";
+		case 3: //"Diamond";
 			return 1;
 		case 4: //"Stamina";
 			return 2;
-		case 1: //"Item";
+		case 1: //"Exp";
 			return 3;
 		case 5:	//"Cat";
 			return 6;
 		case 6: //"Can";
 			return 7;
-		case 2: //"Diamond";
+		case 2: //"Item";
 			return 4;
 		}
 		return -1;
