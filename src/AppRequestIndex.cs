@@ -275,7 +275,7 @@ public class AppRequestIndex : MonoBehaviour {
 	{
 			string[] arrayUserID = new string[Mathf.Min(GameInstance.fbData.InviteTo.Count, 100)];
 			// Copies at most 100 ids.
-			for(int i = 0 ; i < GameInstance.fbData.InviteTo.Count && i < 100; i ++)
+			for(int i = 0 ; i < arrayUserID.Length; i ++)
 			{
 				arrayUserID[i] = GameInstance.fbData.InviteTo[i];
 			}
